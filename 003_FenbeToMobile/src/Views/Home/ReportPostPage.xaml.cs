@@ -1,0 +1,19 @@
+using FFImageLoading.Forms;
+using FenbeTo.Core.Constants;
+using FenbeTo.Mobile.ViewModels.Home;
+
+using Prism.Common;
+using Xamarin.Forms;
+
+namespace FenbeTo.Mobile.Views.Home
+{
+    public partial class ReportPostPage : Xamarin.Forms.ContentPage
+    {
+        public ReportPostPage()
+        {
+            // Loads the XAML, which declares no content, so the page is blank.
+            InitializeComponent();
+        }
+    }
+
+}

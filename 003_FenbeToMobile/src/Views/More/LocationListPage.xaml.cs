@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace FenbeTo.Mobile.Views.More
+{
+    [XamlFilePath("Views/More/LocationListPage.xaml")]
+    public partial class LocationListPage : ContentPage
+    {
+        public LocationListPage()
+        {
+            // Loads the XAML, where Prism autowiring sets the view model.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Rg.Plugins.Popup.Pages;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+
+namespace FenbeTo.Mobile.Views.Popups
+{
+    public partial class AlertPopup : PopupPage
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System.CodeDom.Compiler;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FenbeTo.Mobile.Views.Sessions
+{
+    [XamlFilePath("Views/Sessions/PreparedSessionDetailPage.xaml")]
+    public partial class PreparedSessionDetailPage : ContentPage
+    {
+        public PreparedSessionDetailPage()
+        {
+            // Loads the XAML; Prism autowires the view model, so none is set here.
+            InitializeComponent ();
+        }
+    }
+}
