@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace FenbeTo.DTO.Shared
 {
@@ -51,6 +52,7 @@ namespace FenbeTo.DTO.Shared
         /// Equals on a collection usually compares references, so a new collection with the same
         /// items still raises a notification. Changes inside the same collection raise none.
         /// </summary>
+        [ForeignKey(nameof(MessageDTO.ConversationID))]
         public ICollection<MessageDTO> Messages { get => messages; set { if (Equals(messages, value)) return; messages = value; OnPropertyChanged(); } }
     }
 }

@@ -1,5 +1,3 @@
-using FenbeTo.Models.Shared;
-using FenbeTo.Models.User;
 
 namespace FenbeTo.DTO.Shared {
     /// <summary>

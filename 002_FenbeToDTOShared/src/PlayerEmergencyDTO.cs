@@ -1,4 +1,3 @@
-using FenbeTo.Core.Enums;
 using FenbeTo.DTO.Shared.Infrastructure;
 using FenbeTo.Models;
 using System;

@@ -339,7 +339,7 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 FromName = Settings.GivenName,
                 Text = Message,
-                State = MessageState.Sending,
+                State = MessageState.Pending,
                 Type = messageType,
                 IsGroup = IsGroup,
                 ID = Settings.UserID + "-" + DateTime.UtcNow.ToString("yyMMddHHmmssff"),
@@ -402,8 +402,8 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 FromName = Settings.GivenName,
                 Text = Message,
-                State = MessageState.Sending,
-                Type = MessageType.Message,
+                State = MessageState.Pending,
+                Type = MessageType.Text,
                 IsGroup = IsGroup,
                 ID = Settings.UserID + "-" + DateTime.UtcNow.ToString("yyMMddHHmmssff"),
                 FromID = Settings.UserID,
@@ -478,7 +478,7 @@ namespace FenbeTo.Mobile.ViewModels
                 {
                     // Not awaited: the upload runs on its own and its errors are handled inside
                     // SendFile.
-                    SendFile(parameters["imagepath"].ToString(), MessageType.Image);
+                    SendFile(parameters["imagepath"].ToString(), MessageType.Picture);
                 }
 
             }

@@ -336,7 +336,7 @@ namespace FenbeTo.Mobile.ViewModels
                 {
                     Alerts.Add(new AlertDTO
                     {
-                        Category = AlertCategory.AttendSetup,
+                        Category = AlertCategory.InSession,
                         DateCreated = DateTime.UtcNow,
                         RecordID = Settings.CurrentSessionID,
                         Priority = 5

@@ -163,9 +163,9 @@ namespace FenbeTo.Mobile.ViewModels
                 {
                     var recList = new System.Collections.Generic.List<InvoiceRecipientDTO>();
                     // The new invoice is given one recipient, the current player, starting in
-                    // Draft with the full invoice amount.
+                    // Pending with the full invoice amount.
                     recList.Add(new InvoiceRecipientDTO()
-                        {Amount = invoice.Amount, RecipientID = PlayerID, InvoiceID = invoice.ID, Status = InvoiceState.Draft});
+                        {Amount = invoice.Amount, RecipientID = PlayerID, InvoiceID = invoice.ID, Status = InvoiceState.Pending});
                     // Both service calls share one catch, so a failure in either shows the same
                     // toast and leaves the list as it was.
                     try

@@ -10,5 +10,6 @@ namespace FenbeTo.DTO.Core
         Exempted,
         Rejected,
         Refunded,
+        Charged,
     }
 }

@@ -1,0 +1,6 @@
+namespace FenbeTo.DTO.Stats
+{
+    public class StatActionDTO
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace FenbeTo.Models
+{
+    public class Event
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace FenbeTo.Models
+{
+    public class Question
+    {
+        public int SkillID { get; set; }
+        public bool ScoreDirect { get; set; }
+    }
+}
