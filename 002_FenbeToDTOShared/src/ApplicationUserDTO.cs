@@ -163,7 +163,10 @@ namespace FenbeTo.DTO.Shared
             set { if (_IsPublicProfile == value) return; _IsPublicProfile = value; NotifyPropertyChanged(CC.IsPublicProfile); }
         }
 
+        private bool _IsSelected;
+        public bool IsSelected { get => _IsSelected; set => SetProperty(ref _IsSelected, value); }
 
-
+        private bool _IsExpanded;
+        public bool IsExpanded { get => _IsExpanded; set => SetProperty(ref _IsExpanded, value); }
     }
 }

@@ -112,5 +112,7 @@ namespace FenbeTo.DTO.Shared
             }
         }
 
+        private bool _isSelected;
+        public bool IsSelected { get => _isSelected; set => SetProperty(ref _isSelected, value); }
     }
 }

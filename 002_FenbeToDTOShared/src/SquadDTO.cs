@@ -69,5 +69,8 @@ namespace FenbeTo.DTO.Shared
         /// Gets or sets registration fee
         /// </summary>
         public decimal? RegistrationFee { get; set; }
+
+        private bool _isExpanded;
+        public bool IsExpanded { get => _isExpanded; set => SetProperty(ref _isExpanded, value); }
     }
 }

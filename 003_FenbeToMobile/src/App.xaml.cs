@@ -12,7 +12,6 @@ using FenbeTo.Mobile.Services;
 using FenbeTo.Mobile.Services.Chat;
 using FenbeTo.Mobile.ViewModels;
 using FenbeTo.Mobile.Views;
-using FenbeTo.Mobile.Views.Account;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;

@@ -29,7 +29,7 @@ namespace FenbeTo.Mobile.ViewModels
             AcceptFriendCommand = new DelegateCommand<object>(AcceptFriendAction);
             DeclineFriendCommand = new DelegateCommand<object>(DeclineFriendAction);
             PayNowCommand = new DelegateCommand<object>(PayNowAction);
-            FillQuesstionnaireCommand = new DelegateCommand<object>(FillQuestionnaireAction);
+            FillQuestionnaireCommand = new DelegateCommand<object>(FillQuestionnaireAction);
         }
 
         ObservableCollection<AlertDTO> alerts = new ObservableCollection<AlertDTO>();
@@ -43,7 +43,7 @@ namespace FenbeTo.Mobile.ViewModels
         public DelegateCommand<object> AcceptFriendCommand { get; }
         public DelegateCommand<object> DeclineFriendCommand { get; }
         public DelegateCommand<object> PayNowCommand { get; }
-        public DelegateCommand<object> FillQuesstionnaireCommand { get; }
+        public DelegateCommand<object> FillQuestionnaireCommand { get; }
 
         async void AcceptFriendAction(object alert)
         {

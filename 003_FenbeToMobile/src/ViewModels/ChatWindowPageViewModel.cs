@@ -472,7 +472,7 @@ namespace FenbeTo.Mobile.ViewModels
 
             // Only a back navigation carrying "imagepath" (the return from UploadPage) triggers an
             // upload.
-            if (parameters.GetNavigationMode() == NavigationMode.Back)
+            if (parameters.GetNavigationMode() == Prism.Navigation.NavigationMode.Back)
             {
                 if (parameters.ContainsKey("imagepath"))
                 {

@@ -2,9 +2,6 @@ using FenbeTo.Mobile.EF;
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services.Chat;
-using FenbeTo.DTO.Requests.Lists;
-using FenbeTo.DTO.Responses;
-using FenbeTo.DTO.Responses.Users;
 using FenbeTo.DTO.Shared;
 using Microsoft.EntityFrameworkCore;
 using Prism.Commands;
@@ -15,8 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.ListView.XForms;
 using System.Threading.Channels;
-using FenbeTo.Mobile.Abstractions.Common;
-using FenbeTo.Mobile.Services.Live;
 
 namespace FenbeTo.Mobile.ViewModels
 {
@@ -63,7 +58,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         private void OpenFriendsWindow()
         {
-            NavigationService.NavigateAsync(nameof(Views.FriendsPage));
+            NavigationService.NavigateAsync(nameof(Views.Messages.FriendsPage));
         }
 
         /// <summary>
@@ -136,7 +131,7 @@ namespace FenbeTo.Mobile.ViewModels
                         { "friend", friend }
                     };
 
-                    NavigationService.NavigateAsync(nameof(Views.ChatWindowPage), navParams);
+                    NavigationService.NavigateAsync(nameof(Views.Messages.ChatWindowPage), navParams);
                 }
             }
         }

@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using FenbeTo.DTO.Shared;
 using FenbeTo.Mobile.Abstractions;
 using FenbeTo.Mobile.Helpers;
-using FenbeTo.Mobile.ItemsSourceTests;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services;
 using FenbeTo.Mobile.Views;
@@ -329,7 +328,7 @@ namespace FenbeTo.Mobile.ViewModels
             };
             // The relative "../" path replaces this page with the delivery options page instead of
             // pushing on top of it.
-            NavigationService.NavigateAsync ($"../{nameof (SessionDeliveryOptionsPage)}", param);
+            NavigationService.NavigateAsync ($"../{nameof (Views.Sessions.SessionDeliveryOptionsPage)}", param);
         }
 
         private async void ShareSessionWithCoach ()
@@ -397,7 +396,7 @@ namespace FenbeTo.Mobile.ViewModels
         {
             // Only returns from another page are handled here; both the coach picker and the
             // practice editor come back this way.
-            if (parameters.GetNavigationMode () == NavigationMode.Back)
+            if (parameters.GetNavigationMode () == Prism.Navigation.NavigationMode.Back)
             {
                 if (parameters.ContainsKey ("coaches"))
                 {

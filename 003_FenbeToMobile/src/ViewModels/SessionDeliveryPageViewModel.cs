@@ -381,7 +381,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         public override void OnNavigatedTo(INavigationParameters parameters)
         {
-            if (parameters.GetNavigationMode() == NavigationMode.Back)
+            if (parameters.GetNavigationMode() == Prism.Navigation.NavigationMode.Back)
             {
                 if (parameters.ContainsKey("players"))
                 {

@@ -6,7 +6,6 @@ using Prism.Commands;
 using Prism.Navigation;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
-using FenbeTo.Core.Constants.Core;
 
 namespace FenbeTo.Mobile.ViewModels
 {
@@ -38,7 +37,7 @@ namespace FenbeTo.Mobile.ViewModels
 		/// </summary>
 		private void TimerTapAction(object tappedItem)
 		{
-			var para = (tappedItem as ItemTappedEventArgs).ItemData as string;
+			var para = (tappedItem as Syncfusion.ListView.XForms.ItemTappedEventArgs).ItemData as string;
 			if (para != null)
 			{
 				NavigationParameters navigationParams = new NavigationParameters();

@@ -1,4 +1,3 @@
-using FenbeTo.Mobile.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.SfImageEditor.XForms;

@@ -361,7 +361,7 @@ namespace FenbeTo.Mobile.Views.Events {
             Grid.SetRow(playersLayout, 1);
             playersLayout.SetBinding(BindableLayout.ItemsSourceProperty, "Players");
             var playerTemplate = new DataTemplate();
-            var playerTemplateLoader = new PlayerTemplate
+            var playerTemplateLoader = new PlayerRowTemplate
             {
                 parentValues = new object[] { playerTemplate, playersLayout, playersGrid, contentLayout, rootGrid, scrollView, this },
                 root = this

@@ -8,6 +8,7 @@ namespace FenbeTo.Mobile.Views.Events
     {
         private sealed partial class PlayerRowTemplate
         {
+            internal object[] parentValues;
             internal EventViewPage root;
 
             internal object LoadDataTemplate()
@@ -138,6 +139,11 @@ namespace FenbeTo.Mobile.Views.Events
             internal sealed partial class GoalTemplate
             {
                 internal EventViewPage root;
+
+                internal object LoadDataTemplate()
+                {
+                    return CreateGoalIconTemplate().CreateContent();
+                }
             }
         }
     }

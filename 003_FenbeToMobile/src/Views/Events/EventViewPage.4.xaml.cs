@@ -27,6 +27,17 @@ namespace FenbeTo.Mobile.Views.Events
             });
         }
 
+        private sealed class AttendeeTemplate
+        {
+            internal object[] parentValues;
+            internal EventViewPage root;
+
+            internal object LoadDataTemplate()
+            {
+                return CreateUserTemplate().CreateContent();
+            }
+        }
+
         internal static DataTemplate CreateUserTemplate()
         {
             return new DataTemplate(() =>

@@ -1,7 +1,6 @@
 using FFImageLoading.Forms;
 
 using FenbeTo.Core.Constants;
-using FenbeTo.Mobile.ViewModels.Home;
 
 using Prism.Common;
 

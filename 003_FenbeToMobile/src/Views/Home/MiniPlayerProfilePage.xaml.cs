@@ -1,13 +1,8 @@
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using FenbeTo.Core.Constants;
-using FenbeTo.Mobile.Base;
 using FenbeTo.Mobile.Controls;
-using FenbeTo.Mobile.Models;
 using FenbeTo.Mobile.Services;
-using FenbeTo.Mobile.Validations;
-using FenbeTo.Mobile.Views.Account;
-using FenbeTo.Mobile.Views.NPlayer.Templates;
 using Prism.Services;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.TabView;

@@ -9,7 +9,7 @@ namespace FenbeTo.Mobile.Views.Home
         /// the opponent name, a calendar icon and the start date. Call it once per row, since each
         /// call returns new views.
         /// </summary>
-        private View LoadDataTemplate()
+        private View CreateMatchItemView()
         {
             StackLayout stackLayout = new StackLayout(){Spacing = 2.0};
             {
@@ -21,7 +21,7 @@ namespace FenbeTo.Mobile.Views.Home
                 tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(){Path = "MatchID"});
                 stackLayout.GestureRecognizers.Add(tapGestureRecognizer);
                 StackLayout itemLayout = new StackLayout();
-                itemLayout.SetValue(Layout.PaddingProperty, new Thickness(10 ,5));
+                itemLayout.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(10 ,5));
                 itemLayout.SetDynamicResource(VisualElement.BackgroundColorProperty, "GrayColor");
                 itemLayout.SetValue(VisualElement.HeightRequestProperty, 50.0);
                 itemLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using FFImageLoading.Transformations;
-using FenbeTo.Core.DTO;
 using FenbeTo.Mobile.ViewModels;
 using Syncfusion.DataSource;
 using Xamarin.Forms;
@@ -11,24 +10,6 @@ namespace FenbeTo.Mobile.Views.Home
 {
     public partial class PlayerProfilePage : ContentPage
     {
-        List<KeyValuePair<string, Data>> _groupKeyValues;
-
-        public PlayerProfilePage()
-        {
-            InitializeComponent();
-            // Runs once in the constructor, so later changes to the profile are not picked up.
-            SetGroups();
-        }
-
-        void SetGroups()
-        {
-            // Keeps only the first entry for each name. GroupBy keeps keys in the order they first
-            // appear. An empty profile gives an empty list.
-            this._groupKeyValues = CurrentUser.Profile.GroupBy(p => p.Name)
-                .Select(group => new KeyValuePair<string, Data>(group.Key, group.First()))
-                .ToList();
-        }
-
         DataTemplate CreateProfileEntryTemplate()
         {
             // The factory runs for each row the list creates. Bindings resolve against that row's

@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using FenbeTo.Mobile.Controls;
-using FenbeTo.Mobile.EF.Models;
 using Prism.Navigation;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -8,14 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace FenbeTo.Mobile.Views.Home
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerProfilePage : ContentPage
     {
-        public PlayerProfilePage()
-        {
-            InitializeComponent();
-        }
-
         private object FindResource(string key)
         {
             // Page-level resources take precedence; the application dictionary is the fallback.
@@ -95,6 +88,46 @@ namespace FenbeTo.Mobile.Views.Home
                 BindableLayout.SetItemTemplate(uploads, new DataTemplate(LoadTrackerUploadTemplate));
                 return uploads;
             });
+        }
+    
+        /// <summary>
+        /// One fitness-tracker upload: its name and date over distance, sprints and top speed; a tap
+        /// opens the upload's performance.
+        /// </summary>
+        private object LoadTrackerUploadTemplate()
+        {
+            var row = new StackLayout { Spacing = 2 };
+            var tap = new TapGestureRecognizer();
+            tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.OpenPerformanceCommand", source: fitnessView));
+            tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, "UploadID");
+            row.GestureRecognizers.Add(tap);
+            row.Children.Add(new StackLayout { HeightRequest = 20 });
+
+            var header = new StackLayout { Padding = new Thickness(10, 0), BackgroundColor = (Color)FindResource("GrayColor"), HeightRequest = 50, Orientation = StackOrientation.Horizontal };
+            var name = new Label { FontAttributes = FontAttributes.Bold, HorizontalOptions = LayoutOptions.StartAndExpand, TextColor = (Color)FindResource("RedColor"), VerticalOptions = LayoutOptions.Center };
+            name.SetBinding(Label.TextProperty, "UploadName");
+            header.Children.Add(name);
+            header.Children.Add(new Label { FontFamily = (string)FindResource("FontAwesomeSolid"), FontSize = 20, HorizontalOptions = LayoutOptions.EndAndExpand, Text = "\uf133", TextColor = (Color)FindResource("BlackColor"), VerticalOptions = LayoutOptions.CenterAndExpand });
+            var date = new Label { HorizontalOptions = LayoutOptions.End, TextColor = (Color)FindResource("BlackColor"), VerticalOptions = LayoutOptions.CenterAndExpand };
+            date.SetBinding(Label.TextProperty, "UploadDate", stringFormat: "{0: yyyy/MM/dd, hh:mm}");
+            header.Children.Add(date);
+            row.Children.Add(header);
+
+            var figures = new Grid { Padding = new Thickness(5), BackgroundColor = (Color)FindResource("GrayColor"), RowSpacing = 10 };
+            string[,] cells = { { "distance_track", "DistanceCovered" }, { "sprint_track", "NumberOfSprints" }, { "maxspeed_track", "MaxSpeed" } };
+            for (int i = 0; i < 3; i++)
+            {
+                figures.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                var cell = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.CenterAndExpand, VerticalOptions = LayoutOptions.CenterAndExpand };
+                cell.Children.Add(new CachedImage { HeightRequest = 25, WidthRequest = 25, Source = cells[i, 0] });
+                var value = new Label { TextColor = (Color)FindResource("BlackColor"), VerticalOptions = LayoutOptions.CenterAndExpand };
+                value.SetBinding(Label.TextProperty, cells[i, 1]);
+                cell.Children.Add(value);
+                Grid.SetColumn(cell, i);
+                figures.Children.Add(cell);
+            }
+            row.Children.Add(figures);
+            return row;
         }
     }
 }

@@ -1,5 +1,3 @@
-using FenbeTo.DTO.Models;
-using FenbeTo.DTO.Wrapper;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Xamarin.Essentials;
@@ -8,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace FenbeTo.Mobile.Views.Home
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerProfilePage : ContentPage
     {
         /// <summary>

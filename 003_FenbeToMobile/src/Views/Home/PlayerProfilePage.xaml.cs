@@ -403,5 +403,49 @@ namespace FenbeTo.Mobile.Views.Home
 			// ProvideValue gets a null service provider here, so it must not depend on one.
 			return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
 		}
+
+		/// <summary>Row loaders: each hands on to the template builder of its rows.</summary>
+		private abstract class RowTemplate
+		{
+			internal PlayerProfilePage root;
+			internal object[] parentValues;
+			internal abstract DataTemplate Template { get; }
+			internal object LoadDataTemplate() => Template.CreateContent();
+		}
+
+		private sealed class AwardItemTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreateAwardTemplate();
+		}
+
+		private sealed class AwardGroupHeaderTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreateGamificationTemplate();
+		}
+
+		private sealed class AssessmentItemTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreateProfileEntryTemplate();
+		}
+
+		private sealed class AssessmentGroupHeaderTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreateGamificationHeaderTemplate();
+		}
+
+		private sealed class PhysicalTestingItemTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreatePhysicalTestingTemplate();
+		}
+
+		private sealed class FitnessTrackerItemTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreateTrackerUploadsTemplate();
+		}
+
+		private sealed class MatchItemTemplate : RowTemplate
+		{
+			internal override DataTemplate Template => root.CreateMatchesTemplate();
+		}
 	}
 }

@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using FenbeTo.Core.Constants;
-using FenbeTo.Mobile.ViewModels.Home;
 
 using Prism.Common;
 using Xamarin.Forms;

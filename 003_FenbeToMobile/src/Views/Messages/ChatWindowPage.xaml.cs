@@ -44,6 +44,17 @@ namespace FenbeTo.Mobile.Views.Messages
             chatBar.KeyboardHeight = keyboardHeight;
         }
 
+        private void MessageListView_Loaded(object sender, EventArgs e)
+        {
+            ScrollListView(null);
+        }
+
+        /// <summary>Keeps the newest message in view.</summary>
+        private void ScrollListView(string message)
+        {
+            messageListView.ScrollTo(double.MaxValue, false);
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();

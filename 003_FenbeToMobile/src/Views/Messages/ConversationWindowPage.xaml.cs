@@ -30,7 +30,7 @@ namespace FenbeTo.Mobile.Views.Messages
 
 
 
-        private void ConversationListView_SwipeEnded(object sender, SwipeEndedEventArgs e)
+        private void ConversationListView_SwipeEnded(object sender, Syncfusion.ListView.XForms.SwipeEndedEventArgs e)
         {
             // Matches SwipeOffset="300" in the XAML, so only a full swipe deletes; change both
             // together.

@@ -21,7 +21,7 @@ namespace FenbeTo.Mobile.Views.Messages
             ViewModel = (MessagesLandingPageViewModel)BindingContext;
         }
 
-        private void ConversationListView_SwipeEnded(object sender, SwipeEndedEventArgs e)
+        private void ConversationListView_SwipeEnded(object sender, Syncfusion.ListView.XForms.SwipeEndedEventArgs e)
         {
             // Must match SwipeOffset in the XAML, so only a swipe to the full 300 deletes the
             // conversation.

@@ -1,4 +1,3 @@
-using FenbeTo.Mobile.ViewModels.More;
 using FenbeTo.Mobile.ViewModels;
 using Prism.Events;
 using Xamarin.Forms;

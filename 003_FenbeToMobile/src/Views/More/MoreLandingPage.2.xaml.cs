@@ -1,7 +1,6 @@
 using FFImageLoading.Forms;
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.i18n;
-using FenbeTo.Mobile.ViewModels.More;
 using Prism.Mvvm;
 using Prism.Navigation.Xaml;
 using System;
@@ -14,6 +13,8 @@ namespace FenbeTo.Mobile.Views.More
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MoreLandingPage : ContentPage
     {
+        private Frame digitalIDFrame;
+
         public MoreLandingPage()
         {
             InitializeComponent();

@@ -1,10 +1,8 @@
 using FFImageLoading.Forms;
-using FenbeTo.DTO.Accounting;
 using FenbeTo.Mobile.Controls;
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.i18n;
 using FenbeTo.Mobile.ViewModels;
-using FenbeTo.Mobile.ViewModels.More;
 using Microsoft.AspNetCore.Http.Connections;
 using Syncfusion.ListView.XForms;
 using Syncfusion.ListView.XForms.Control;

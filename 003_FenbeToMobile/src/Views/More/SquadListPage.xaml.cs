@@ -1,5 +1,4 @@
 using FenbeTo.Mobile.Behaviors;
-using FenbeTo.Mobile.ViewModels.More;
 using Syncfusion.GridCommon.ScrollAxis;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;

@@ -22,6 +22,11 @@ namespace FenbeTo.Mobile.Views.Popups
 			InitializeComponent ();
 		}
 
+		private object CreatePaymentTemplate() => new Home.PaymentTemplate();
+		private object CreateFriendTemplate() => new bg { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+		private object CreateQuestionnaireTemplate() => CreateAlertItemTemplate().CreateContent();
+		private object CreateSessionTemplate() => CreateSessionRunningTemplate().CreateContent();
+
 		/// <summary>
 		/// Resources and the template selector must exist before the list view, which takes the
 		/// selector as its ItemTemplate.

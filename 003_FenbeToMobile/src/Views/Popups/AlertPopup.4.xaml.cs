@@ -11,9 +11,12 @@ namespace FenbeTo.Mobile.Views.Popups
     {
         sealed partial class bg
         {
+            internal object[] parentValues;
+            internal AlertPopup root;
+
             internal object LoadDataTemplate()
             {
-                var listView = FindReference("listView");
+                var listView = root.listView;
 
                 // Row 0 holds avatar and name, row 1 the buttons under the name, and row 2 a
                 // one-unit divider across both columns; the name column is three times the avatar

@@ -86,21 +86,5 @@ namespace FenbeTo.Mobile.Views.Popups
                 return new ViewCell { View = grid };
             });
         }
-
-        private object FindResource(string key)
-        {
-            // Page-level resources win over application resources; a key missing from both makes
-            // the indexer throw.
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
-        }
-
-        private static string Translate(string key)
-        {
-            // Calls the XAML translate extension directly with no service provider, taking its
-            // result only when it is a string.
-            return ((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null) as string;
-        }
     }
 }

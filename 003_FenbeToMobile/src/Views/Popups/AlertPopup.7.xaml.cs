@@ -10,11 +10,6 @@ namespace FenbeTo.Mobile.Views.Popups
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AlertPopup : PopupPage
     {
-        public AlertPopup()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateSessionRunningTemplate()
         {
             // The factory runs once per realized cell, so each row gets its own controls and

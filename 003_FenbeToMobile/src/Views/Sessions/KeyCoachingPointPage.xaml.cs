@@ -1,4 +1,3 @@
-using FenbeTo.Mobile.Core;
 using PanCardView.Processors;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

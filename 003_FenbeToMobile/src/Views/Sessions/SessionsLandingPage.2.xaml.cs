@@ -12,10 +12,9 @@ namespace FenbeTo.Mobile.Views.Sessions
 {
     public partial class SessionsLandingPage : ContentPage
     {
-        public SessionsLandingPage()
-        {
-            this.InitializeComponent();
-        }
+        private SfTabView mainTabView;
+        private SfTabItem deliveredTab;
+        private SfListView practiceListView;
 
         /// <summary>
         /// Builds the view tree in code; the main tabs and the player list share one grid, so only
@@ -180,6 +179,44 @@ namespace FenbeTo.Mobile.Views.Sessions
         private static string Translate(string key)
         {
             return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+        }
+
+        /// <summary>Row loaders: each hands on to the template builder of its rows.</summary>
+        private abstract class RowTemplate
+        {
+            internal SessionsLandingPage root;
+            internal object[] parentValues;
+            internal abstract object LoadDataTemplate();
+        }
+
+        private sealed class PreparedSessionTemplate : RowTemplate
+        {
+            internal override object LoadDataTemplate() => root.CreateNameItemTemplate().CreateContent();
+        }
+
+        private sealed class SharedSessionTemplate : RowTemplate
+        {
+            internal override object LoadDataTemplate() => root.CreateNameItemTemplate().CreateContent();
+        }
+
+        private sealed class DeliveredSessionTemplate : RowTemplate
+        {
+            internal override object LoadDataTemplate() => root.LoadSessionItemTemplate();
+        }
+
+        private sealed class PracticeItemTemplate : RowTemplate
+        {
+            internal override object LoadDataTemplate() => root.isVisibleDataTemplate();
+        }
+
+        private sealed class PracticeHeaderTemplate : RowTemplate
+        {
+            internal override object LoadDataTemplate() => root.CreateSearchHeaderTemplate().CreateContent();
+        }
+
+        private sealed class PlayerSessionTemplate : RowTemplate
+        {
+            internal override object LoadDataTemplate() => root.CreateSessionItemTemplate().CreateContent();
         }
     }
 }

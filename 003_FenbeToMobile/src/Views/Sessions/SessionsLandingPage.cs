@@ -1,14 +1,7 @@
 using System;
 using FenbeTo.DTO;
-using FenbeTo.DTO.Generic;
 using FenbeTo.Mobile.i18n;
 using FenbeTo.Mobile.ViewModels;
-using FenbeTo.Mobile.Views.Live;
-using FenbeTo.Mobile.Views.Matches;
-using FenbeTo.Mobile.Views.Matches.Report;
-using FenbeTo.Mobile.Views.PopUp;
-using FenbeTo.Mobile.Views.Search;
-using FenbeTo.Mobile.Views.SenderSearch;
 using Newtonsoft.Json;
 using Prism.Navigation;
 using Syncfusion.ListView.XForms;
@@ -21,53 +14,6 @@ namespace FenbeTo.Mobile.Views.Sessions
 {
     public partial class SessionsLandingPage : ContentPage
     {
-
-
-        /// <summary>
-        /// Looks up the named element on every read; returns null when no element named
-        /// "mysearcher" is registered in the page's name scope.
-        /// </summary>
-        public SearchBar MySearchBar
-        {
-            get
-            {
-                return FindByName<SearchBar>("mysearcher");
-            }
-
-        }
-        public SessionsLandingPage()
-        {
-            InitializeComponent();
-            // Toolbar items are rebuilt each time the page appears and cleared when it disappears,
-            // so they never stay behind on the next page shown.
-            this.Appearing += SessionsLandingPage_Appearing;
-            this.Disappearing += SessionsLandingPage_Disappearing;
-        }
-
-        private void SessionsLandingPage_Appearing(object sender, EventArgs e)
-        {
-            this.ReloadMenu();
-        }
-
-        private void SessionsLandingPage_Disappearing(object sender, EventArgs e)
-        {
-            this.ClearToolBarItems();
-        }
-
-        protected override void OnBindingContextChanged()
-        {
-            base.OnBindingContextChanged();
-            // Only a SessionsPageViewModel receives the page's add, assign and report handlers;
-            // any other binding context keeps whatever delegates it already had.
-            if (this.BindingContext is SessionsPageViewModel viewModel)
-            {
-                (this.BindingContext as SessionsPageViewModel).SessionAddInitiator = () => OnSessionAddRequest();
-                (this.BindingContext as SessionsPageViewModel).MatchAddInitiator = () => OnMatchAddRequest();
-                (this.BindingContext as SessionsPageViewModel).MatchAssignInitiator = () => OnMatchAssignRequest();
-                (this.BindingContext as SessionsPageViewModel).MatchReportRequest = () => OnMatchReportRequest();
-            }
-        }
-
         private DataTemplate CreateSearchHeaderTemplate()
         {
             // The factory runs once per created header, so each header gets its own SearchBar and

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using FenbeTo.DTO.Shared;
 using FenbeTo.Mobile.Abstractions;
 using FenbeTo.Mobile.EF;
-using FenbeTo.Mobile.ViewModels.Sessions;
 using Prism;
 using Prism.Ioc;
 

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using FenbeTo.DTO.Raw;
 using FenbeTo.Mobile.ViewModels;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
