@@ -1,10 +1,8 @@
 using FenbeTo.DTO.Core;
 using FenbeTo.DTO.Shared;
 using FenbeTo.Mobile.Helpers;
-using FenbeTo.Mobile.Models;
 using FenbeTo.Mobile.Services;
 using FenbeTo.Mobile.Services.Auth;
-using FenbeTo.Mobile.Services.Sync;
 using Newtonsoft.Json;
 using Prism.Commands;
 using Prism.Navigation;

@@ -1,13 +1,8 @@
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services;
 using FenbeTo.Mobile.Services.Auth;
-using FenbeTo.Mobile.Services.Coach;
-using FenbeTo.Mobile.Services.School;
 using FenbeTo.Mobile.Validators;
 using FenbeTo.Mobile.Views;
-using FenbeTo.DTO.Requests;
-using FenbeTo.DTO.Responses;
-using FenbeTo.DTO.Responses.Users;
 using FenbeTo.DTO.Shared;
 using Prism.Navigation;
 using System;

@@ -1,7 +1,4 @@
 using FenbeTo.Mobile.Services;
-using FenbeTo.DTO.Requests.Lists;
-using FenbeTo.DTO.Responses;
-using FenbeTo.DTO.Responses.Users;
 using FenbeTo.DTO.Shared;
 using Microcharts;
 using Prism.Mvvm;

@@ -1,12 +1,6 @@
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services.Auth;
-using FenbeTo.Mobile.Services.Cache;
-using FenbeTo.Mobile.Services.Player;
-using FenbeTo.Mobile.Services.School;
-using FenbeTo.DTO.Requests.Upload;
-using FenbeTo.DTO.Responses;
-using FenbeTo.DTO.Responses.Users;
 using FenbeTo.DTO.Shared;
 using Prism.Navigation;
 

@@ -1,15 +1,10 @@
 using FenbeTo.Mobile.Abstractions;
-using FenbeTo.Mobile.Abstractions.Common;
 using FenbeTo.Mobile.Extensions;
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services;
 using FenbeTo.Mobile.Services.Auth;
 using FenbeTo.Mobile.Services.Chat;
-using FenbeTo.Mobile.Services.Live;
-using FenbeTo.DTO.Requests.Lists;
-using FenbeTo.DTO.Responses;
-using FenbeTo.DTO.Responses.Users;
 using FenbeTo.DTO.Shared;
 using Newtonsoft.Json;
 using Prism.Commands;

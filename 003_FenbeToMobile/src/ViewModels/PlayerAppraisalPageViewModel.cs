@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using FenbeTo.DTO.Core;
 using FenbeTo.DTO.Shared;
-using FenbeTo.DTO.SignalR;
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services;

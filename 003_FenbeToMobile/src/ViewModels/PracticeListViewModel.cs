@@ -14,7 +14,6 @@ using FenbeTo.DTO.Shared;
 using FenbeTo.Mobile.Helpers;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services;
-using FenbeTo.Mobile.CustomControl;
 using FenbeTo.Mobile.Abstractions;
 
 namespace FenbeTo.Mobile.ViewModels

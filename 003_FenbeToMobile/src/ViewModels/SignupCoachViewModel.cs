@@ -3,7 +3,6 @@ using Acr.UserDialogs;
 using FenbeTo.DTO.Core;
 using FenbeTo.DTO.Shared;
 using FenbeTo.Mobile.Behaviors;
-using FenbeTo.Mobile.DataService;
 using FenbeTo.Mobile.Services.Auth;
 using Newtonsoft.Json;
 using Prism.Commands;

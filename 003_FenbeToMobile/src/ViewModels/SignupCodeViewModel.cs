@@ -2,7 +2,6 @@ using System;
 using Acr.UserDialogs;
 using FenbeTo.DTO.Core;
 using FenbeTo.DTO.Shared;
-using FenbeTo.Mobile.DataService;
 using FenbeTo.Mobile.Resources;
 using FenbeTo.Mobile.Services.Auth;
 using Prism.Commands;
