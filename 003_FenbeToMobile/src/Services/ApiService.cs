@@ -119,6 +119,31 @@ namespace FenbeTo.Mobile.Services
         }
 
         /// <summary>
+        /// Shows the loading dialog for the length of the call when showLoading is true.
+        /// </summary>
+        public async Task<TResult> GetAsync<TResult>(string endpoint, bool showLoading)
+        {
+            if (!showLoading)
+            {
+                return await GetAsync<TResult>(endpoint);
+            }
+            using (UserDialogs.Instance.Loading(AppResources.Loading))
+            {
+                return await GetAsync<TResult>(endpoint);
+            }
+        }
+
+        public Task<TResult> PostAsync<TResult>(string endpoint)
+        {
+            return PostAsync<object, TResult>(endpoint, null);
+        }
+
+        public Task<TResult> PutAsync<TResult>(string endpoint)
+        {
+            return PutAsync<object, TResult>(endpoint, null);
+        }
+
+        /// <summary>
         /// Convenience overload for calls whose reply has the same type as the body sent.
         /// </summary>
         public Task<TResult> PostAsync<TResult>(string uri, TResult data, bool addUserID = false, bool allowAnonymous = false)

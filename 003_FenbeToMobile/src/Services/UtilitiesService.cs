@@ -36,6 +36,11 @@ namespace FenbeTo.Mobile.Services
             return await apiService.GetAsync<List<AwardDTO>>("api/utilities/awards", forceRefresh: forceRefresh);
         }
 
+        public async Task<List<GamificationSubCategory_TDTO>> GetGamificationSubCategories(bool forceRefresh = false)
+        {
+            return await apiService.GetAsync<List<GamificationSubCategory_TDTO>>("api/utilities/gamificationsubcategories", forceRefresh: forceRefresh);
+        }
+
         public async Task<List<TestingCategoryDTO>> GetTestCategories(bool forceRefresh = false)
         {
             return await apiService.GetAsync<List<TestingCategoryDTO>>("api/utilities/testcategories", forceRefresh: forceRefresh);

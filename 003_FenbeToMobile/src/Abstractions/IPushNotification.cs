@@ -1,0 +1,7 @@
+namespace FenbeTo.Mobile.Abstractions
+{
+    public interface IPushNotification
+    {
+        void RegisterPushNotification();
+    }
+}
