@@ -7,14 +7,6 @@ using Xamarin.Forms;
 
 namespace FenbeTo.Mobile.Controls
 {
-    public enum StatsChartType
-    {
-        /// <summary>One horizontal bar per entry, its name on the left and its value on the right.</summary>
-        Row,
-        /// <summary>Vertical bars side by side, names underneath.</summary>
-        Bar,
-    }
-
     /// <summary>
     /// A statistics card of the player profile: a coloured header (icon and text) over either the
     /// chart of ItemsSource (ProfileChartDTO entries, Percentage out of MaxValue) or, when

@@ -11,7 +11,7 @@ using Xamarin.Forms.Xaml;
 namespace FenbeTo.Mobile.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class MainTabbedPage : TabbedPage
+    public partial class MainTabbedPage : Xamarin.Forms.TabbedPage
     {
         /// <summary>
         /// Builds the bottom tab bar from the XAML, then drops the tabs this club or user may not

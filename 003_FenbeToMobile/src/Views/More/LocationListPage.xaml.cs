@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace FenbeTo.Mobile.Views.More
 {
-    [XamlFilePath("Views/More/LocationListPage.xaml")]
     public partial class LocationListPage : ContentPage
     {
         public LocationListPage()

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace FenbeTo.Mobile.Views.Sessions
 {
-    [XamlFilePath("Views/Sessions/PreparedSessionDetailPage.xaml")]
     public partial class PreparedSessionDetailPage : ContentPage
     {
         public PreparedSessionDetailPage()
