@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 namespace FenbeTo.Mobile.Behaviors
 {
@@ -27,7 +28,7 @@ namespace FenbeTo.Mobile.Behaviors
         /// Because this is async void, callers cannot await it. IsValid changes only after the
         /// awaited checks finish.
         /// </summary>
-        public async void Update()
+        public async Task Update()
         {
             bool isValid = true;
 

@@ -34,7 +34,7 @@ namespace FenbeTo.Mobile.ViewModels
         /// </summary>
         async void SubmitAction(ValidationGroupBehavior validationGroup)
         {
-            validationGroup.Update();
+            await validationGroup.Update();
 
             if (!validationGroup.IsValid)
                 return;

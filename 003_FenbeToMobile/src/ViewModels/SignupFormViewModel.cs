@@ -82,7 +82,7 @@ namespace FenbeTo.Mobile.ViewModels
 		/// </summary>
 		private async void SubmitAction(ValidationGroupBehavior validationGroup)
 		{
-			validationGroup.Update();
+			await validationGroup.Update();
 
 			if (!validationGroup.IsValid)
 				return;
