@@ -96,7 +96,7 @@ namespace FenbeTo.Server
                     LastName = b.LastName, Email = b.EmailAddress, Mobile = b.MobileTelephone, DateOfBirth = b.DateOfBirth, Qualifications = b.Qualifications,
                     Emergency = new PlayerEmergencyDTO { FirstContactName = b.EmergencyName, FirstContactNumber = b.EmergencyNumber }
                 });
-                c.S.Push(c.S.Directors(a.ID).Select(d => d.Id), "NewCoachRegistration", b.FirstName + " " + b.LastName, "has just registered as a coach");
+                c.S.Push(c.S.Directors(a.ID).Select(d => d.Id), "CoachRegistration", b.FirstName + " " + b.LastName, "has just registered as a coach");
                 return b;
             }, true);
 
@@ -138,7 +138,7 @@ namespace FenbeTo.Server
                     }
                 };
                 c.S.Registrations.Add(r);
-                c.S.Push(c.S.Directors(a.ID).Concat(c.S.CoachesOf(squad.ID)).Select(d => d.Id), "NewPlayerRegistration", b.FirstName + " " + b.LastName, "has just registered for " + squad.Name, squad.Name);
+                c.S.Push(c.S.Directors(a.ID).Concat(c.S.CoachesOf(squad.ID)).Select(d => d.Id), "PlayerRegistration", b.FirstName + " " + b.LastName, "has just registered for " + squad.Name, squad.Name);
                 b.PlayerId = r.ID; b.RequirePayment = squad.RequirePaymentToRegister;
                 return b;
             }, true);

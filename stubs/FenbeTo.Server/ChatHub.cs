@@ -10,7 +10,7 @@
 //     SendMessageStatus(string messageID, int state)  (MessageState, by a recipient) → ReceiveMessageStatus(messageID, state)
 //         to the message's sender.
 //   server → client: ReceiveMessage(MessageDTO), ReceiveAlert(string), ReceiveMessageStatus(string messageID, int state).
-//   A recipient who is not connected gets the messages on connecting, and a push (NotType PersonalChatMessage) in the outbox.
+//   A recipient who is not connected gets the messages on connecting, and a push (NotType NewMessage) in the outbox.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,7 +79,7 @@ namespace FenbeTo.Server
                 live = to.Where(Online.ContainsKey).ToList();
                 var away = to.Except(live).ToList();
                 S.Undelivered.AddRange(away.Select(u => (u, m)));
-                S.Push(away, "PersonalChatMessage", me.Name, string.IsNullOrWhiteSpace(m.Text) ? "Sent a picture" : m.Text, groupName, m.IsGroup, m.GroupID);
+                S.Push(away, "NewMessage", me.Name, string.IsNullOrWhiteSpace(m.Text) ? "Sent a picture" : m.Text, groupName, m.IsGroup, m.GroupID);
             }
             if (live.Count > 0) await Clients.Users(live).SendAsync("ReceiveMessage", m);
             return m.ID;

@@ -331,7 +331,7 @@ namespace FenbeTo.Server
                 if (string.Equals(status, "Accept", StringComparison.OrdinalIgnoreCase))
                 {
                     f.FriendshipStatusID = (int)FriendshipEnum.Friends;
-                    c.S.Push(new[] { f.RequestingFriendID }, "FriendAccept", c.Me.Name, "Friend request accepted");
+                    c.S.Push(new[] { f.RequestingFriendID }, "RequestAccepted", c.Me.Name, "Friend request accepted");
                 }
                 else if (string.Equals(status, "Decline", StringComparison.OrdinalIgnoreCase)) c.S.Friendships.Remove(f);
                 else return false;
@@ -379,7 +379,7 @@ namespace FenbeTo.Server
                 var p = new InvoiceRecipientDTO { ID = Store.Next(c.S.Payments, x => x.ID), InvoiceID = i.ID, RecipientID = playerID, Amount = amount, Status = status, DateReceived = DateTime.UtcNow };
                 c.S.Payments.Add(p);
                 c.S.AddAlert(playerID, (int)AlertCategory.Payment, p.ID, i.Name, null, $"{i.Name}: {amount:0.00} {c.S.Academy(i.AcademyID)?.Currency} due", true);
-                c.S.Push(c.S.PlayerAndParents(playerID), "NewInvoice", c.S.U(playerID)?.Name, i.Name);
+                c.S.Push(c.S.PlayerAndParents(playerID), "Invoice", c.S.U(playerID)?.Name, i.Name);
                 return p;
             }
 

@@ -83,7 +83,7 @@ namespace FenbeTo.Mobile.Services
                 }
 
                 HttpClient client = CreateHttpClient(allowAnonymous);
-                string url = $"https://coaching-api.example/{endpoint}";
+                string url = $"{Keys.CoachingApi}{endpoint}";
                 
                 if (addUserID)
                 {
@@ -156,7 +156,7 @@ namespace FenbeTo.Mobile.Services
             try
             {
                 HttpClient client = CreateHttpClient(allowAnonymous);
-                string uri = $"https://coaching-api.example/{endpoint}";
+                string uri = $"{Keys.CoachingApi}{endpoint}";
 
                 if (addUserID)
                 {
@@ -199,7 +199,7 @@ namespace FenbeTo.Mobile.Services
             try
             {
                 HttpClient client = CreateHttpClient(allowAnonymous);
-                string uri = $"https://coaching-api.example/{endpoint}";
+                string uri = $"{Keys.CoachingApi}{endpoint}";
 
                 if (addUserID)
                 {
@@ -233,7 +233,7 @@ namespace FenbeTo.Mobile.Services
             try
             {
                 HttpClient client = CreateHttpClient(allowAnonymous);
-                string url = $"https://coaching-api.example/{endpoint}";
+                string url = $"{Keys.CoachingApi}{endpoint}";
 
                 if (addUserID)
                 {

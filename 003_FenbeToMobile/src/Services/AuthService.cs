@@ -53,7 +53,7 @@ namespace FenbeTo.Mobile.Services
 
                 try
                 {
-                    HttpResponseMessage response = await client.PostAsync("https://auth.example/connect/token", content);
+                    HttpResponseMessage response = await client.PostAsync(Keys.AuthServer + "connect/token", content);
 
                     // A rejected login carries the server's error description when its body parses
                     // as an auth error; otherwise ErrorMessage stays null.
@@ -120,7 +120,7 @@ namespace FenbeTo.Mobile.Services
 
                 var content = new FormUrlEncodedContent(values);
 
-                var response = await client.PostAsync("https://auth.example/connect/token", content);
+                var response = await client.PostAsync(Keys.AuthServer + "connect/token", content);
 
                 if (!response.IsSuccessStatusCode)
                 {

@@ -98,7 +98,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                 var builder = new AndroidX.Core.App.NotificationCompat.Builder(MainActivity.Instance, GetChannelID((NotificationType)notification.NotType));
                 switch (notification.NotType)
                 {
-                    case NotificationType.PersonalChatMessage:
+                    case NotificationType.NewMessage:
                         builder.SetGroup("FenbeToChatMessages")
                             .SetSmallIcon(Mobile.Droid.Resource.Drawable.logosmall)
                                   .SetContentTitle(notification.IsGroupMessage ? notification.UserName + " @ " + notification.SquadName : notification.UserName)
@@ -160,7 +160,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                                   .SetContentIntent(pendingIntent);
                         manager.Notify("NewFriend", notification.MessageID, builder.Build());
                         break;
-                    case NotificationType.FriendAccept:
+                    case NotificationType.RequestAccepted:
                         builder.SetGroup("FenbeToFriends")
                             .SetContentTitle(notification.UserName + " accepted your request")
                                   .SetSmallIcon(Mobile.Droid.Resource.Drawable.logosmall)
@@ -168,7 +168,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                                   .SetContentIntent(pendingIntent);
                         manager.Notify("FriendAccept", notification.MessageID, builder.Build());
                         break;
-                    case NotificationType.NewInvoice:
+                    case NotificationType.Invoice:
                         builder.SetGroup("FenbeToInvoice")
                             .SetContentTitle(notification.UserName + " has a new invoice to pay")
                                   .SetSmallIcon(Mobile.Droid.Resource.Drawable.logosmall)
@@ -178,7 +178,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                         break;
                     // Coach and player registrations share a group; the tags CoachReg and
                     // PlayerReg keep their IDs apart.
-                    case NotificationType.NewCoachRegistration:
+                    case NotificationType.CoachRegistration:
                         builder.SetGroup("FenbeToRegistration")
                             .SetContentTitle("New Coach Registration")
                                   .SetContentText(notification.UserName + " has just registered to be a part of the academy. Please review and accept")
@@ -187,7 +187,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                                   .SetContentIntent(pendingIntent);
                         manager.Notify("CoachReg", notification.MessageID, builder.Build());
                         break;
-                    case NotificationType.NewPlayerRegistration:
+                    case NotificationType.PlayerRegistration:
                         builder.SetGroup("FenbeToRegistration")
                             .SetSmallIcon(Mobile.Droid.Resource.Drawable.logosmall)
                                   .SetContentTitle("New Player Registration")
@@ -227,9 +227,9 @@ namespace FenbeTo.Mobile.Droid.Platform
         {
             switch (notificationType)
             {
-                case NotificationType.PersonalChatMessage:
+                case NotificationType.NewMessage:
                     return NotificationHelper.ChatChannelID;
-                case NotificationType.NewInvoice:
+                case NotificationType.Invoice:
                     return NotificationHelper.AlertChannelID;
                 case NotificationType.NewPost:
                 case NotificationType.NewEvent:
