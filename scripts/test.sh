@@ -2,6 +2,7 @@
 # Builds the solution and runs every test; prints "N passed, N failed" at the end.
 set -uo pipefail
 cd "$(dirname "$0")/.."
+bash scripts/azurite.sh
 log=$(mktemp)
 dotnet test FenbeTo.slnx 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
