@@ -112,9 +112,10 @@ namespace FenbeTo.Server
             app.On("POST", "/api/notifications/unlink/{registrationID?}", c =>
                 c.S.Devices.RemoveAll(x => x.RegistrationId == c.R("registrationID") && x.UserID == c.Me.Id) > 0 ? "Removed" : "Gone");
 
-            // What the push sender would have delivered, per device handle or per user.
+            // What the push sender would have delivered, per device handle or per user; the devices bound to a handle.
             app.On("GET", "/outbox", c => c.S.Outbox.Where(o => o.to == c.Q("handle")).ToList(), true);
             app.On("GET", "/outbox/{userID}", c => c.S.Outbox.Where(o => o.userId == c.R("userID")).ToList(), true);
+            app.On("GET", "/test/devices", c => c.S.Devices.Where(d => d.Handle == c.Q("handle")).ToList(), true);
 
             // Google Places autocomplete and details, answered from the seeded places and the academies' locations.
             app.On("GET", "/maps/api/place/autocomplete/json", c =>

@@ -1,6 +1,6 @@
 // Stand-in for Firebase messaging/instance id and Play services tasks as the app calls them. The device token is made
 // once per app data folder; messages reach the app's messaging service through Android.Host.Push, as the push
-// service would deliver them.
+// service would deliver them, and once Firebase starts, so do those that the server's outbox holds for the token.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,11 @@ namespace Firebase
 
         public static FirebaseApp InitializeApp(Context context)
         {
-            lock (typeof(FirebaseApp)) return instance ??= new FirebaseApp();
+            lock (typeof(FirebaseApp))
+            {
+                if (instance == null) System.Threading.Tasks.Task.Run(Firebase.Messaging.Delivery.Run);
+                return instance ??= new FirebaseApp();
+            }
         }
     }
 }
@@ -76,6 +80,32 @@ namespace Firebase.Messaging
     {
         public RemoteMessage(IDictionary<string, string> data) { Data = new Dictionary<string, string>(data); }
         public IDictionary<string, string> Data { get; }
+    }
+
+    // The push service's side: once Firebase starts, the messages the server's push sender holds for this device's
+    // token (FENBETO_SERVER/outbox?handle=token) reach the app's messaging service, in order and each once.
+    static class Delivery
+    {
+        internal static async System.Threading.Tasks.Task Run()
+        {
+            var server = Environment.GetEnvironmentVariable("FENBETO_SERVER");
+            if (string.IsNullOrEmpty(server)) return;
+            using var http = new System.Net.Http.HttpClient { BaseAddress = new Uri(server.TrimEnd('/') + "/") };
+            int last = 0;
+            while (true)
+            {
+                System.Text.Json.JsonElement[] items = null;
+                try { items = System.Text.Json.JsonDocument.Parse(await http.GetStringAsync("outbox?handle=" + Uri.EscapeDataString(Iid.FirebaseInstanceId.Instance.Token))).RootElement.EnumerateArray().ToArray(); }
+                catch (Exception) { }
+                foreach (var item in items?.Where(i => i.GetProperty("id").GetInt32() > last) ?? Enumerable.Empty<System.Text.Json.JsonElement>())
+                {
+                    last = item.GetProperty("id").GetInt32();
+                    try { await Android.Host.Push.DeliverAsync(item.GetProperty("data").EnumerateObject().ToDictionary(p => p.Name, p => p.Value.GetString())); }
+                    catch (Exception e) { Console.WriteLine("PUSH NOT HANDLED: " + e.Message); }
+                }
+                await System.Threading.Tasks.Task.Delay(500);
+            }
+        }
     }
 
     // The app's messaging service is the subclass that declares the MESSAGING_EVENT intent filter.

@@ -80,6 +80,7 @@ namespace Xamarin.Forms.Platform.Android
     public class EditorRenderer : ViewRenderer<Editor, FormsEditText>
     {
         public EditorRenderer(Context context) : base(context) { }
+        protected virtual FormsEditText CreateNativeControl() => new FormsEditText(Context);
     }
 
     public static class ColorExtensions

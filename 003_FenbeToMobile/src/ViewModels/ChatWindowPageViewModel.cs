@@ -84,11 +84,12 @@ namespace FenbeTo.Mobile.ViewModels
         #region Method
 
         /// <summary>
-        /// An image inserted from the keyboard only sets SelectedImage; nothing here uploads it.
+        /// An image inserted from the keyboard goes to UploadPage as a picked photo does.
         /// </summary>
         private void ChatEditor_ImageAdded(object sender, ImageKeyboardArgs e)
         {
             SelectedImage = e.Path;
+            NavigationService.NavigateAsync("UploadPage", new NavigationParameters { { "imagepath", SelectedImage } }, true, true);
         }
 
         #endregion

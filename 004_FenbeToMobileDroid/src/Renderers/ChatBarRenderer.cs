@@ -23,6 +23,8 @@ namespace FenbeTo.Mobile.Droid.Renderers
         {
         }
 
+        protected override FormsEditText CreateNativeControl() => new ChatEditText(Context);
+
         /// <summary>
         /// Tells the keyboard which image types it may commit, and wraps the connection so
         /// committed content reaches InputConnectionListener.
@@ -56,6 +58,8 @@ namespace FenbeTo.Mobile.Droid.Renderers
                 // The event is static and shared by every instance; removing first keeps this
                 // renderer's handler subscribed once.
                 ImageSelected += EditText_ImageSelected;
+                ChatEditText.ImageSelected -= EditText_ImageSelected;
+                ChatEditText.ImageSelected += EditText_ImageSelected;
                 Control.SetBackgroundColor(Android.Graphics.Color.Transparent);
                 Control.VerticalScrollBarEnabled = true;
                 Control.MovementMethod = ScrollingMovementMethod.Instance;

@@ -8,7 +8,7 @@ using FenbeTo.Mobile.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(ChatEditor), typeof(FenbeTo.Mobile.Droid.Renderers.ChatEditText))]
+[assembly: ExportRenderer(typeof(ChatEditor), typeof(FenbeTo.Mobile.Droid.Renderers.ChatBarRenderer))]
 namespace FenbeTo.Mobile.Droid.Renderers
 {
     public class ChatEditText : FormsEditText

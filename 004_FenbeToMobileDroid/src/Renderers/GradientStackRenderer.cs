@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(GradientStack), typeof(FenbeTo.Mobile.Droid.Renderers.GradientStackRenderer))]
+
 namespace FenbeTo.Mobile.Droid.Renderers
 {
     public class GradientStackRenderer : VisualElementRenderer<StackLayout>
