@@ -110,7 +110,8 @@ namespace FenbeTo.Mobile.ViewModels
         }
         async Task LoadPlayerTest()
         {
-            var result = await playerService.GetPlayerAppraisal(PlayerID, HistoryID, false);
+            // Fetched fresh: a cached reply would hide the appraisal saved since.
+            var result = await playerService.GetPlayerAppraisal(PlayerID, HistoryID, true);
             // If loading fails, PlayerTest stays as the empty object created at construction, and
             // a later save would send it.
             if (result != null)
