@@ -119,11 +119,11 @@ namespace FenbeTo.Server
             {
                 var a = c.S.Academy(c.I("academyID")); var b = c.Body<RegisteredPlayerDTO>();
                 var squad = c.S.Squads.FirstOrDefault(s => s.ID == b?.SquadIdentifier && s.AcademyID == a?.ID && !s.IsDeleted);
-                if (a == null || b == null || squad == null || Blank(b.FirstName) || Blank(b.LastName) || Blank(b.UserName) || b.DateOfBirth == null) return Fail(400);
+                if (a == null || b == null || squad == null && b.SquadIdentifier != 0 || Blank(b.FirstName) || Blank(b.LastName) || Blank(b.UserName) || b.DateOfBirth == null) return Fail(400);
                 if (NameTaken(c.S, b.UserName)) return Fail(409);
                 var r = new Registration
                 {
-                    ID = Store.Next(c.S.Registrations, x => x.ID), Kind = UserGroup.Player, AcademyID = a.ID, SquadID = squad.ID, UserName = b.UserName.Trim(),
+                    ID = Store.Next(c.S.Registrations, x => x.ID), Kind = UserGroup.Player, AcademyID = a.ID, SquadID = squad?.ID ?? 0, UserName = b.UserName.Trim(),
                     FirstName = b.FirstName, LastName = b.LastName, Email = b.EmailAddress, Mobile = b.MobileTelephone, DateOfBirth = b.DateOfBirth,
                     PositionID = b.PositionID == 0 ? null : b.PositionID,
                     Emergency = new PlayerEmergencyDTO
@@ -138,8 +138,8 @@ namespace FenbeTo.Server
                     }
                 };
                 c.S.Registrations.Add(r);
-                c.S.Push(c.S.Directors(a.ID).Concat(c.S.CoachesOf(squad.ID)).Select(d => d.Id), "PlayerRegistration", b.FirstName + " " + b.LastName, "has just registered for " + squad.Name, squad.Name);
-                b.PlayerId = r.ID; b.RequirePayment = squad.RequirePaymentToRegister;
+                c.S.Push(c.S.Directors(a.ID).Concat(c.S.CoachesOf(squad?.ID ?? 0)).Select(d => d.Id), "PlayerRegistration", b.FirstName + " " + b.LastName, "has just registered for " + (squad?.Name ?? a.Name), squad?.Name);
+                b.PlayerId = r.ID; b.RequirePayment = squad?.RequirePaymentToRegister ?? false;
                 return b;
             }, true);
 

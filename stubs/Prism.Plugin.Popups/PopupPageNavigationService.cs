@@ -18,10 +18,18 @@ namespace Prism.Plugin.Popups
 
     // Popup pages go on PopupNavigation's stack; other pages are placed under the popups, from the
     // top page of the app.
-    internal class PopupPageNavigationService : PageNavigationService
+    internal class PopupPageNavigationService : PageNavigationService, INavigationService
     {
         public PopupPageNavigationService(IContainerProvider container) : base(container)
         {
+        }
+
+        // A path from the root ("/A") starts a new stack, so the popups over the old one go too.
+        public new async Task<INavigationResult> NavigateAsync(string name, INavigationParameters parameters = null, bool? useModalNavigation = null, bool animated = true)
+        {
+            if (name?.TrimStart().StartsWith("/") == true)
+                await PopupNavigation.Instance.PopAllAsync(false);
+            return await base.NavigateAsync(name, parameters, useModalNavigation, animated);
         }
 
         protected override Page TopPage() => PopupNavigation.Instance.PopupStack.LastOrDefault() ?? base.TopPage();
