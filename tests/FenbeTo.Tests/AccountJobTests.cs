@@ -181,7 +181,9 @@ namespace FenbeTo.Tests
 
             Post($"test/registrations/{user}/approve?password=Coach1!");
             var tabs = app.SignIn(user, "Coach1!");
-            Assert.Contains(AppResources.Sessions, app.Ui(() => tabs.Children.Select(c => c.Title).ToList()));
+            var titles = app.Ui(() => tabs.Children.Select(c => c.Title).ToList());
+            Assert.Contains(AppResources.Sessions, titles);
+            Assert.DoesNotContain(AppResources.Practices, titles);
             // The new coach's device is registered for push as the sign-in does it.
             var anna = Token("coach.anna", "CoachAnna1!");
             Assert.True(app.WaitUntil(() => (bool?)app.Get("api/coaches", anna).First(c => (string)c["UserName"] == user)["pushEnabled"] == true));
