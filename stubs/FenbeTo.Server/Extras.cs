@@ -58,6 +58,8 @@ namespace FenbeTo.Server
                 c.S.Support.Add(t);
                 return t;
             });
+            // The tickets received, for tests to read back.
+            app.On("GET", "/test/support", c => c.S.Support, true);
 
             // Wearable uploads that include the player, with totals over their periods.
             app.On("GET", "/api/wearables/{playerID}", c =>
