@@ -23,6 +23,12 @@ namespace FenbeTo.Server
         static List<ProfileResult> LatestProfile(Store s, User p, List<int> squads) =>
             s.ProfileResults.Where(r => r.PlayerID == p.Id && squads.Contains(r.SquadID)).GroupBy(r => r.SubCategoryID)
                 .Select(g => g.OrderByDescending(r => r.DateTested).ThenByDescending(r => r.ID).First()).ToList();
+        // A payment as its payer sees it: an unpaid one carries the address where the card service would take it.
+        static InvoiceRecipientDTO Bill(Ctx c, InvoiceRecipientDTO p)
+        {
+            c.S.Fill(p).StripeInvoiceURL = p.Status == InvoiceState.Pending ? $"{c.Base}/pay/{p.ID}" : null;
+            return p;
+        }
         static double Percent(IEnumerable<int> scores) => scores.Any() ? Math.Round(scores.Average() * 10, 1) : 0;
 
         public static void Map(WebApplication app)
@@ -109,7 +115,7 @@ namespace FenbeTo.Server
                 return e;
             });
             app.On("GET", "/api/players/{playerID}/payments", c => Player(c) is User p
-                ? c.S.Payments.Where(x => x.RecipientID == p.Id).OrderByDescending(x => x.DateReceived).Select(c.S.Fill).ToList() : Fail(404));
+                ? c.S.Payments.Where(x => x.RecipientID == p.Id).OrderByDescending(x => x.DateReceived).Select(x => Bill(c, x)).ToList() : Fail(404));
             // Grade = the grading band that holds the player's overall profile score (0..100).
             app.On("GET", "/api/players/{playerID}/grade/{squadID:int}", c =>
             {
@@ -433,9 +439,9 @@ namespace FenbeTo.Server
             app.On("GET", "/api/payments", c =>
             {
                 var mine = c.S.Children(c.Me).Select(p => p.Id).Append(c.Me.Id).ToHashSet();
-                return c.S.Payments.Where(p => mine.Contains(p.RecipientID)).OrderByDescending(p => p.DateReceived).Select(c.S.Fill).ToList();
+                return c.S.Payments.Where(p => mine.Contains(p.RecipientID)).OrderByDescending(p => p.DateReceived).Select(x => Bill(c, x)).ToList();
             });
-            app.On("GET", "/api/payments/{paymentID:int}", c => Payment(c) is InvoiceRecipientDTO p ? c.S.Fill(p) : Fail(404));
+            app.On("GET", "/api/payments/{paymentID:int}", c => Payment(c) is InvoiceRecipientDTO p ? Bill(c, p) : Fail(404));
             // Staff marks a payment as received outside the app. true = done.
             app.On("POST", "/api/payments/{paymentID:int}/complete", c =>
             {

@@ -135,7 +135,7 @@ namespace FenbeTo.Mobile.ViewModels
                 // missing.
                 PaymentPageTitle = parameters["playername"].ToString();
                 PlayerID = parameters["playerid"].ToString();
-                // The boolean argument is true here and false after an invoice is created below.
+                // The boolean argument (a fresh read, not the cache) is true here and after an invoice is created below.
                 var data = await playerService.GetPlayerPayments(PlayerID,true);
                 if (data != null && data.Any())
                 {
@@ -171,7 +171,7 @@ namespace FenbeTo.Mobile.ViewModels
                     try
                     {
                         await invoiceService.UpdateInvoiceRecipients(invoice.ID, recList);
-                        var newData = await playerService.GetPlayerPayments(PlayerID, false);
+                        var newData = await playerService.GetPlayerPayments(PlayerID, true);
                         if (newData != null && newData.Any())
                         {
                             // IsListEmpty is only ever cleared here; the initial load never

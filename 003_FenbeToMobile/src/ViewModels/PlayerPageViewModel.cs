@@ -124,7 +124,7 @@ namespace FenbeTo.Mobile.ViewModels
                 {
                     { "playerid",player.Id },
                     { "playername",player.Name},
-                    { "playerimage",player.userImage }
+                    { "playerimage",player.userImage ?? "defaultuser" }
                 };
 
                 await NavigationService.NavigateAsync("PlayerProfilePage", parameters);
