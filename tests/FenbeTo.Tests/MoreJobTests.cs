@@ -6,10 +6,13 @@ using Acr.UserDialogs;
 using Android.Host;
 using FenbeTo.DTO.Shared;
 using FenbeTo.Mobile.ViewModels;
+using FenbeTo.Mobile.Views.Accounts;
 using FenbeTo.Mobile.Views.Common;
+using FenbeTo.Mobile.Views.Home;
 using FenbeTo.Mobile.Views.Invoices;
 using FenbeTo.Mobile.Views.More;
 using FenbeTo.Mobile.Views.Parents;
+using FenbeTo.Mobile.Views.Testing;
 using Newtonsoft.Json.Linq;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
@@ -75,6 +78,8 @@ namespace FenbeTo.Tests
 
         void Toasted(string text) => Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Contains(text)), $"no toast {text}: {string.Join(", ", UserDialogs.Toasts)}");
 
+        void Write(Editor editor, string text) => app.Ui(() => editor.Text = text);
+
         void Back() => app.Ui(() => PageLog.Current.Navigation.PopAsync());
 
         [Fact]
@@ -92,7 +97,7 @@ namespace FenbeTo.Tests
             Assert.StartsWith("http", terms);
             TapOn(Row(more, "Privacy Policy"));
             Assert.NotEqual(terms, Xamarin.Essentials.Browser.LastOpened);
-            Open<FenbeTo.Mobile.Views.Accounts.ChangeEmailPage>(Open<MoreSettingsPage>(more, "Settings"), "Change email");
+            Open<ChangeEmailPage>(Open<MoreSettingsPage>(more, "Settings"), "Change email");
 
             more = More("player.mia", "PlayerMia1!");
             Assert.True(Shown("Payments") && Shown("Parents"));
@@ -115,8 +120,15 @@ namespace FenbeTo.Tests
             TapItem<FenbeTo.DTO.Core.GooglePlaceAutoCompletePrediction>(add, "Places", p => p.PlaceId == "place-2");
             Assert.True(app.WaitUntil(() => entries[1].Text == "Hillside Road, Exampleton EX5 6EF"));
             app.Tap(app.Find<Button>(add));
-            List<LocationDTO>(app.WaitForPage<LocationListPage>(), "Locations", l => l.Name == name);
-            Assert.Equal("51.523,-0.1105", (string)app.Get("api/locations", Token).First(l => (string)l["Name"] == name)["LongitudeLatitude"]);
+            list = app.WaitForPage<LocationListPage>();
+            TapItem<LocationDTO>(list, "Locations", l => l.Name == name);
+            add = app.WaitForPage<LocationAddPage>();
+            Write(app.Find<Editor>(add), "Gate on Hillside Road");
+            app.Tap(app.Find<Button>(add));
+            List<LocationDTO>(app.WaitForPage<LocationListPage>(), "Locations", l => l.Name == name && l.Description == "Gate on Hillside Road");
+            var stored = app.Get("api/locations", Token).Single(l => (string)l["Name"] == name);
+            Assert.Equal("51.523,-0.1105", (string)stored["LongitudeLatitude"]);
+            Assert.Equal("Gate on Hillside Road", (string)stored["Description"]);
             NoErrors();
         }
 
@@ -137,18 +149,18 @@ namespace FenbeTo.Tests
             var squads = Open<SquadListPage>(More("coach.anna", "CoachAnna1!"), "Squads");
             List<SquadDTO>(squads, "Squads", s => s.Name == "U12 Lions" && s.PlayerCount == 3 && s.CoachCount == 1);
             SquadAction(squads, "Physical Testing");
-            app.WaitForPage<FenbeTo.Mobile.Views.Testing.PhysicalTestingHistory>(); Back();
+            app.WaitForPage<PhysicalTestingHistory>(); Back();
             SquadAction(squads, "Player Scoring");
-            app.WaitForPage<FenbeTo.Mobile.Views.Testing.ProfileHistory>(); Back();
+            app.WaitForPage<ProfileHistory>(); Back();
             SquadAction(squads, "Psychometric Analysis");
-            app.WaitForPage<FenbeTo.Mobile.Views.Testing.QuestionnaireHistory>(); Back();
+            app.WaitForPage<QuestionnaireHistory>(); Back();
             SquadAction(squads, "Player Invoice");
             PickPlayer("Leo");
             List<InvoiceRecipientDTO>(app.WaitForPage<PaymentListPage>(p => p.Title == "Leo Brown"), "Payments", p => p.InvoiceName == "Spring term fees");
             Back();
             SquadAction(squads, "Player Profile");
             PickPlayer("Mia");
-            app.WaitForPage<FenbeTo.Mobile.Views.Home.PlayerProfilePage>();
+            app.WaitForPage<PlayerProfilePage>();
             NoErrors();
         }
 
@@ -158,7 +170,7 @@ namespace FenbeTo.Tests
             var add = app.WaitForPage<InvoiceAddPage>();
             var entries = app.Ui(() => AppHost.Views(add).OfType<Entry>().ToList());
             app.Type(entries[0], name);
-            app.Ui(() => app.Find<Editor>(add).Text = "Notes for " + name);
+            Write(app.Find<Editor>(add), "Notes for " + name);
             app.Type(entries[1], amount);
             return add;
         }
@@ -201,9 +213,9 @@ namespace FenbeTo.Tests
         [Fact]
         public void O7_InvoiceRecipients_ChosenOnThePlayerPicker()
         {
-            var add = NewInvoice(Unique("Camp"), "30", false);
-            app.Tap(app.Find<Button>(add, b => b.Text.StartsWith("Recipients")));
-            var page = app.WaitForPage<InvoiceRecipientPage>();
+            var name = Unique("Camp");
+            app.Tap(app.Find<Button>(NewInvoice(name, "30", false), b => b.Text.StartsWith("Recipients")));
+            var page = app.WaitForPage<InvoiceRecipientPage>(p => ((InvoiceRecipientPageViewModel)p.BindingContext).Title == name);
             app.Tap(app.Find<Button>(page));
             var picker = app.WaitForPage<SelectPlayerPage>();
             TapItem<SquadDTO>(picker, "Squads", s => s.Name == "U14 Tigers");
@@ -315,7 +327,7 @@ namespace FenbeTo.Tests
             TapItem<ApplicationUserDTO>(players, "PlayerList", p => p.LastName == "pl" + id && !p.IsParentPlayerLinked);
             TapOn(Row(players, "Player Profile"));
             Toasted("Successful");
-            app.WaitForPage<FenbeTo.Mobile.Views.Home.PlayerProfilePage>();
+            app.WaitForPage<PlayerProfilePage>();
             Assert.True((bool)app.Get("api/players", TokenOf("pa" + id)).Single()["IsParentPlayerLinked"]);
 
             var parents = Open<ParentPage>(More("pl" + id, "Secret1!"), "Parents");
@@ -333,7 +345,7 @@ namespace FenbeTo.Tests
             var support = Open<SupportPage>(More("player.leo", "PlayerLeo1!"), "Contact Us");
             var subject = Unique("Kit size");
             app.Type(app.Find<Entry>(support), subject);
-            app.Ui(() => app.Find<Editor>(support).Text = "My shirt is too small.");
+            Write(app.Find<Editor>(support), "My shirt is too small.");
             app.Tap(app.Find<Button>(support));
             Assert.True(app.WaitUntil(() => Dialogs.Shown.Any(d => d.Message == R.Sent)));
             Assert.Contains(app.Get("test/support"), t => (string)t["Subject"] == subject);
@@ -345,7 +357,7 @@ namespace FenbeTo.Tests
         {
             var support = Open<SupportPage>(More("player.leo", "PlayerLeo1!"), "Contact Us");
             var tickets = app.Get("test/support").Count();
-            app.Ui(() => app.Find<Editor>(support).Text = "No subject given");
+            Write(app.Find<Editor>(support), "No subject given");
             app.Tap(app.Find<Button>(support));
             Toasted("Data Missing");
             Assert.Equal(tickets, app.Get("test/support").Count());
