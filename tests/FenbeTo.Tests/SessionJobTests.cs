@@ -30,6 +30,7 @@ namespace FenbeTo.Tests
         // Signs in (running setup with the user's token, then starting the app again) and opens the Sessions tab.
         SessionsLandingPage Sessions(string user, string password, Action setup = null)
         {
+            UserDialogs.Toasts.Clear();
             var tabs = app.SignIn(user, password);
             token = app.Ui(() => Settings.AccessToken);
             if (setup != null) { setup(); app.Launch(); tabs = app.Tabs(); }
@@ -80,7 +81,7 @@ namespace FenbeTo.Tests
         void Press(Page page, Func<object, System.Windows.Input.ICommand> command)
             => app.Tap(app.Find<Button>(page, b => b.Command == command(b.BindingContext)));
 
-        void Toasted(string text) => Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Contains(text)), $"no toast {text}: {string.Join(", ", UserDialogs.Toasts)}");
+        void Toasted(string text, int times = 1) => Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Count(t => t == text) >= times), $"no toast {text}: {string.Join(", ", UserDialogs.Toasts)}");
 
         static bool Named(object o, string name) => (string)o.GetType().GetProperty("Name").GetValue(o) == name;
 
@@ -128,6 +129,61 @@ namespace FenbeTo.Tests
             TapItem(players, "PlayerList", o => ((ApplicationUserDTO)o).FirstName == "Sam");
             TapGesture(players, (v, t) => "Sessions".Equals(t.CommandParameter) && ((View)v.Parent).IsVisible);
             List(app.WaitForPage<SessionsLandingPage>(), "PlayerSessions", o => Named(o, "Passing fundamentals"));
+        }
+
+        [Fact]
+        public void S2_PreparedSessionShowsItsPartsAndPagesToItsNeighbour()
+        {
+            var page = OpenPrepared(Sessions("coach.anna", "CoachAnna1!", () => NewSession("Paging")), "Passing fundamentals");
+            var vm = app.Ui(() => (PreparedSessionDetailPageViewModel)page.BindingContext);
+            Assert.Equal(new[] { "Passing triangles", "Rondo 4v1" }, app.Ui(() => vm.Practices.Select(p => p.Name).ToArray()));
+            app.Find<Label>(page, l => l.Text == "Passing fundamentals");
+            var ids = app.Ui(() => vm.PreparedSessionsList);
+            var back = ids.IndexOf(1) > 0;
+            TapGesture(page, (v, t) => (back ? "back" : "forward").Equals(t.CommandParameter));
+            Assert.True(app.WaitUntil(() => vm.PreparedSession.ID == ids[ids.IndexOf(1) + (back ? -1 : 1)]));
+            app.Find<Label>(page, l => l.Text == vm.PreparedSession.Name);
+        }
+
+        [Fact]
+        public void S3_CoachCreatesEditsAndDeletesAPreparedSession()
+        {
+            TapGesture(Sessions("coach.anna", "CoachAnna1!"), (v, t) => t.Command is Prism.Navigation.Xaml.NavigateToExtension n && n.Name == "PreparedSessionDetailPage");
+            var page = app.WaitForPage<PreparedSessionDetailPage>();
+            var vm = app.Ui(() => (PreparedSessionDetailPageViewModel)page.BindingContext);
+            var name = "Created " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            app.Type(app.Find<Entry>(page), name);
+            app.Ui(() => { var e = AppHost.Views(page).OfType<Editor>().ToList(); e[0].Text = "Jog twice"; e[1].Text = "Stretch"; });
+            app.Ui(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Saved);
+            Assert.True(app.WaitUntil(() => vm.PreparedSession.ID > 0));
+            var path = "api/sessions/" + app.Ui(() => vm.PreparedSession.ID);
+            Assert.Equal("Jog twice", (string)Call(HttpMethod.Get, path, null)["WarmUp"]);
+
+            app.Type(app.Find<Entry>(page), name + " v2");
+            app.Ui(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Saved, 2);
+            Assert.True(app.WaitUntil(() => !vm.EditingSession));
+            Assert.Equal(name + " v2", (string)Call(HttpMethod.Get, path, null)["Name"]);
+
+            Dialogs.Answers.Enqueue("OK");
+            Press(page, c => ((PreparedSessionDetailPageViewModel)c).DeleteCommand);
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Deleted);
+            Assert.True(app.WaitUntil(() => !(PageLog.Current is PreparedSessionDetailPage)));
+            Assert.DoesNotContain(Call(HttpMethod.Get, "api/sessions", null), s => (string)s["Name"] == name + " v2");
+        }
+
+        [Fact]
+        public void S4_CoachSharesASessionThatTheOtherCoachThenSees()
+        {
+            var name = "";
+            var page = OpenPrepared(Sessions("coach.anna", "CoachAnna1!", () => name = NewSession("Shared")), name);
+            Press(page, c => ((PreparedSessionDetailPageViewModel)c).ShareCommand);
+            var select = app.WaitForPage<SelectCoachPage>();
+            TapItem(select, "Coaches", o => ((ApplicationUserDTO)o).FirstName == "Ben");
+            Press(select, c => ((SelectCoachPageViewModel)c).DoneCommand);
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Shared);
+            List(Sessions("coach.ben", "CoachBen1!"), "SharedSessions", o => Named(o, name));
         }
     }
 }
