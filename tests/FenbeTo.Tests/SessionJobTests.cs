@@ -185,5 +185,55 @@ namespace FenbeTo.Tests
             Toasted(FenbeTo.Mobile.Resources.AppResources.Shared);
             List(Sessions("coach.ben", "CoachBen1!"), "SharedSessions", o => Named(o, name));
         }
+
+        [Fact]
+        public void S5_CoachAddsAPracticeByTypeAgeGroupAndList()
+        {
+            var name = "";
+            var page = OpenPrepared(Sessions("coach.anna", "CoachAnna1!", () => name = NewSession("Adding")), name);
+            var id = app.Ui(() => ((PreparedSessionDetailPageViewModel)page.BindingContext).PreparedSession.ID);
+            app.Ui(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
+            TapGesture(page, (v, t) => v is FFImageLoading.Forms.CachedImage);
+            var types = app.WaitForPage<PracticeTypeSelector>();
+            TapItem(types, "PracticeTypes", o => Named(o, "Technical"));
+            TapItem(types, "PracticeSubCategories", o => Named(o, "Passing"));
+            var ages = app.WaitForPage<AgeGroupSelectorPage>();
+            app.Tap(app.Find<Button>(ages, b => "my".Equals(b.CommandParameter)));
+            TapItem(app.WaitForPage<PracticeListPage>(), "Practices", o => Named(o, "Rondo 4v1"));
+            var preview = app.WaitForPage<PracticePreviewPage>();
+            app.Ui(() => ((IButtonController)app.Find<ImageButton>(preview)).SendClicked());
+            app.WaitForPage<PracticeListPage>();
+            Assert.Contains(Call(HttpMethod.Get, $"api/sessions/{id}/practices", null), p => (string)p["Name"] == "Rondo 4v1");
+            OpenPrepared(Sessions("coach.anna", "CoachAnna1!"), name);
+            Assert.True(app.WaitUntil(() => ((PreparedSessionDetailPageViewModel)PageLog.Current.BindingContext).Practices.Any(p => p.Name == "Rondo 4v1")));
+        }
+
+        [Fact]
+        public void S6_CoachSearchesThePracticeLibraryAndOpensAPractice()
+        {
+            var page = Sessions("coach.anna", "CoachAnna1!");
+            var list = List(page, "Practices", o => Named(o, "Cone slalom dribbling"));
+            app.Ui(() => app.Find<SearchBar>(page).Text = "RONDO");
+            Assert.True(app.WaitUntil(() => list.DataSource.DisplayItems.Cast<ActivityPlan_TDTO>().Select(p => p.Name).SequenceEqual(new[] { "Rondo 4v1" })));
+            TapItem(page, "Practices", o => Named(o, "Rondo 4v1"));
+            var preview = app.WaitForPage<PracticePreviewPage>(p => p.Title == "Rondo 4v1");
+            Assert.False(app.Ui(() => app.Find<ImageButton>(preview).IsVisible));
+        }
+
+        [Fact]
+        public void S7_PracticePreviewSwitchesBetweenDetailEquipmentAndVideo()
+        {
+            var page = OpenPrepared(Sessions("coach.anna", "CoachAnna1!"), "Passing fundamentals");
+            app.Ui(() => { var v = app.Find<CollectionView>(page); v.SelectedItem = ((PreparedSessionDetailPageViewModel)page.BindingContext).Practices.First(); });
+            var preview = app.WaitForPage<PracticePreviewPage>(p => p.Title == "Passing triangles");
+            bool Shown(string text) => app.Ui(() => app.Find<LabelHtml.Forms.Plugin.Abstractions.HtmlLabel>(preview, l => l.Text == text).Parent is View v && v.IsVisible);
+            Assert.True(Shown("Pass and follow round the triangle; after two minutes change direction."));
+            app.Tap(app.Find<Button>(preview, b => "ShowEquipment".Equals(b.CommandParameter)));
+            Assert.True(Shown("9 cones, 4 balls, bibs"));
+            Assert.False(Shown("Pass and follow round the triangle; after two minutes change direction."));
+            app.Tap(app.Find<Button>(preview, b => "ShowVideo".Equals(b.CommandParameter)));
+            Assert.False(Shown("9 cones, 4 balls, bibs"));
+            app.Find<Label>(preview, l => l.Text == "Open body shape; pass with the inside of the foot; receive on the back foot");
+        }
     }
 }
