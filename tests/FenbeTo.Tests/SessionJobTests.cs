@@ -83,6 +83,8 @@ namespace FenbeTo.Tests
 
         void Toasted(string text, int times = 1) => Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Count(t => t == text) >= times), $"no toast {text}: {string.Join(", ", UserDialogs.Toasts)}");
 
+        void Shows(Page page, string text) => Assert.True(app.WaitUntil(() => AppHost.Views(page).OfType<Label>().Any(l => l.Text == text)), "no " + text);
+
         static bool Named(object o, string name) => (string)o.GetType().GetProperty("Name").GetValue(o) == name;
 
         PreparedSessionDetailPage OpenPrepared(SessionsLandingPage landing, string name)
@@ -107,7 +109,7 @@ namespace FenbeTo.Tests
             app.Ui(() => app.Find<Editor>(options).Text = notes);
             Press(options, c => ((SessionDeliveryOptionsPageViewModel)c).DeliverCommand);
             app.WaitForPage<SelectPlayerPage>();
-            var page = app.Ui(() => PageLog.Visible.OfType<SessionDeliveryPage>().Single());
+            var page = app.Ui(() => PageLog.Current.Navigation.NavigationStack.OfType<SessionDeliveryPage>().Single());
             return (page, app.Ui(() => (SessionDeliveryPageViewModel)page.BindingContext));
         }
 
@@ -234,6 +236,85 @@ namespace FenbeTo.Tests
             app.Tap(app.Find<Button>(preview, b => "ShowVideo".Equals(b.CommandParameter)));
             Assert.False(Shown("9 cones, 4 balls, bibs"));
             app.Find<Label>(preview, l => l.Text == "Open body shape; pass with the inside of the foot; receive on the back foot");
+        }
+
+        static bool First(object o, string name) => ((ApplicationUserDTO)o).FirstName == name;
+
+        // Ticks the named players in the attendance picker and presses Done.
+        void Attend(params string[] names)
+        {
+            var picker = app.WaitForPage<SelectPlayerPage>();
+            foreach (var n in names) TapItem(picker, "Players", o => First(o, n));
+            Press(picker, c => ((SelectPlayerPageViewModel)c).DoneCommand);
+            app.WaitForPage<SessionDeliveryPage>();
+        }
+
+        [Fact]
+        public void S8_CoachStartsDeliveringWithSquadLocationAndNotes()
+        {
+            var (_, vm) = Deliver("Wet grass by the goal");
+            var id = app.Ui(() => vm.DeliveredSession.ID);
+            Assert.Equal(id, app.Ui(() => Settings.CurrentSessionID));
+            var d = Call(HttpMethod.Get, "api/sessions/delivered", null).Single(x => (int)x["ID"] == id);
+            Assert.Equal(("U12 Lions", "Riverside Park Pitch 1", "Wet grass by the goal"), ((string)d["SquadName"], (string)d["LocationName"], (string)d["HealthIssues"]));
+        }
+
+        [Fact]
+        public void S9_CoachStepsThroughTheSlidesAndEndsTheSession()
+        {
+            var (page, vm) = Deliver();
+            Attend("Sam");
+            var carousel = app.Find<PanCardView.CarouselView>(page);
+            Assert.True(app.WaitUntil(() => vm.PageTitle == FenbeTo.Mobile.Resources.AppResources.WarmUp && carousel.CurrentView is SessionWarmUpView));
+            TapGesture(page, (v, t) => "forward".Equals(t.CommandParameter));
+            Assert.True(app.WaitUntil(() => vm.PageTitle == "Passing triangles" && carousel.CurrentView is SessionPracticeView));
+            TapGesture(page, (v, t) => "forward".Equals(t.CommandParameter));
+            Assert.True(app.WaitUntil(() => vm.PageTitle == FenbeTo.Mobile.Resources.AppResources.CoolDown && carousel.CurrentView is SessionCoolDownView));
+            app.Tap(app.Find<Button>(page, b => b.StyleId == "EndSessionButton" || b.Text == FenbeTo.Mobile.Resources.AppResources.EndSession));
+            app.WaitForPage<SessionsLandingPage>();
+            Assert.Equal(0, app.Ui(() => Settings.CurrentSessionID));
+        }
+
+        [Fact]
+        public void S10_CoachRecordsAttendance()
+        {
+            var (_, vm) = Deliver();
+            Attend("Sam", "Mia");
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Saved);
+            var present = Call(HttpMethod.Get, $"api/sessions/{app.Ui(() => vm.DeliveredSession.ID)}/attendance", null).Select(p => (string)p["FirstName"]);
+            Assert.Equal(new[] { "Mia", "Sam" }, present.OrderBy(n => n));
+        }
+
+        [Fact]
+        public void S11_CoachReportsAPlayersIncident()
+        {
+            var (page, vm) = Deliver();
+            Attend("Sam");
+            app.Ui(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
+            TapItem(app.WaitForPage<SelectPlayerPage>(), "Players", o => First(o, "Sam"));
+            var incident = app.WaitForPage<SessionIncidentPage>();
+            Shows(incident, "Peanuts");
+            TapGesture(incident, (v, t) => t.Command is Prism.Navigation.Xaml.NavigateToExtension n && n.Name == "SelectIncidentTypePage");
+            TapItem(app.WaitForPage<SelectIncidentTypePage>(), "IncidentTypes", o => Named(o, "Injury"));
+            app.WaitForPage<SessionIncidentPage>();
+            Shows(incident, "Injury");
+            app.Ui(() => app.Find<Editor>(incident).Text = "Twisted ankle");
+            Press(incident, c => ((SessionIncidentPageViewModel)c).SubmitCommand);
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Reported);
+            app.WaitForPage<SessionDeliveryPage>();
+        }
+
+        [Fact]
+        public void S13_KeyCoachingPointsOfADeliveredSession()
+        {
+            TapItem(Sessions("coach.anna", "CoachAnna1!"), "DeliveredSessions", o => ((DeliveredSessionDTO)o).ID == 1);
+            var page = app.WaitForPage<KeyCoachingPointPage>();
+            var carousel = app.Find<PanCardView.CarouselView>(page);
+            Assert.True(app.WaitUntil(() => carousel.ItemsSource.Cast<SessionKeyCoachingPointDTO>().Count() == 2));
+            app.Find<Label>(page, l => l.Text == "Open body shape; pass with the inside of the foot; receive on the back foot");
+
+            TapItem(Sessions("player.sam", "PlayerSam1!"), "PlayerSessions", o => ((DeliveredSessionDTO)o).ID == 1);
+            Assert.True(app.WaitUntil(() => PageLog.Current is KeyCoachingPointPage p && ((KeyCoachingPointPageViewModel)p.BindingContext).KeyCoachingPoints.Count == 2));
         }
     }
 }
