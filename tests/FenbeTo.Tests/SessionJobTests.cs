@@ -316,5 +316,47 @@ namespace FenbeTo.Tests
             TapItem(Sessions("player.sam", "PlayerSam1!"), "PlayerSessions", o => ((DeliveredSessionDTO)o).ID == 1);
             Assert.True(app.WaitUntil(() => PageLog.Current is KeyCoachingPointPage p && ((KeyCoachingPointPageViewModel)p.BindingContext).KeyCoachingPoints.Count == 2));
         }
+
+        [Fact]
+        public void S12_CoachAwardsAPlayerFromTheCoolDown()
+        {
+            var (page, vm) = Deliver();
+            Attend("Sam");
+            Assert.True(app.WaitUntil(() => vm.PreparedSessions.Count == 3));
+            TapGesture(page, (v, t) => "back".Equals(t.CommandParameter));
+            app.Tap(app.Find<Button>(page, b => b.Text == "Award Player(s)"));
+            TapItem(app.WaitForPage<SelectPlayerPage>(), "Players", o => First(o, "Sam"));
+            var award = app.WaitForPage<AwardSelectorPage>();
+            Shows(award, "Sam Lee");
+            TapItem(award, "Awards", o => ((AwardDTO)o).ID == 2);
+            var reason = "Fastest in the sprints " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            app.Ui(() => app.Find<Editor>(award).Text = reason);
+            app.Tap(app.Find<Button>(award, b => b.Text == "Save"));
+            Toasted(FenbeTo.Mobile.Resources.AppResources.Saved, 2);
+            app.WaitForPage<SessionDeliveryPage>();
+            var got = Call(HttpMethod.Get, "api/players/00000000-0000-4000-8000-000000000004/awards/0", null).Single(a => (string)a["CoachComment"] == reason);
+            Assert.Equal((2, 1), ((int)got["AwardID"], (int)got["SquadID"]));
+        }
+
+        [Fact]
+        public void HarmlessMistakes_BlankSessionNameAndDeliveryWithoutSquadOrLocation()
+        {
+            TapGesture(Sessions("coach.anna", "CoachAnna1!"), (v, t) => t.Command is Prism.Navigation.Xaml.NavigateToExtension n && n.Name == "PreparedSessionDetailPage");
+            var page = app.WaitForPage<PreparedSessionDetailPage>();
+            app.Ui(() => { var e = AppHost.Views(page).OfType<Editor>().ToList(); e[0].Text = "Jog"; e[1].Text = "Stretch"; });
+            app.Type(app.Find<Entry>(page), "   ");
+            app.Ui(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
+            Toasted("Data Missing");
+            Assert.Equal(0, app.Ui(() => ((PreparedSessionDetailPageViewModel)page.BindingContext).PreparedSession.ID));
+
+            var detail = OpenPrepared(Sessions("coach.anna", "CoachAnna1!"), "Passing fundamentals");
+            Press(detail, c => ((PreparedSessionDetailPageViewModel)c).DeliverCommand);
+            var options = app.WaitForPage<SessionDeliveryOptionsPage>();
+            var before = Call(HttpMethod.Get, "api/sessions/delivered", null).Count();
+            Press(options, c => ((SessionDeliveryOptionsPageViewModel)c).DeliverCommand);
+            Toasted("Missing Fields needs to be filled");
+            Assert.IsType<SessionDeliveryOptionsPage>(app.Ui(() => PageLog.Current));
+            Assert.Equal(before, Call(HttpMethod.Get, "api/sessions/delivered", null).Count());
+        }
     }
 }

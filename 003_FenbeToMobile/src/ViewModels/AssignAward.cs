@@ -5,16 +5,22 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Prism.Commands;
 using FenbeTo.Mobile.Services;
+using FenbeTo.Mobile.Resources;
+using FenbeTo.DTO.Shared;
+using Acr.UserDialogs;
+using System;
 
 namespace FenbeTo.Mobile.ViewModels
 {
     /// <summary>
-    /// Shows grades with their awards; the grades here are built in memory, not loaded from the
-    /// award service.
+    /// Assigns the award the coach picks, with a reason, to the player picked during a delivered
+    /// session ("player", "sessionid"); the awards are the academy's system awards.
     /// </summary>
     public class AwardSelectorViewModel : ViewModelBase
     {
         IAwardService awardService;
+        IUtilitiesService utilitiesService;
+        int sessionID;
 
         string awardReason;
         public string AwardReason
@@ -25,41 +31,59 @@ namespace FenbeTo.Mobile.ViewModels
 
         public DelegateCommand AssignAwardCommand { get; }
 
-        ObservableCollection<GradeList> gradeLists;
-        public ObservableCollection<GradeList> GradeLists
+        ApplicationUserDTO player;
+        public ApplicationUserDTO Player
         {
-            get { return gradeLists; }
-            set { SetProperty(ref gradeLists, value); }
+            get { return player; }
+            set { SetProperty(ref player, value); }
         }
 
-        public AwardSelectorViewModel(INavigationService navigationService, IAwardService awardService) : base(navigationService)
+        ObservableCollection<AwardDTO> awards;
+        public ObservableCollection<AwardDTO> Awards
+        {
+            get { return awards; }
+            set { SetProperty(ref awards, value); }
+        }
+
+        AwardDTO selectedAward;
+        public AwardDTO SelectedAward
+        {
+            get { return selectedAward; }
+            set { SetProperty(ref selectedAward, value); }
+        }
+
+        public AwardSelectorViewModel(INavigationService navigationService, IAwardService awardService, IUtilitiesService utilitiesService) : base(navigationService)
         {
             this.awardService = awardService;
+            this.utilitiesService = utilitiesService;
             AssignAwardCommand = new DelegateCommand(AssignAwardAction);
-
-            // One list of five identical entries, shared by every grade below, so a change to one
-            // grade's list shows in all of them.
-            var awards = Enumerable.Range(1, 5).Select(x => new AwardInfo { AwardImage = "award", AwardName = "Physical Development", Description = "Lorem Ipsum Dolor sit amet dolor... Lorem Ipsum dolor" }).ToList();
-            // Eight grades, each keeping the default ID and Name of GradeList.
-            GradeLists = new ObservableCollection<GradeList> {
-
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards },
-                new GradeList {Awards = awards }
-
-            };
         }
 
-        void AssignAwardAction()
+        async void AssignAwardAction()
         {
-
+            // Nothing is sent until an award is picked; the reason may stay empty.
+            if (SelectedAward == null)
+                return;
+            var result = await awardService.CoachAssignAward(sessionID, new PlayerAwardDTO { PlayerID = Player.Id, AwardID = SelectedAward.ID, CoachComment = AwardReason });
+            if (result != null)
+            {
+                UserDialogs.Instance.Toast(AppResources.Saved);
+                await NavigationService.GoBackAsync();
+            }
+            else
+            {
+                UserDialogs.Instance.Toast(AppResources.Failed);
+            }
         }
 
+        public override async void Initialize(INavigationParameters parameters)
+        {
+            Player = parameters["player"] as ApplicationUserDTO;
+            sessionID = Convert.ToInt32(parameters["sessionid"]);
+            var list = await utilitiesService.GetSystemAwards();
+            if (list != null)
+                Awards = new ObservableCollection<AwardDTO>(list);
+        }
     }
 
     /// <summary>

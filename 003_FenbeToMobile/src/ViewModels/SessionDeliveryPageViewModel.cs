@@ -32,6 +32,8 @@ namespace FenbeTo.Mobile.ViewModels
         private ObservableCollection<ActivityPlan_TDTO> preparedSessions = new ObservableCollection<ActivityPlan_TDTO>();
         private ObservableCollection<ApplicationUserDTO> attendance = new ObservableCollection<ApplicationUserDTO>();
         private DeliveredSessionDTO deliveredSession = new DeliveredSessionDTO();
+        // Where the player picked in single mode goes: the incident page, or the award selector.
+        private string playerPage;
 
         public SessionDeliveryPageViewModel(INavigationService navigationService, ISessionService sessionService) : base(navigationService)
         {
@@ -198,6 +200,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         void ReportIncidentAction()
         {
+            playerPage = "SessionIncidentPage";
             var param = new NavigationParameters()
             {
                 { "selectionmode", "single" },
@@ -215,11 +218,12 @@ namespace FenbeTo.Mobile.ViewModels
         }
 
         /// <summary>
-        /// Builds the same parameters as ReportIncidentAction, so a returned "player" will lead
-        /// into the incident page as well.
+        /// Builds the same parameters as ReportIncidentAction; the returned "player" leads into
+        /// the award selector.
         /// </summary>
         void AwardPlayers()
         {
+            playerPage = "AwardSelectorPage";
             var param = new NavigationParameters()
             {
                 { "selectionmode", "single" },
@@ -393,8 +397,8 @@ namespace FenbeTo.Mobile.ViewModels
                     RecordAttendance();
                 }
 
-                // A single-select result leads into the incident page, passing the current
-                // session's ID.
+                // A single-select result leads into the incident page or the award selector,
+                // passing the current session's ID.
                 if (parameters.ContainsKey("player"))
                 {
                     var player = parameters["player"] as ApplicationUserDTO;
@@ -405,7 +409,7 @@ namespace FenbeTo.Mobile.ViewModels
                         { "sessionid", DeliveredSession.ID}
                     };
 
-                    this.NavigationService.NavigateAsync("SessionIncidentPage", p);
+                    this.NavigationService.NavigateAsync(playerPage, p);
                 }
             }
         }

@@ -8,7 +8,7 @@ namespace FenbeTo.Mobile.Views.Sessions
     public partial class AwardSelectorPage : ContentPage
     {
         /// <summary>
-        /// Sets no BindingContext, so the GradeLists list shows nothing until one is assigned.
+        /// Prism autowires AwardSelectorViewModel from the XAML.
         /// </summary>
         public AwardSelectorPage()
         {

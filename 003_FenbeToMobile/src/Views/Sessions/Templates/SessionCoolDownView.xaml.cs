@@ -20,7 +20,6 @@ namespace FenbeTo.Mobile.Views.Sessions.Templates
 
         private void AwardPlayerButton_Clicked(object sender, EventArgs e)
         {
-            // Its button starts hidden; this fires only once something shows it.
             MessagingCenter.Send<SessionCoolDownView>(this, "AwardPlayer");
         }
     }
