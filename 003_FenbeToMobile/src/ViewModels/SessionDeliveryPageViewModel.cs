@@ -23,7 +23,7 @@ namespace FenbeTo.Mobile.ViewModels
     /// cool-down slide. It also drives attendance, awards and incident reporting through the player
     /// picker page.
     /// </summary>
-    public class SessionDeliveryPageViewModel : ViewModelBase
+    public class SessionDeliveryPageViewModel : ViewModelBase, IDestructible
     {
         private ISessionService sessionService;
         private int selectedIndex;
@@ -41,8 +41,7 @@ namespace FenbeTo.Mobile.ViewModels
             this.SlideCommand = new DelegateCommand<string>(SlideAction);
             this.ReportIncidentCommand = new DelegateCommand(ReportIncidentAction);
 
-            // Both subscriptions are keyed to this instance, and no matching unsubscribe appears
-            // in this class.
+            // Both subscriptions are keyed to this instance; Destroy ends them when the page goes.
             MessagingCenter.Subscribe<SessionCoolDownView>(this, "EndSession", (sender) =>
             {
                 // The current session is cleared before navigating to the root page, so the ended
@@ -381,6 +380,12 @@ namespace FenbeTo.Mobile.ViewModels
 
                 await LoadDeliveredSession();
             }
+        }
+
+        public void Destroy()
+        {
+            MessagingCenter.Unsubscribe<SessionCoolDownView>(this, "EndSession");
+            MessagingCenter.Unsubscribe<SessionCoolDownView>(this, "AwardPlayer");
         }
 
         public override void OnNavigatedTo(INavigationParameters parameters)
