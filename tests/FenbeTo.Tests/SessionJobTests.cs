@@ -97,8 +97,6 @@ public class SessionJobTests
 
     static bool Named(object o, string name) => (string)((dynamic)o).Name == name;
 
-    static bool First(object o, string name) => ((ApplicationUserDTO)o).FirstName == name;
-
     PreparedSessionDetailPage OpenPrepared(SessionsLandingPage landing, string name)
     {
         TapItem(landing, "PreparedSessions", o => Named(o, name));
@@ -128,13 +126,13 @@ public class SessionJobTests
     void Attend(params string[] names)
     {
         var picker = app.WaitForPage<SelectPlayerPage>();
-        foreach (var n in names) TapItem(picker, "Players", o => First(o, n));
+        foreach (var n in names) TapItem(picker, "Players", o => Named(o, n));
         Press(picker, c => c.DoneCommand);
         app.WaitForPage<SessionDeliveryPage>();
     }
 
     [Fact]
-    public void S1_CoachSeesPreparedDeliveredSharedAndPractices_PlayerAndParentSeeTheirSessions()
+    public void S1_SessionLists_CoachPlayerParent()
     {
         var page = Sessions();
         List(page, "PreparedSessions", o => Named(o, "Passing fundamentals"));
@@ -147,13 +145,13 @@ public class SessionJobTests
         app.Ui(() => tabs.CurrentPage = tabs.Children.First(c => c.Title == "More"));
         TapGesture(app.WaitForPage<FenbeTo.Mobile.Views.More.MoreLandingPage>(), (v, t) => v is Grid g && g.Children.OfType<Label>().Any(l => l.Text == "Players"));
         var players = app.WaitForPage<FenbeTo.Mobile.Views.Parents.PlayerPage>();
-        TapItem(players, "PlayerList", o => First(o, "Sam"));
+        TapItem(players, "PlayerList", o => Named(o, "Sam Lee"));
         TapGesture(players, (v, t) => "Sessions".Equals(t.CommandParameter) && ((View)v.Parent).IsVisible);
         List(app.WaitForPage<SessionsLandingPage>(), "PlayerSessions", o => Named(o, "Passing fundamentals"));
     }
 
     [Fact]
-    public void S2_PreparedSessionShowsItsPartsAndPagesToItsNeighbour()
+    public void S2_PreparedDetailAndPaging()
     {
         var page = OpenPrepared(Sessions(setup: () => NewSession()), "Passing fundamentals");
         var vm = app.Ui(() => (Detail)page.BindingContext);
@@ -167,7 +165,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S3_CoachCreatesEditsAndDeletesAPreparedSession()
+    public void S3_CreateEditDelete()
     {
         TapTo(Sessions(), "PreparedSessionDetailPage");
         var page = app.WaitForPage<PreparedSessionDetailPage>();
@@ -195,19 +193,19 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S4_CoachSharesASessionThatTheOtherCoachThenSees()
+    public void S4_ShareWithCoach()
     {
         var name = "";
         Press(OpenPrepared(Sessions(setup: () => name = NewSession()), name), c => c.ShareCommand);
         var select = app.WaitForPage<SelectCoachPage>();
-        TapItem(select, "Coaches", o => First(o, "Ben"));
+        TapItem(select, "Coaches", o => Named(o, "Ben Okafor"));
         Press(select, c => c.DoneCommand);
         Toasted(Shared);
         List(Sessions("coach.ben", "CoachBen1!"), "SharedSessions", o => Named(o, name));
     }
 
     [Fact]
-    public void S5_CoachAddsAPracticeByTypeAgeGroupAndList()
+    public void S5_AddPractice()
     {
         var name = "";
         var page = OpenPrepared(Sessions(setup: () => name = NewSession()), name);
@@ -230,7 +228,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S6_CoachSearchesThePracticeLibraryAndOpensAPractice()
+    public void S6_SearchLibrary()
     {
         var page = Sessions();
         var list = List(page, "Practices", o => Named(o, "Cone slalom dribbling"));
@@ -242,7 +240,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S7_PracticePreviewSwitchesBetweenDetailEquipmentAndVideo()
+    public void S7_PracticePreview()
     {
         var page = OpenPrepared(Sessions(), "Passing fundamentals");
         app.Ui(() => app.Find<CollectionView>(page).SelectedItem = ((Detail)page.BindingContext).Practices.First());
@@ -258,7 +256,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S8_CoachStartsDeliveringWithSquadLocationAndNotes()
+    public void S8_StartDelivery()
     {
         var (_, vm) = Deliver("Wet grass by the goal");
         var id = app.Ui(() => vm.DeliveredSession.ID);
@@ -268,10 +266,10 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S9_CoachStepsThroughTheSlidesAndEndsTheSession()
+    public void S9_SlidesAndEnd()
     {
         var (page, vm) = Deliver();
-        Attend("Sam");
+        Attend("Sam Lee");
         var carousel = app.Find<PanCardView.CarouselView>(page);
         Until(() => vm.PageTitle == WarmUp && carousel.CurrentView is SessionWarmUpView);
         TapSlide(page, "forward");
@@ -284,22 +282,22 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S10_CoachRecordsAttendance()
+    public void S10_Attendance()
     {
         var (_, vm) = Deliver();
-        Attend("Sam", "Mia");
+        Attend("Sam Lee", "Mia Patel");
         Toasted(Saved);
         var present = Call($"api/sessions/{app.Ui(() => vm.DeliveredSession.ID)}/attendance").Select(p => (string)p["FirstName"]);
         Assert.Equal(new[] { "Mia", "Sam" }, present.OrderBy(n => n));
     }
 
     [Fact]
-    public void S11_CoachReportsAPlayersIncident()
+    public void S11_Incident()
     {
         var (page, _) = Deliver();
-        Attend("Sam");
+        Attend("Sam Lee");
         Toolbar(page);
-        TapItem(app.WaitForPage<SelectPlayerPage>(), "Players", o => First(o, "Sam"));
+        TapItem(app.WaitForPage<SelectPlayerPage>(), "Players", o => Named(o, "Sam Lee"));
         var incident = app.WaitForPage<SessionIncidentPage>();
         Shows(incident, "Peanuts");
         TapTo(incident, "SelectIncidentTypePage");
@@ -313,14 +311,14 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S12_CoachAwardsAPlayerFromTheCoolDown()
+    public void S12_AwardFromCoolDown()
     {
         var (page, vm) = Deliver();
-        Attend("Sam");
+        Attend("Sam Lee");
         Until(() => vm.PreparedSessions.Count == 3);
         TapSlide(page, "back");
         app.Tap(app.Find<Button>(page, b => b.Text == "Award Player(s)"));
-        TapItem(app.WaitForPage<SelectPlayerPage>(), "Players", o => First(o, "Sam"));
+        TapItem(app.WaitForPage<SelectPlayerPage>(), "Players", o => Named(o, "Sam Lee"));
         var award = app.WaitForPage<AwardSelectorPage>();
         Shows(award, "Sam Lee");
         TapItem(award, "Awards", o => ((AwardDTO)o).ID == 2);
@@ -334,7 +332,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S13_KeyCoachingPointsOfADeliveredSession()
+    public void S13_KeyCoachingPoints()
     {
         TapItem(Sessions(), "DeliveredSessions", o => ((DeliveredSessionDTO)o).ID == 1);
         var page = app.WaitForPage<KeyCoachingPointPage>();
@@ -347,7 +345,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void HarmlessMistakes_BlankSessionNameAndDeliveryWithoutSquadOrLocation()
+    public void HarmlessMistakes_BlankNameAndNoSquadOrLocation()
     {
         TapTo(Sessions(), "PreparedSessionDetailPage");
         var page = app.WaitForPage<PreparedSessionDetailPage>();
