@@ -23,7 +23,7 @@ namespace FenbeTo.Mobile.ViewModels
     /// cool-down slide. It also drives attendance, awards and incident reporting through the player
     /// picker page.
     /// </summary>
-    public class SessionDeliveryPageViewModel : ViewModelBase
+    public class SessionDeliveryPageViewModel : ViewModelBase, IDestructible
     {
         private ISessionService sessionService;
         private int selectedIndex;
@@ -32,6 +32,8 @@ namespace FenbeTo.Mobile.ViewModels
         private ObservableCollection<ActivityPlan_TDTO> preparedSessions = new ObservableCollection<ActivityPlan_TDTO>();
         private ObservableCollection<ApplicationUserDTO> attendance = new ObservableCollection<ApplicationUserDTO>();
         private DeliveredSessionDTO deliveredSession = new DeliveredSessionDTO();
+        // Where the player picked in single mode goes: the incident page, or the award selector.
+        private string playerPage;
 
         public SessionDeliveryPageViewModel(INavigationService navigationService, ISessionService sessionService) : base(navigationService)
         {
@@ -39,8 +41,7 @@ namespace FenbeTo.Mobile.ViewModels
             this.SlideCommand = new DelegateCommand<string>(SlideAction);
             this.ReportIncidentCommand = new DelegateCommand(ReportIncidentAction);
 
-            // Both subscriptions are keyed to this instance, and no matching unsubscribe appears
-            // in this class.
+            // Both subscriptions are keyed to this instance; Destroy ends them when the page goes.
             MessagingCenter.Subscribe<SessionCoolDownView>(this, "EndSession", (sender) =>
             {
                 // The current session is cleared before navigating to the root page, so the ended
@@ -198,6 +199,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         void ReportIncidentAction()
         {
+            playerPage = "SessionIncidentPage";
             var param = new NavigationParameters()
             {
                 { "selectionmode", "single" },
@@ -215,11 +217,12 @@ namespace FenbeTo.Mobile.ViewModels
         }
 
         /// <summary>
-        /// Builds the same parameters as ReportIncidentAction, so a returned "player" will lead
-        /// into the incident page as well.
+        /// Builds the same parameters as ReportIncidentAction; the returned "player" leads into
+        /// the award selector.
         /// </summary>
         void AwardPlayers()
         {
+            playerPage = "AwardSelectorPage";
             var param = new NavigationParameters()
             {
                 { "selectionmode", "single" },
@@ -379,6 +382,12 @@ namespace FenbeTo.Mobile.ViewModels
             }
         }
 
+        public void Destroy()
+        {
+            MessagingCenter.Unsubscribe<SessionCoolDownView>(this, "EndSession");
+            MessagingCenter.Unsubscribe<SessionCoolDownView>(this, "AwardPlayer");
+        }
+
         public override void OnNavigatedTo(INavigationParameters parameters)
         {
             if (parameters.GetNavigationMode() == Prism.Navigation.NavigationMode.Back)
@@ -393,8 +402,8 @@ namespace FenbeTo.Mobile.ViewModels
                     RecordAttendance();
                 }
 
-                // A single-select result leads into the incident page, passing the current
-                // session's ID.
+                // A single-select result leads into the incident page or the award selector,
+                // passing the current session's ID.
                 if (parameters.ContainsKey("player"))
                 {
                     var player = parameters["player"] as ApplicationUserDTO;
@@ -405,7 +414,7 @@ namespace FenbeTo.Mobile.ViewModels
                         { "sessionid", DeliveredSession.ID}
                     };
 
-                    this.NavigationService.NavigateAsync("SessionIncidentPage", p);
+                    this.NavigationService.NavigateAsync(playerPage, p);
                 }
             }
         }
