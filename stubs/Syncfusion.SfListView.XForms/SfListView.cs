@@ -121,7 +121,7 @@ namespace Syncfusion.ListView.XForms
             if (Parent != null && !loaded)
             {
                 loaded = true;
-                Loaded?.Invoke(this, EventArgs.Empty);
+                Device.BeginInvokeOnMainThread(() => Loaded?.Invoke(this, EventArgs.Empty));
             }
         }
 
