@@ -490,6 +490,8 @@ namespace FenbeTo.Mobile.ViewModels
 
 
             chatService.ResetUnreadCount(ID, IsGroup, Message);
+            // Only leaving the chat ends its listening; the image editor opened over it comes back to it.
+            if (parameters.GetNavigationMode() != Prism.Navigation.NavigationMode.Back) return;
             chatService.MessageReceived -= OnMessageReceived;
             ChatEditor.ImageAdded -= ChatEditor_ImageAdded;
 
