@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using Acr.UserDialogs;
+using Android.Host;
+using FenbeTo.DTO.Shared;
+using FenbeTo.Mobile.Helpers;
+using FenbeTo.Mobile.ViewModels;
+using FenbeTo.Mobile.Views.Common;
+using FenbeTo.Mobile.Views.Home;
+using FenbeTo.Mobile.Views.Popups;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Syncfusion.ListView.XForms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace FenbeTo.Tests
+{
+    [Collection("app")]
+    public class HomeJobTests
+    {
+        readonly AppHost app;
+
+        public HomeJobTests(AppHost app) => this.app = app;
+
+        // The server's reply to a call made as the given user.
+        JToken Call(HttpMethod verb, string path, string token, object body = null)
+        {
+            var request = new HttpRequestMessage(verb, path) { Content = body == null ? null : new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json") };
+            request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            var text = app.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
+        }
+
+        string Token(string user, string pw) => (string)JToken.Parse(app.Http.PostAsync("connect/token", new FormUrlEncodedContent(new[] {
+            KeyValuePair("grant_type", "password"), KeyValuePair("client_id", "app"), KeyValuePair("username", user), KeyValuePair("password", pw) }))
+            .Result.Content.ReadAsStringAsync().Result)["access_token"];
+
+        static System.Collections.Generic.KeyValuePair<string, string> KeyValuePair(string k, string v) => new System.Collections.Generic.KeyValuePair<string, string>(k, v);
+
+        string Post(string user, string pw, string body) => (string)Call(HttpMethod.Post, "api/news", Token(user, pw), new { Body = body })["ID"];
+
+        // Signs in and waits for the feed on the Home tab.
+        (HomeLandingPage page, HomeLandingPageViewModel vm) Home(string user, string pw)
+        {
+            var tabs = app.SignIn(user, pw);
+            var page = app.Ui(() => tabs.Children.Select(c => (c as NavigationPage)?.CurrentPage ?? c).OfType<HomeLandingPage>().First());
+            var vm = app.Ui(() => (HomeLandingPageViewModel)page.BindingContext);
+            Assert.True(app.WaitUntil(() => vm.NewsArticles.Count > 0), "the feed stayed empty");
+            return (page, vm);
+        }
+
+        // The feed's row of a post, as the user sees it.
+        View Row(Page page, string body) => app.Ui(() => AppHost.Views(page).OfType<Label>().FirstOrDefault(l => l.Text == body)?.Parent?.Parent as View);
+
+        void TapOn(View view) => app.Ui(() => { foreach (var g in view.GestureRecognizers.OfType<TapGestureRecognizer>()) g.SendTapped(view); });
+
+        View Tappable(Element root, System.Windows.Input.ICommand command) => app.Ui(() => AppHost.Views(root).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command)));
+
+        string Token() => app.Ui(() => Settings.AccessToken);
+
+        [Fact]
+        public void H1_Feed_ListsThePostsNewestFirst_AndRefreshShowsANewOne()
+        {
+            var (page, vm) = Home("coach.anna", "CoachAnna1!");
+            var dates = app.Ui(() => vm.NewsArticles.Select(n => n.DatePublished).ToList());
+            Assert.Equal(dates.OrderByDescending(d => d).ToList(), dates);
+            Assert.NotNull(Row(page, "Welcome back, everyone. Training starts this week; check the Events tab for your squad's times."));
+
+            var body = "Refresh " + Guid.NewGuid();
+            Post("director", "Director1!", body);
+            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Assert.True(app.WaitUntil(() => vm.NewsArticles.FirstOrDefault()?.Body == body));
+            Assert.NotNull(Row(page, body));
+        }
+
+        [Fact]
+        public void H2_NewPost_TextAcademyWide_GoesBackToTheFeed_AndPhotoPostIsUploaded()
+        {
+            var (page, vm) = Home("director", "Director1!");
+            TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(page)), vm.NewPostCommand));
+            var post = app.WaitForPage<NewPostPage>();
+            var body = "Text post " + Guid.NewGuid();
+            app.Ui(() => app.Find<Editor>(post).Text = body);
+            app.Ui(() => app.Find<Switch>(post).IsToggled = true);
+            TapOn(app.Find<Label>(post, l => l.Text == "Post"));
+            app.WaitForPage<Page>(p => !(p is NewPostPage));
+            Assert.True(app.WaitUntil(() => vm.NewsArticles.Any(n => n.Body == body)), "vm");
+            Assert.True(app.WaitUntil(() => Row(page, body) != null));
+            var saved = app.Get("api/news", Token()).First(n => (string)n["Body"] == body);
+            Assert.True((bool)saved["IsAcademyWide"]);
+
+            var png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
+            Environment.SetEnvironmentVariable("FENBETO_MEDIA_FILE", png);
+            try
+            {
+                TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(page)), vm.NewPostCommand));
+                post = app.WaitForPage<NewPostPage>(p => p != post);
+                var pvm = app.Ui(() => (NewPostPageViewModel)post.BindingContext);
+                TapOn(app.Ui(() => AppHost.Views(post).OfType<Label>().First(l => l.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => (string)g.CommandParameter == "pickphoto"))));
+                Assert.True(app.WaitUntil(() => pvm.CurrentFile != null));
+                body = "Photo post " + Guid.NewGuid();
+                app.Ui(() => app.Find<Editor>(post).Text = body);
+                TapOn(app.Find<Label>(post, l => l.Text == "Post"));
+                Assert.True(app.WaitUntil(() => Dialogs.Shown.Any(d => d.Title == "Uploaded News" || d.Message == "Uploaded News")));
+            }
+            finally { Environment.SetEnvironmentVariable("FENBETO_MEDIA_FILE", null); }
+            var url = (string)app.Get("api/news", Token()).First(n => (string)n["Body"] == body)["ImageURL"];
+            Assert.Contains("mobilefeed", url);
+            Assert.Equal(File.ReadAllBytes(png), new HttpClient().GetByteArrayAsync(url).Result);
+        }
+
+        [Fact]
+        public void H3_Comments_OpenFromTheFeed_AndANewCommentAppearsUnderThePost()
+        {
+            var body = "Comment on me " + Guid.NewGuid();
+            var id = Post("coach.ben", "CoachBen1!", body);
+            var (page, vm) = Home("player.mia", "PlayerMia1!");
+            var list = app.Find<SfListView>(page);
+            app.Ui(() => list.RaiseItemTapped(vm.NewsArticles.First(n => n.Body == body)));
+            var comments = app.WaitForPage<NewsCommentPage>();
+            Assert.NotNull(app.Find<Label>(comments, l => l.Text == body));
+
+            var text = "Nice one " + Guid.NewGuid();
+            app.Ui(() => app.Find<Editor>(comments).Text = text);
+            app.Tap(app.Find<Button>(comments, b => b.Text == "Send"));
+            Assert.True(app.WaitUntil(() => Views(comments).OfType<Label>().Any(l => l.Text == text)));
+            Assert.Contains(app.Get($"api/news/{id}/comments", Token()), c => (string)c["Body"] == text);
+        }
+
+        System.Collections.Generic.IEnumerable<Element> Views(Page p) => app.Ui(() => AppHost.Views(p).ToList());
+
+        [Fact]
+        public void H4_Like_CountsOnce_AndStaysAfterRefresh_ShareOpensTheShareSheet()
+        {
+            var body = "Like me " + Guid.NewGuid();
+            var id = Post("coach.ben", "CoachBen1!", body);
+            var (page, vm) = Home("player.zoe", "PlayerZoe1!");
+            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Assert.True(app.WaitUntil(() => Row(page, body) != null));
+            var row = Row(page, body);
+            TapOn(app.Ui(() => AppHost.Views(row).OfType<View>().First(v => v.Behaviors.OfType<Mobile.Behaviors.ViewTappedButtonBehavior>().Any())));
+            Assert.True(app.WaitUntil(() => vm.NewsArticles.First(n => n.Body == body).LikeCount == 1));
+            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Assert.True(app.WaitUntil(() => !vm.IsLoading));
+            Assert.Equal(1, app.Ui(() => vm.NewsArticles.First(n => n.Body == body).LikeCount));
+            Assert.Equal(1, (int)app.Get("api/news", Token()).First(n => (string)n["ID"] == id)["LikeCount"]);
+
+            TapOn(Tappable(row, vm.ShareCommand));
+            Assert.True(app.WaitUntil(() => Xamarin.Essentials.Share.LastRequest?.Uri == vm.NewsArticles.First(n => n.Body == body).ShareLink));
+        }
+    }
+}
