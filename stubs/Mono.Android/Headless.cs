@@ -185,6 +185,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             foreach (var modal in modals) modal.Parent = null;
             modals.Clear();
+            Enable(app);
             Refresh();
         }
 

@@ -49,7 +49,8 @@ namespace FenbeTo.Tests
             var tabs = app.SignIn(user, pw);
             var page = app.Ui(() => tabs.Children.Select(c => (c as NavigationPage)?.CurrentPage ?? c).OfType<HomeLandingPage>().First());
             var vm = app.Ui(() => (HomeLandingPageViewModel)page.BindingContext);
-            Assert.True(app.WaitUntil(() => vm.NewsArticles.Count > 0), "the feed stayed empty");
+            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Assert.True(app.WaitUntil(() => vm.NewsArticles.Count > 0 && !vm.IsLoading), "the feed stayed empty");
             return (page, vm);
         }
 
@@ -152,6 +153,43 @@ namespace FenbeTo.Tests
 
             TapOn(Tappable(row, vm.ShareCommand));
             Assert.True(app.WaitUntil(() => Xamarin.Essentials.Share.LastRequest?.Uri == vm.NewsArticles.First(n => n.Body == body).ShareLink));
+        }
+
+        [Fact]
+        public void H5_ImagePreview_ShowsThePostsPicture_AndXClosesIt()
+        {
+            var image = app.Server + "/images/" + Guid.NewGuid() + ".png";
+            Call(HttpMethod.Post, "api/news", Token("coach.ben", "CoachBen1!"), new { Body = "Picture", ImageURL = image });
+            var (page, vm) = Home("player.max", "PlayerMax1!");
+            var row = app.Ui(() => AppHost.Views(page).OfType<SfListView>().First());
+            TapOn(app.Ui(() => AppHost.Views(row).OfType<View>().First(v => v.BindingContext is NewsArticleDTO n && n.ImageURL == image
+                && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == vm.PreviewImageCommand))));
+            var preview = app.WaitForPage<ImagePreview>();
+            Assert.Equal(image, app.Ui(() => app.Find<Syncfusion.SfImageEditor.XForms.SfImageEditor>(preview).Source?.ToString()?.Replace("File: ", "").Replace("Uri: ", "")));
+            TapOn(app.Find<Label>(preview, l => l.Text == "X"));
+            app.WaitForPage<Page>(p => !(p is ImagePreview));
+        }
+
+        [Fact]
+        public void H6_Report_SendsTheReason_AndBlock_RemovesTheAuthorsPosts()
+        {
+            var body = "Report me " + Guid.NewGuid();
+            Post("player.max", "PlayerMax1!", body);
+            var (page, vm) = Home("player.zoe", "PlayerZoe1!");
+            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Assert.True(app.WaitUntil(() => Row(page, body) != null));
+            Dialogs.Answers.Enqueue("Report Post");
+            TapOn(Tappable(Row(page, body), vm.MoreCommand));
+            var report = app.WaitForPage<ReportPostPage>();
+            app.Type(app.Find<Entry>(report), "Not about football");
+            app.Tap(app.Find<Button>(report));
+            Assert.True(app.WaitUntil(() => Dialogs.Shown.Any(d => d.Title == "Reported" && d.Message == "We will investigate this ASAP")));
+            app.WaitForPage<HomeLandingPage>();
+
+            Dialogs.Answers.Enqueue("Block Max Novak");
+            TapOn(Tappable(Row(page, body), vm.MoreCommand));
+            Assert.True(app.WaitUntil(() => Row(page, body) == null && vm.NewsArticles.All(n => n.AuthorFirstName != "Max")));
+            Assert.DoesNotContain(app.Get("api/news", Token()), n => (string)n["Body"] == body);
         }
     }
 }
