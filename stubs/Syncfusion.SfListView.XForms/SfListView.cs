@@ -174,7 +174,7 @@ namespace Syncfusion.ListView.XForms
             var content = template.CreateContent();
             var view = content is ViewCell cell ? cell.View : content as View;
             if (view == null) return;
-            if (entry != null) view.BindingContext = entry;
+            if (entry != null) { if (content is ViewCell c) c.BindingContext = entry; view.BindingContext = entry; }
             cells.Add((view, fullRow));
         }
 

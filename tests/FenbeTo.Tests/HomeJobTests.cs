@@ -12,6 +12,7 @@ using FenbeTo.Mobile.Views.Common;
 using FenbeTo.Mobile.Views.Home;
 using FenbeTo.Mobile.Views.Popups;
 using Newtonsoft.Json;
+using Rg.Plugins.Popup.Services;
 using Newtonsoft.Json.Linq;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
@@ -46,6 +47,7 @@ namespace FenbeTo.Tests
         // Signs in and waits for the feed on the Home tab.
         (HomeLandingPage page, HomeLandingPageViewModel vm) Home(string user, string pw)
         {
+            app.Ui(() => PopupNavigation.Instance.PopAllAsync(false));
             var tabs = app.SignIn(user, pw);
             var page = app.Ui(() => tabs.Children.Select(c => (c as NavigationPage)?.CurrentPage ?? c).OfType<HomeLandingPage>().First());
             var vm = app.Ui(() => (HomeLandingPageViewModel)page.BindingContext);
@@ -190,6 +192,104 @@ namespace FenbeTo.Tests
             TapOn(Tappable(Row(page, body), vm.MoreCommand));
             Assert.True(app.WaitUntil(() => Row(page, body) == null && vm.NewsArticles.All(n => n.AuthorFirstName != "Max")));
             Assert.DoesNotContain(app.Get("api/news", Token()), n => (string)n["Body"] == body);
+        }
+
+        static readonly string[][] Users = { new[] { "coach.anna", "CoachAnna1!" }, new[] { "coach.ben", "CoachBen1!" }, new[] { "player.sam", "PlayerSam1!" },
+            new[] { "player.mia", "PlayerMia1!" }, new[] { "player.leo", "PlayerLeo1!" }, new[] { "player.zoe", "PlayerZoe1!" }, new[] { "director", "Director1!" } };
+
+        // Friend requests to the user from as many others as asked (those not yet asked or friends); their names.
+        string[] Requests(string user, string pw, int count)
+        {
+            var id = (string)Call(HttpMethod.Get, "api/me", Token(user, pw))["Id"];
+            var names = new System.Collections.Generic.List<string>();
+            foreach (var u in Users.Where(u => u[0] != user))
+            {
+                var token = Token(u[0], u[1]);
+                if (names.Count < count && Call(HttpMethod.Post, "api/friends/" + id, token) == null)
+                    names.Add((string)Call(HttpMethod.Get, "api/me", token)["FirstName"] + " " + (string)Call(HttpMethod.Get, "api/me", token)["LastName"]);
+            }
+            Assert.Equal(count, names.Count);
+            return names.ToArray();
+        }
+
+        (AlertPopup popup, AlertPopupViewModel vm) OpenAlerts(HomeLandingPage page, HomeLandingPageViewModel vm)
+        {
+            Assert.True(app.WaitUntil(() => vm.AlertCount > 0));
+            TapOn(Tappable(page, vm.OpenAlertCommand));
+            AlertPopup popup = null;
+            Assert.True(app.WaitUntil(() => (popup = PopupNavigation.Instance.PopupStack.LastOrDefault() as AlertPopup) != null), "no alert popup");
+            var pvm = app.Ui(() => (AlertPopupViewModel)popup.BindingContext);
+            return (popup, pvm);
+        }
+
+        Button RowButton(Page popup, string name, string text) => app.Find<Button>(popup, b => b.Text == text && b.BindingContext is AlertDTO a && a.Name == name);
+
+        [Fact]
+        public void H7_AlertsBanner_CountsTheUsersAlerts_AndOpensThePopupListingThem()
+        {
+            var from = Requests("player.max", "PlayerMax1!", 1)[0];
+            var (page, vm) = Home("player.max", "PlayerMax1!");
+            var alerts = app.Get("api/alerts", Token());
+            Assert.True(app.WaitUntil(() => vm.AlertCount == alerts.Count()));
+            Assert.NotNull(app.Find<Label>(page, l => l.Text == $"You have {alerts.Count()} alert(s)"));
+            var (popup, pvm) = OpenAlerts(page, vm);
+            Assert.Equal(alerts.Count(), app.Ui(() => pvm.Alerts.Count));
+            Assert.NotNull(app.Find<Label>(popup, l => l.Text == from + " sent you a friend request"));
+            app.Tap(app.Find<Button>(popup, b => b.Text == "X"));
+            Assert.True(app.WaitUntil(() => PopupNavigation.Instance.PopupStack.Count == 0));
+        }
+
+        [Fact]
+        public void H8_FriendRequestAlert_AcceptAndDecline_RemoveTheRows_AndAnswerTheRequests()
+        {
+            var from = Requests("player.zoe", "PlayerZoe1!", 2);
+            var (page, vm) = Home("player.zoe", "PlayerZoe1!");
+            var (popup, pvm) = OpenAlerts(page, vm);
+            app.Tap(RowButton(popup, from[0], "Accept"));
+            app.Tap(RowButton(popup, from[1], "Decline"));
+            Assert.True(app.WaitUntil(() => pvm.Alerts.All(a => a.Name != from[0] && a.Name != from[1])));
+            Assert.DoesNotContain(app.Get("api/alerts", Token()), a => (string)a["Name"] == from[0] || (string)a["Name"] == from[1]);
+            var friends = app.Get("api/friends", Token()).Select(f => (string)f["Name"]).ToList();
+            Assert.Contains(from[0], friends);
+            Assert.DoesNotContain(from[1], friends);
+        }
+
+        [Fact]
+        public void H9_PaymentAlert_PayNowOpensThePayment_AndRunningSessionAlert_ContinueOpensTheDelivery()
+        {
+            var invoice = "Kit " + Guid.NewGuid();
+            Call(HttpMethod.Post, "api/invoices", Token("director", "Director1!"), new { Name = invoice, Amount = 12.5, EntireSquad = true, SquadID = 2 });
+            var (page, vm) = Home("player.max", "PlayerMax1!");
+            var (popup, pvm) = OpenAlerts(page, vm);
+            app.Tap(RowButton(popup, invoice, "Pay"));
+            var pay = app.WaitForPage<Mobile.Views.More.PaymentDetailPage>();
+            Assert.True(app.WaitUntil(() => (pay.BindingContext as PaymentDetailPageViewModel)?.Invoice?.InvoiceName == invoice));
+
+            var session = "Running " + Guid.NewGuid();
+            Call(HttpMethod.Post, "api/sessions/deliver", Token("coach.ben", "CoachBen1!"), new { Name = session, SquadID = 2, LocationID = 1, PreparedSessionID = 2 });
+            (page, vm) = Home("coach.ben", "CoachBen1!");
+            (popup, pvm) = OpenAlerts(page, vm);
+            app.Tap(RowButton(popup, session, "Continue"));
+            var delivery = app.WaitForPage<Mobile.Views.Sessions.SessionDeliveryPage>();
+            var id = (int)app.Get("api/alerts", Token()).First(a => (string)a["Name"] == session)["RecordID"];
+            Assert.True(app.WaitUntil(() => (delivery.BindingContext as SessionDeliveryPageViewModel)?.DeliveredSessionID == id));
+        }
+
+        [Fact]
+        public void H9_TappingAnAlert_ResolvesIt_AndTheBannerCountsOneLess()
+        {
+            var kate = Token("parent.kate", "ParentKate1!");
+            var player = Users.Skip(3).Take(3).First(u => (bool)Call(HttpMethod.Post, "api/parents/player/" + (int)Call(HttpMethod.Get, "api/me", Token(u[0], u[1]))["UniqueReference"], kate));
+            var (page, vm) = Home(player[0], player[1]);
+            var (popup, pvm) = OpenAlerts(page, vm);
+            var alert = app.Ui(() => pvm.Alerts.Last(a => a.Name == "Kate Lee"));
+            Assert.NotNull(app.Find<Label>(popup, l => l.Text == "Kate Lee" && l.BindingContext == alert));
+            var before = app.Ui(() => pvm.Alerts.Count);
+            app.Ui(() => app.Find<SfListView>(popup).RaiseItemTapped(alert));
+            Assert.True(app.WaitUntil(() => !pvm.Alerts.Contains(alert)));
+            Assert.DoesNotContain(app.Get("api/alerts", Token()), a => (int)a["ID"] == alert.ID);
+            app.Tap(app.Find<Button>(popup, b => b.Text == "X"));
+            Assert.True(app.WaitUntil(() => vm.AlertCount == before - 1));
         }
     }
 }

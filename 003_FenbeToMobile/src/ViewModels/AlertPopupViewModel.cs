@@ -3,6 +3,7 @@ using Prism.Navigation;
 using FenbeTo.DTO.Shared;
 using System.Collections.ObjectModel;
 using Prism.Commands;
+using FenbeTo.Mobile.Services;
 using FenbeTo.Mobile.Services.Friends;
 using Newtonsoft.Json;
 using System.Collections.Generic;
@@ -20,16 +21,19 @@ namespace FenbeTo.Mobile.ViewModels
     {
         IFriendService friendService;
         IChatService chatService;
-        public AlertPopupViewModel(INavigationService navigationService, IFriendService friendService, IChatService chatService) : base(navigationService)
+        IAlertService alertService;
+        public AlertPopupViewModel(INavigationService navigationService, IFriendService friendService, IChatService chatService, IAlertService alertService) : base(navigationService)
         {
             this.friendService = friendService;
             this.chatService = chatService;
+            this.alertService = alertService;
 
             OpenRunningSessionCommand = new DelegateCommand<object>(OpenRunningSession);
             AcceptFriendCommand = new DelegateCommand<object>(AcceptFriendAction);
             DeclineFriendCommand = new DelegateCommand<object>(DeclineFriendAction);
             PayNowCommand = new DelegateCommand<object>(PayNowAction);
             FillQuestionnaireCommand = new DelegateCommand<object>(FillQuestionnaireAction);
+            AlertTapCommand = new DelegateCommand<object>(AlertTapAction);
         }
 
         ObservableCollection<AlertDTO> alerts = new ObservableCollection<AlertDTO>();
@@ -44,6 +48,14 @@ namespace FenbeTo.Mobile.ViewModels
         public DelegateCommand<object> DeclineFriendCommand { get; }
         public DelegateCommand<object> PayNowCommand { get; }
         public DelegateCommand<object> FillQuestionnaireCommand { get; }
+        public DelegateCommand<object> AlertTapCommand { get; }
+
+        // A tapped row's alert is resolved on the server and leaves the list.
+        async void AlertTapAction(object itemTapped)
+        {
+            if (itemTapped is Syncfusion.ListView.XForms.ItemTappedEventArgs args && args.ItemData is AlertDTO dt && await alertService.ResolveAlert(dt.ID) != null)
+                this.Alerts.Remove(dt);
+        }
 
         async void AcceptFriendAction(object alert)
         {

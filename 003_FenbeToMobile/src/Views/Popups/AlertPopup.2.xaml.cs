@@ -38,7 +38,7 @@ namespace FenbeTo.Mobile.Views.Popups
 			Resources.Add("FriendTemp1", new DataTemplate(CreateFriendTemplate));
 			Resources.Add("QuestionnaireTemp1", new DataTemplate(CreateQuestionnaireTemplate));
 			Resources.Add("SessionTemp1", new DataTemplate(CreateSessionTemplate));
-			Resources.Add("AlertTemp1", new DataTemplate());
+			Resources.Add("AlertTemp1", new DataTemplate(typeof(Home.AlertTemplate)));
 
 			var alertTemplateSelector = new AlertTemplateSelector
 			{
