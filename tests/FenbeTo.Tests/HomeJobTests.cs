@@ -291,5 +291,43 @@ namespace FenbeTo.Tests
             app.Tap(app.Find<Button>(popup, b => b.Text == "X"));
             Assert.True(app.WaitUntil(() => vm.AlertCount == before - 1));
         }
+
+        (PlayerProfilePage page, PlayerProfilePageViewModel vm) Profile()
+        {
+            var (home, hvm) = Home("player.sam", "PlayerSam1!");
+            TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(home)), hvm.OpenPlayerProfileCommand));
+            var page = app.WaitForPage<PlayerProfilePage>();
+            return (page, app.Ui(() => (PlayerProfilePageViewModel)page.BindingContext));
+        }
+
+        [Fact]
+        public void H10_PlayerProfile_ShowsHeaderGradeScores_AndTheProfileAndAwardsPanels()
+        {
+            var (page, vm) = Profile();
+            Assert.True(app.WaitUntil(() => vm.ProfileTestAssessments.Count > 0 && vm.Awards.Any(a => a.IsSelected) && vm.PlayerGrade?.GradeName != null));
+            Assert.NotNull(app.Find<Label>(page, l => l.Text == vm.PlayerGrade.GradeName));
+            Assert.NotNull(app.Find<Label>(page, l => l.Text == "Passing"));
+            Assert.True(app.Ui(() => vm.TechScore > 0));
+            Assert.NotNull(app.Find<Label>(page, l => l.Text == vm.TechScore.ToString("#,#.00")));
+            app.Tap(app.Find<Button>(page, b => b.Text == "Awards"));
+            Assert.True(app.WaitUntil(() => vm.ShowAwards && !vm.ShowProfile));
+            var held = app.Get("api/players/" + app.Ui(() => vm.PlayerID) + "/awards/0", Token());
+            Assert.Equal(held.Select(a => (int)a["AwardID"]).OrderBy(i => i), app.Ui(() => vm.Awards.Where(a => a.IsSelected).Select(a => a.ID).OrderBy(i => i).ToList()));
+        }
+
+        [Fact]
+        public void H11_H13_StatsPanel_ShowsChartsAttendanceUploadsAndMatches_AndAnUploadOpensItsPerformancePeriods()
+        {
+            var (page, vm) = Profile();
+            app.Tap(app.Find<Button>(page, b => b.Text == "Stats"));
+            Assert.True(app.WaitUntil(() => vm.ShowStats && vm.TrackerUploads.Count > 0 && vm.Matches.Count > 0 && vm.AttendanceData.Count == 2 && vm.ProfileData.Count > 0 && vm.PhysicalTesting.Count > 0));
+            Assert.NotNull(app.Find<Label>(page, l => l.Text == "Hillside FC"));
+            var upload = app.Find<Label>(page, l => l.Text == "U12 Lions v Hillside FC");
+            TapOn(app.Ui(() => (View)upload.Parent.Parent));
+            var period = app.WaitForPage<PerformancePeriodPagePage>();
+            var pvm = app.Ui(() => (PerformancePeriodPageViewModel)period.BindingContext);
+            Assert.True(app.WaitUntil(() => pvm.PlayerData.Count == 2 && Views(period).OfType<Label>().Any(l => l.Text == "Period 1 of 2")));
+            Assert.Contains(Views(period).OfType<Label>(), l => l.Text == "0.6");
+        }
     }
 }

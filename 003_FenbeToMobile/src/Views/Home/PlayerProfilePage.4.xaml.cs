@@ -107,7 +107,7 @@ namespace FenbeTo.Mobile.Views.Home
             var name = new Label { FontAttributes = FontAttributes.Bold, HorizontalOptions = LayoutOptions.StartAndExpand, TextColor = (Color)FindResource("RedColor"), VerticalOptions = LayoutOptions.Center };
             name.SetBinding(Label.TextProperty, "UploadName");
             header.Children.Add(name);
-            header.Children.Add(new Label { FontFamily = (string)FindResource("FontAwesomeSolid"), FontSize = 20, HorizontalOptions = LayoutOptions.EndAndExpand, Text = "\uf133", TextColor = (Color)FindResource("BlackColor"), VerticalOptions = LayoutOptions.CenterAndExpand });
+            header.Children.Add(new Label { FontFamily = (OnPlatform<string>)FindResource("FontAwesomeSolid"), FontSize = 20, HorizontalOptions = LayoutOptions.EndAndExpand, Text = "\uf133", TextColor = (Color)FindResource("BlackColor"), VerticalOptions = LayoutOptions.CenterAndExpand });
             var date = new Label { HorizontalOptions = LayoutOptions.End, TextColor = (Color)FindResource("BlackColor"), VerticalOptions = LayoutOptions.CenterAndExpand };
             date.SetBinding(Label.TextProperty, "UploadDate", stringFormat: "{0: yyyy/MM/dd, hh:mm}");
             header.Children.Add(date);
