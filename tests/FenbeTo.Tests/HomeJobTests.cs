@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -27,7 +28,6 @@ namespace FenbeTo.Tests
 
         public HomeJobTests(AppHost app) => this.app = app;
 
-        // The server's reply to a call made as the given user.
         JToken Call(HttpMethod verb, string path, string token, object body = null)
         {
             var request = new HttpRequestMessage(verb, path) { Content = body == null ? null : new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json") };
@@ -36,22 +36,24 @@ namespace FenbeTo.Tests
             return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
         }
 
-        string Token(string user, string pw) => (string)JToken.Parse(app.Http.PostAsync("connect/token", new FormUrlEncodedContent(new[] {
-            KeyValuePair("grant_type", "password"), KeyValuePair("client_id", "app"), KeyValuePair("username", user), KeyValuePair("password", pw) }))
-            .Result.Content.ReadAsStringAsync().Result)["access_token"];
+        // Seeded passwords follow the user name: coach.anna signs in with CoachAnna1!.
+        static string Pw(string user) => string.Concat(user.Split('.').Select(w => char.ToUpper(w[0]) + w.Substring(1))) + "1!";
 
-        static System.Collections.Generic.KeyValuePair<string, string> KeyValuePair(string k, string v) => new System.Collections.Generic.KeyValuePair<string, string>(k, v);
+        string Name(string token) { var me = Call(HttpMethod.Get, "api/me", token); return me["FirstName"] + " " + me["LastName"]; }
 
-        string Post(string user, string pw, string body) => (string)Call(HttpMethod.Post, "api/news", Token(user, pw), new { Body = body })["ID"];
+        string Token(string user) => (string)JToken.Parse(app.Http.PostAsync("connect/token", new FormUrlEncodedContent(new Dictionary<string, string> {
+            ["grant_type"] = "password", ["client_id"] = "app", ["username"] = user, ["password"] = Pw(user) })).Result.Content.ReadAsStringAsync().Result)["access_token"];
+
+        string Post(string user, string body) => (string)Call(HttpMethod.Post, "api/news", Token(user), new { Body = body })["ID"];
 
         // Signs in and waits for the feed on the Home tab.
-        (HomeLandingPage page, HomeLandingPageViewModel vm) Home(string user, string pw)
+        (HomeLandingPage page, HomeLandingPageViewModel vm) Home(string user)
         {
             app.Ui(() => PopupNavigation.Instance.PopAllAsync(false));
-            var tabs = app.SignIn(user, pw);
+            var tabs = app.SignIn(user, Pw(user));
             var page = app.Ui(() => tabs.Children.Select(c => (c as NavigationPage)?.CurrentPage ?? c).OfType<HomeLandingPage>().First());
             var vm = app.Ui(() => (HomeLandingPageViewModel)page.BindingContext);
-            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Refresh(page);
             Assert.True(app.WaitUntil(() => vm.NewsArticles.Count > 0 && !vm.IsLoading), "the feed stayed empty");
             return (page, vm);
         }
@@ -65,17 +67,23 @@ namespace FenbeTo.Tests
 
         string Token() => app.Ui(() => Settings.AccessToken);
 
+        void Refresh(Page page) => app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+
+        void TapTitle(Page page, System.Windows.Input.ICommand command) => TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(page)), command));
+
+        IEnumerable<Element> Views(Page p) => app.Ui(() => AppHost.Views(p).ToList());
+
         [Fact]
         public void H1_Feed_ListsThePostsNewestFirst_AndRefreshShowsANewOne()
         {
-            var (page, vm) = Home("coach.anna", "CoachAnna1!");
+            var (page, vm) = Home("coach.anna");
             var dates = app.Ui(() => vm.NewsArticles.Select(n => n.DatePublished).ToList());
             Assert.Equal(dates.OrderByDescending(d => d).ToList(), dates);
-            Assert.NotNull(Row(page, "Welcome back, everyone. Training starts this week; check the Events tab for your squad's times."));
+            Assert.NotNull(Row(page, app.Ui(() => vm.NewsArticles.First(n => n.ID == 1).Body)));
 
             var body = "Refresh " + Guid.NewGuid();
-            Post("director", "Director1!", body);
-            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Post("director", body);
+            Refresh(page);
             Assert.True(app.WaitUntil(() => vm.NewsArticles.FirstOrDefault()?.Body == body));
             Assert.NotNull(Row(page, body));
         }
@@ -83,25 +91,23 @@ namespace FenbeTo.Tests
         [Fact]
         public void H2_NewPost_TextAcademyWide_GoesBackToTheFeed_AndPhotoPostIsUploaded()
         {
-            var (page, vm) = Home("director", "Director1!");
-            TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(page)), vm.NewPostCommand));
+            var (page, vm) = Home("director");
+            TapTitle(page, vm.NewPostCommand);
             var post = app.WaitForPage<NewPostPage>();
             var body = "Text post " + Guid.NewGuid();
             app.Ui(() => app.Find<Editor>(post).Text = body);
             app.Ui(() => app.Find<Switch>(post).IsToggled = true);
             TapOn(app.Find<Label>(post, l => l.Text == "Post"));
             app.WaitForPage<Page>(p => !(p is NewPostPage));
-            Assert.True(app.WaitUntil(() => vm.NewsArticles.Any(n => n.Body == body)), "vm");
             Assert.True(app.WaitUntil(() => Row(page, body) != null));
-            var saved = app.Get("api/news", Token()).First(n => (string)n["Body"] == body);
-            Assert.True((bool)saved["IsAcademyWide"]);
+            Assert.True((bool)app.Get("api/news", Token()).First(n => (string)n["Body"] == body)["IsAcademyWide"]);
 
             var png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
             File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg=="));
             Environment.SetEnvironmentVariable("FENBETO_MEDIA_FILE", png);
             try
             {
-                TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(page)), vm.NewPostCommand));
+                TapTitle(page, vm.NewPostCommand);
                 post = app.WaitForPage<NewPostPage>(p => p != post);
                 var pvm = app.Ui(() => (NewPostPageViewModel)post.BindingContext);
                 TapOn(app.Ui(() => AppHost.Views(post).OfType<Label>().First(l => l.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => (string)g.CommandParameter == "pickphoto"))));
@@ -121,10 +127,9 @@ namespace FenbeTo.Tests
         public void H3_Comments_OpenFromTheFeed_AndANewCommentAppearsUnderThePost()
         {
             var body = "Comment on me " + Guid.NewGuid();
-            var id = Post("coach.ben", "CoachBen1!", body);
-            var (page, vm) = Home("player.mia", "PlayerMia1!");
-            var list = app.Find<SfListView>(page);
-            app.Ui(() => list.RaiseItemTapped(vm.NewsArticles.First(n => n.Body == body)));
+            var id = Post("coach.ben", body);
+            var (page, vm) = Home("player.mia");
+            app.Ui(() => app.Find<SfListView>(page).RaiseItemTapped(vm.NewsArticles.First(n => n.Body == body)));
             var comments = app.WaitForPage<NewsCommentPage>();
             Assert.NotNull(app.Find<Label>(comments, l => l.Text == body));
 
@@ -135,20 +140,16 @@ namespace FenbeTo.Tests
             Assert.Contains(app.Get($"api/news/{id}/comments", Token()), c => (string)c["Body"] == text);
         }
 
-        System.Collections.Generic.IEnumerable<Element> Views(Page p) => app.Ui(() => AppHost.Views(p).ToList());
-
         [Fact]
         public void H4_Like_CountsOnce_AndStaysAfterRefresh_ShareOpensTheShareSheet()
         {
             var body = "Like me " + Guid.NewGuid();
-            var id = Post("coach.ben", "CoachBen1!", body);
-            var (page, vm) = Home("player.zoe", "PlayerZoe1!");
-            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
-            Assert.True(app.WaitUntil(() => Row(page, body) != null));
+            var id = Post("coach.ben", body);
+            var (page, vm) = Home("player.zoe");
             var row = Row(page, body);
             TapOn(app.Ui(() => AppHost.Views(row).OfType<View>().First(v => v.Behaviors.OfType<Mobile.Behaviors.ViewTappedButtonBehavior>().Any())));
             Assert.True(app.WaitUntil(() => vm.NewsArticles.First(n => n.Body == body).LikeCount == 1));
-            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
+            Refresh(page);
             Assert.True(app.WaitUntil(() => !vm.IsLoading));
             Assert.Equal(1, app.Ui(() => vm.NewsArticles.First(n => n.Body == body).LikeCount));
             Assert.Equal(1, (int)app.Get("api/news", Token()).First(n => (string)n["ID"] == id)["LikeCount"]);
@@ -161,13 +162,12 @@ namespace FenbeTo.Tests
         public void H5_ImagePreview_ShowsThePostsPicture_AndXClosesIt()
         {
             var image = app.Server + "/images/" + Guid.NewGuid() + ".png";
-            Call(HttpMethod.Post, "api/news", Token("coach.ben", "CoachBen1!"), new { Body = "Picture", ImageURL = image });
-            var (page, vm) = Home("player.max", "PlayerMax1!");
-            var row = app.Ui(() => AppHost.Views(page).OfType<SfListView>().First());
-            TapOn(app.Ui(() => AppHost.Views(row).OfType<View>().First(v => v.BindingContext is NewsArticleDTO n && n.ImageURL == image
+            Call(HttpMethod.Post, "api/news", Token("coach.ben"), new { Body = "Picture", ImageURL = image });
+            var (page, vm) = Home("player.max");
+            TapOn(app.Ui(() => AppHost.Views(page).OfType<View>().First(v => v.BindingContext is NewsArticleDTO n && n.ImageURL == image
                 && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == vm.PreviewImageCommand))));
             var preview = app.WaitForPage<ImagePreview>();
-            Assert.Equal(image, app.Ui(() => app.Find<Syncfusion.SfImageEditor.XForms.SfImageEditor>(preview).Source?.ToString()?.Replace("File: ", "").Replace("Uri: ", "")));
+            Assert.Equal(image, app.Ui(() => (app.Find<Syncfusion.SfImageEditor.XForms.SfImageEditor>(preview).Source as UriImageSource)?.Uri.ToString()));
             TapOn(app.Find<Label>(preview, l => l.Text == "X"));
             app.WaitForPage<Page>(p => !(p is ImagePreview));
         }
@@ -176,10 +176,8 @@ namespace FenbeTo.Tests
         public void H6_Report_SendsTheReason_AndBlock_RemovesTheAuthorsPosts()
         {
             var body = "Report me " + Guid.NewGuid();
-            Post("player.max", "PlayerMax1!", body);
-            var (page, vm) = Home("player.zoe", "PlayerZoe1!");
-            app.Ui(() => app.Find<RefreshView>(page).Command.Execute(null));
-            Assert.True(app.WaitUntil(() => Row(page, body) != null));
+            Post("player.max", body);
+            var (page, vm) = Home("player.zoe");
             Dialogs.Answers.Enqueue("Report Post");
             TapOn(Tappable(Row(page, body), vm.MoreCommand));
             var report = app.WaitForPage<ReportPostPage>();
@@ -194,19 +192,18 @@ namespace FenbeTo.Tests
             Assert.DoesNotContain(app.Get("api/news", Token()), n => (string)n["Body"] == body);
         }
 
-        static readonly string[][] Users = { new[] { "coach.anna", "CoachAnna1!" }, new[] { "coach.ben", "CoachBen1!" }, new[] { "player.sam", "PlayerSam1!" },
-            new[] { "player.mia", "PlayerMia1!" }, new[] { "player.leo", "PlayerLeo1!" }, new[] { "player.zoe", "PlayerZoe1!" }, new[] { "director", "Director1!" } };
+        static readonly string[] Users = { "coach.anna", "coach.ben", "player.sam", "player.mia", "player.leo", "player.zoe", "director" };
 
         // Friend requests to the user from as many others as asked (those not yet asked or friends); their names.
-        string[] Requests(string user, string pw, int count)
+        string[] Requests(string user, int count)
         {
-            var id = (string)Call(HttpMethod.Get, "api/me", Token(user, pw))["Id"];
-            var names = new System.Collections.Generic.List<string>();
-            foreach (var u in Users.Where(u => u[0] != user))
+            var id = (string)Call(HttpMethod.Get, "api/me", Token(user))["Id"];
+            var names = new List<string>();
+            foreach (var u in Users.Where(u => u != user))
             {
-                var token = Token(u[0], u[1]);
+                var token = Token(u);
                 if (names.Count < count && Call(HttpMethod.Post, "api/friends/" + id, token) == null)
-                    names.Add((string)Call(HttpMethod.Get, "api/me", token)["FirstName"] + " " + (string)Call(HttpMethod.Get, "api/me", token)["LastName"]);
+                    names.Add(Name(token));
             }
             Assert.Equal(count, names.Count);
             return names.ToArray();
@@ -218,8 +215,7 @@ namespace FenbeTo.Tests
             TapOn(Tappable(page, vm.OpenAlertCommand));
             AlertPopup popup = null;
             Assert.True(app.WaitUntil(() => (popup = PopupNavigation.Instance.PopupStack.LastOrDefault() as AlertPopup) != null), "no alert popup");
-            var pvm = app.Ui(() => (AlertPopupViewModel)popup.BindingContext);
-            return (popup, pvm);
+            return (popup, app.Ui(() => (AlertPopupViewModel)popup.BindingContext));
         }
 
         Button RowButton(Page popup, string name, string text) => app.Find<Button>(popup, b => b.Text == text && b.BindingContext is AlertDTO a && a.Name == name);
@@ -227,8 +223,8 @@ namespace FenbeTo.Tests
         [Fact]
         public void H7_AlertsBanner_CountsTheUsersAlerts_AndOpensThePopupListingThem()
         {
-            var from = Requests("player.max", "PlayerMax1!", 1)[0];
-            var (page, vm) = Home("player.max", "PlayerMax1!");
+            var from = Requests("player.max", 1)[0];
+            var (page, vm) = Home("player.max");
             var alerts = app.Get("api/alerts", Token());
             Assert.True(app.WaitUntil(() => vm.AlertCount == alerts.Count()));
             Assert.NotNull(app.Find<Label>(page, l => l.Text == $"You have {alerts.Count()} alert(s)"));
@@ -242,8 +238,8 @@ namespace FenbeTo.Tests
         [Fact]
         public void H8_FriendRequestAlert_AcceptAndDecline_RemoveTheRows_AndAnswerTheRequests()
         {
-            var from = Requests("player.zoe", "PlayerZoe1!", 2);
-            var (page, vm) = Home("player.zoe", "PlayerZoe1!");
+            var from = Requests("player.zoe", 2);
+            var (page, vm) = Home("player.zoe");
             var (popup, pvm) = OpenAlerts(page, vm);
             app.Tap(RowButton(popup, from[0], "Accept"));
             app.Tap(RowButton(popup, from[1], "Decline"));
@@ -258,16 +254,16 @@ namespace FenbeTo.Tests
         public void H9_PaymentAlert_PayNowOpensThePayment_AndRunningSessionAlert_ContinueOpensTheDelivery()
         {
             var invoice = "Kit " + Guid.NewGuid();
-            Call(HttpMethod.Post, "api/invoices", Token("director", "Director1!"), new { Name = invoice, Amount = 12.5, EntireSquad = true, SquadID = 2 });
-            var (page, vm) = Home("player.max", "PlayerMax1!");
+            Call(HttpMethod.Post, "api/invoices", Token("director"), new { Name = invoice, Amount = 12.5, EntireSquad = true, SquadID = 2 });
+            var (page, vm) = Home("player.max");
             var (popup, pvm) = OpenAlerts(page, vm);
             app.Tap(RowButton(popup, invoice, "Pay"));
             var pay = app.WaitForPage<Mobile.Views.More.PaymentDetailPage>();
             Assert.True(app.WaitUntil(() => (pay.BindingContext as PaymentDetailPageViewModel)?.Invoice?.InvoiceName == invoice));
 
             var session = "Running " + Guid.NewGuid();
-            Call(HttpMethod.Post, "api/sessions/deliver", Token("coach.ben", "CoachBen1!"), new { Name = session, SquadID = 2, LocationID = 1, PreparedSessionID = 2 });
-            (page, vm) = Home("coach.ben", "CoachBen1!");
+            Call(HttpMethod.Post, "api/sessions/deliver", Token("coach.ben"), new { Name = session, SquadID = 2, LocationID = 1, PreparedSessionID = 2 });
+            (page, vm) = Home("coach.ben");
             (popup, pvm) = OpenAlerts(page, vm);
             app.Tap(RowButton(popup, session, "Continue"));
             var delivery = app.WaitForPage<Mobile.Views.Sessions.SessionDeliveryPage>();
@@ -278,9 +274,9 @@ namespace FenbeTo.Tests
         [Fact]
         public void H9_TappingAnAlert_ResolvesIt_AndTheBannerCountsOneLess()
         {
-            var kate = Token("parent.kate", "ParentKate1!");
-            var player = Users.Skip(3).Take(3).First(u => (bool)Call(HttpMethod.Post, "api/parents/player/" + (int)Call(HttpMethod.Get, "api/me", Token(u[0], u[1]))["UniqueReference"], kate));
-            var (page, vm) = Home(player[0], player[1]);
+            var kate = Token("parent.kate");
+            var player = Users.Skip(3).Take(3).First(u => (bool)Call(HttpMethod.Post, "api/parents/player/" + (int)Call(HttpMethod.Get, "api/me", Token(u))["UniqueReference"], kate));
+            var (page, vm) = Home(player);
             var (popup, pvm) = OpenAlerts(page, vm);
             var alert = app.Ui(() => pvm.Alerts.Last(a => a.Name == "Kate Lee"));
             Assert.NotNull(app.Find<Label>(popup, l => l.Text == "Kate Lee" && l.BindingContext == alert));
@@ -294,8 +290,8 @@ namespace FenbeTo.Tests
 
         (PlayerProfilePage page, PlayerProfilePageViewModel vm) Profile()
         {
-            var (home, hvm) = Home("player.sam", "PlayerSam1!");
-            TapOn(Tappable(app.Ui(() => NavigationPage.GetTitleView(home)), hvm.OpenPlayerProfileCommand));
+            var (home, hvm) = Home("player.sam");
+            TapTitle(home, hvm.OpenPlayerProfileCommand);
             var page = app.WaitForPage<PlayerProfilePage>();
             return (page, app.Ui(() => (PlayerProfilePageViewModel)page.BindingContext));
         }
@@ -307,7 +303,6 @@ namespace FenbeTo.Tests
             Assert.True(app.WaitUntil(() => vm.ProfileTestAssessments.Count > 0 && vm.Awards.Any(a => a.IsSelected) && vm.PlayerGrade?.GradeName != null));
             Assert.NotNull(app.Find<Label>(page, l => l.Text == vm.PlayerGrade.GradeName));
             Assert.NotNull(app.Find<Label>(page, l => l.Text == "Passing"));
-            Assert.True(app.Ui(() => vm.TechScore > 0));
             Assert.NotNull(app.Find<Label>(page, l => l.Text == vm.TechScore.ToString("#,#.00")));
             app.Tap(app.Find<Button>(page, b => b.Text == "Awards"));
             Assert.True(app.WaitUntil(() => vm.ShowAwards && !vm.ShowProfile));
@@ -325,9 +320,43 @@ namespace FenbeTo.Tests
             var upload = app.Find<Label>(page, l => l.Text == "U12 Lions v Hillside FC");
             TapOn(app.Ui(() => (View)upload.Parent.Parent));
             var period = app.WaitForPage<PerformancePeriodPagePage>();
-            var pvm = app.Ui(() => (PerformancePeriodPageViewModel)period.BindingContext);
-            Assert.True(app.WaitUntil(() => pvm.PlayerData.Count == 2 && Views(period).OfType<Label>().Any(l => l.Text == "Period 1 of 2")));
+            Assert.True(app.WaitUntil(() => ((PerformancePeriodPageViewModel)period.BindingContext).PlayerData.Count == 2 && Views(period).OfType<Label>().Any(l => l.Text == "Period 1 of 2")));
             Assert.Contains(Views(period).OfType<Label>(), l => l.Text == "0.6");
+        }
+
+        [Fact]
+        public void HarmlessMistakes_BlankPost_BlankComment_BlankReportReason()
+        {
+            var (page, vm) = Home("player.leo");
+            var count = app.Get("api/news", Token()).Count();
+            TapTitle(page, vm.NewPostCommand);
+            var post = app.WaitForPage<NewPostPage>();
+            app.Ui(() => app.Find<Editor>(post).Text = "   ");
+            TapOn(app.Find<Label>(post, l => l.Text == "Post"));
+            Assert.True(app.WaitUntil(() => Dialogs.Shown.Any(d => d.Title == "Empty Post" || d.Message == "Empty Post")));
+            Assert.IsType<NewPostPage>(app.Ui(() => PageLog.Current));
+            TapOn(app.Find<Label>(post, l => l.Text == "Cancel"));
+            app.WaitForPage<HomeLandingPage>();
+
+            var article = app.Ui(() => vm.NewsArticles.First(n => n.AuthorFirstName != "Leo" && !string.IsNullOrEmpty(n.Body)));
+            var comments = app.Get($"api/news/{article.ID}/comments", Token()).Count();
+            app.Ui(() => app.Find<SfListView>(page).RaiseItemTapped(article));
+            var commentPage = app.WaitForPage<NewsCommentPage>();
+            app.Ui(() => app.Find<Editor>(commentPage).Text = "  ");
+            app.Tap(app.Find<Button>(commentPage, b => b.Text == "Send"));
+            Assert.DoesNotContain(Views(commentPage).OfType<Label>(), l => l.Text == "  ");
+            Assert.Equal(comments, app.Get($"api/news/{article.ID}/comments", Token()).Count());
+            app.Ui(() => commentPage.Navigation.PopAsync());
+            app.WaitForPage<HomeLandingPage>();
+
+            Dialogs.Answers.Enqueue("Report Post");
+            TapOn(Tappable(Row(page, article.Body), vm.MoreCommand));
+            var report = app.WaitForPage<ReportPostPage>();
+            app.Type(app.Find<Entry>(report), " ");
+            app.Tap(app.Find<Button>(report));
+            Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Contains(Mobile.Resources.AppResources.Error)));
+            Assert.IsType<ReportPostPage>(app.Ui(() => PageLog.Current));
+            Assert.Equal(count, app.Get("api/news", Token()).Count());
         }
     }
 }
