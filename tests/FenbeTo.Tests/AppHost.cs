@@ -57,6 +57,7 @@ namespace FenbeTo.Tests
         /// <summary>Starts the app as the launcher does and waits for its first page.</summary>
         public Page Launch()
         {
+            Close();
             Dialogs.Clear();
             PageLog.Clear();
             var before = Ui(() => Application.Current);
@@ -66,7 +67,18 @@ namespace FenbeTo.Tests
         }
 
         /// <summary>Forgets every stored value, as a new install would.</summary>
-        public void Reset() => Ui(() => Xamarin.Essentials.Preferences.Clear());
+        public void Reset()
+        {
+            Close();
+            Ui(() => Xamarin.Essentials.Preferences.Clear());
+        }
+
+        /// <summary>The running app goes away as when its process ends: it sleeps (chat disconnects), its popups close.</summary>
+        void Close()
+        {
+            Mobile.Droid.MainActivity.Instance?.SimulateSleep();
+            Ui(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false));
+        }
 
         public T Ui<T>(Func<T> func) => MainLoop.InvokeAsync(func).GetAwaiter().GetResult();
 

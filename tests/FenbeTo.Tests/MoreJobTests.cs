@@ -30,7 +30,7 @@ namespace FenbeTo.Tests
         public MoreJobTests(AppHost app) => this.app = app;
 
         // Nothing the user did threw on the main loop (the local store's own start-up race aside).
-        void NoErrors() => Assert.Empty(MainLoop.Errors.Skip(errors).Where(e => e.GetType().Name != "SqliteException"));
+        void NoErrors() => Assert.Empty(MainLoop.Errors.Skip(errors));
 
         string Token => app.Ui(() => FenbeTo.Mobile.Helpers.Settings.AccessToken);
 
