@@ -37,6 +37,9 @@ namespace Acr.UserDialogs
     public static class UserDialogs
     {
         public static IUserDialogs Instance { get; set; } = new PageUserDialogs();
+
+        // Every toast shown, oldest first.
+        public static System.Collections.Concurrent.ConcurrentQueue<string> Toasts { get; } = new System.Collections.Concurrent.ConcurrentQueue<string>();
     }
 
     // Alerts, confirms and prompts become the dialogs of the page on top (popup, modal or main), so
@@ -78,6 +81,7 @@ namespace Acr.UserDialogs
         public IDisposable Toast(string title)
         {
             Console.WriteLine($"TOAST: {title}");
+            UserDialogs.Toasts.Enqueue(title);
             return new Done(null);
         }
 

@@ -28,7 +28,7 @@ namespace FenbeTo.Mobile.Views.Events {
                 IconImageSource = new FontImageSource
                 {
                     Color = Color.Black,
-                    FontFamily = (string)GetStaticResource("FontAwesomeSolid"),
+                    FontFamily = (OnPlatform<string>)GetStaticResource("FontAwesomeSolid"),
                     Glyph = "\uF044",
                     Size = 22d
                 },

@@ -43,7 +43,7 @@ namespace FenbeTo.Mobile.Views.Events
                 // bottom-right corner. It is added after the photo so it draws on top.
                 var manOfTheMatch = new Label
                 {
-                    FontFamily = (string)FindResource("FontAwesomeSolid"),
+                    FontFamily = (OnPlatform<string>)FindResource("FontAwesomeSolid"),
                     FontSize = 14,
                     HorizontalOptions = LayoutOptions.End,
                     Text = "\uF091",
