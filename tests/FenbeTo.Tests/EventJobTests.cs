@@ -85,6 +85,109 @@ namespace FenbeTo.Tests
             Assert.True(app.WaitUntil(() => Attending(parents.ID, false).Contains("player.leo") && !Attending(parents.ID, true).Contains("player.leo")));
         }
 
+        // Taps the "+" button and waits for the form.
+        AddEventPage OpenAdd(EventsLandingPage page)
+        {
+            var plus = app.Find<Frame>(page, f => f.GestureRecognizers.Count > 0);
+            Assert.True(app.WaitUntil(() => plus.IsVisible));
+            app.Ui(() => ((TapGestureRecognizer)plus.GestureRecognizers[0]).Command.Execute(null));
+            return app.WaitForPage<AddEventPage>();
+        }
+
+        // Taps the form row that opens a picker page, then the named item on it.
+        void Pick<TPage>(Page form, int row, Func<object, bool> match) where TPage : Page
+        {
+            var grid = app.Find<Grid>(form, g => g.GestureRecognizers.Count > 0 && AppHost.Views(form).OfType<Grid>().Where(x => x.GestureRecognizers.Count > 0).ToList().IndexOf(g) == row);
+            app.Ui(() => ((TapGestureRecognizer)grid.GestureRecognizers[0]).Command.Execute(null));
+            var picker = app.WaitForPage<TPage>();
+            object item = null;
+            Assert.True(app.WaitUntil(() => (item = List(picker).ItemsSource?.Cast<object>().FirstOrDefault(match)) != null), "nothing to pick");
+            app.Ui(() => List(picker).RaiseItemTapped(item));
+            app.WaitForPage<Page>(p => p == form);
+        }
+
+        EventDTO AddEvent(string type, string name, bool location = true, bool squad = true)
+        {
+            var form = OpenAdd(Events("coach.anna", "CoachAnna1!"));
+            var picker = app.Find<Picker>(form);
+            app.Ui(() => picker.SelectedIndex = type == "Match" ? 0 : 1);
+            app.Type(app.Find<Entry>(form), name);
+            if (location) Pick<FenbeTo.Mobile.Views.Common.SelectLocationPage>(form, 0, o => ((LocationDTO)o).Name == "Northfield Sports Hall");
+            if (squad) Pick<FenbeTo.Mobile.Views.Common.SelectSquadPage>(form, 1, o => ((SquadDTO)o).Name == "U12 Lions");
+            app.Tap(app.Find<Button>(form));
+            return null;
+        }
+
+        [Fact]
+        public void E3_AddAnEventAndAMatch_TheyAppearInTheListAndOnTheServer()
+        {
+            var name = "Fitness " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AddEvent("Event", name);
+            var page = app.WaitForPage<EventsLandingPage>();
+            EventDTO added = null;
+            Assert.True(app.WaitUntil(() => (added = (EventDTO)Shown(page, e => e.Name == name)) != null));
+            var stored = app.Get($"api/events/{added.ID}", Token());
+            Assert.Equal("Northfield Sports Hall", (string)stored["LocationName"]);
+            Assert.Equal("U12 Lions", (string)stored["SquadName"]);
+
+            var opponent = "Rovers " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AddEvent("Match", opponent);
+            page = app.WaitForPage<EventsLandingPage>();
+            Assert.True(app.WaitUntil(() => (added = (EventDTO)Shown(page, e => e.Name == opponent)) != null));
+            Assert.NotNull((int?)app.Get($"api/events/{added.ID}", Token())["MatchID"]);
+        }
+
+        // Taps the named event in the list and waits for its page to show it.
+        EventViewPage Open(EventsLandingPage page, string name)
+        {
+            var item = Shown(page, e => e.Name == name);
+            app.Ui(() => List(page).RaiseItemTapped(item));
+            var view = app.WaitForPage<EventViewPage>();
+            Assert.True(app.WaitUntil(() => Vm<EventViewPageViewModel>(view).Event?.Name == name));
+            return view;
+        }
+
+        void TapView(Page page, Func<View, bool> match) => app.Ui(() =>
+        {
+            var tap = (TapGestureRecognizer)AppHost.Views(page).OfType<View>().First(v => match(v) && v.GestureRecognizers.Count > 0).GestureRecognizers[0];
+            tap.Command.Execute(tap.CommandParameter);
+        });
+
+        [Fact]
+        public void E4_ViewAMatch_DetailsLineUpAttendeesSlideAndAddress()
+        {
+            var page = Events("coach.anna", "CoachAnna1!");
+            var match = (EventDTO)Shown(page, e => e.Name == "U12 Lions v Hillside FC");
+            var rsvp = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, $"api/events/{match.ID}/rsvp/Decline");
+            rsvp.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Token());
+            app.Http.SendAsync(rsvp).Wait();
+            var view = Open(page, match.Name);
+            var vm = Vm<EventViewPageViewModel>(view);
+            var texts = app.Ui(() => AppHost.Views(view).OfType<Label>().Select(l => l.Text).ToList());
+            Assert.Contains("U12 Lions", texts);
+            Assert.Contains("Riverside Park, Mill Lane, Exampleton EX1 2AB", texts);
+            Assert.Contains("Meet 9:15 at the pitch", texts);
+            Assert.True(app.WaitUntil(() => AppHost.Views(view).OfType<Label>().Count(l => l.Text == "Sam Lee" || l.Text == "Mia Patel") == 2));
+            Assert.True(app.Ui(() => vm.Players.Single(p => p.FullName == "Sam Lee").Goals.Count >= 1));
+
+            // Going / Not going switch the attendee list between the two answers the server holds.
+            var eventID = app.Ui(() => vm.Event.ID);
+            app.Tap(app.Find<Button>(view, b => b.CommandParameter as string == "Decline"));
+            Assert.True(app.WaitUntil(() => !vm.AttendeesView));
+            var declined = Attending(eventID, false);
+            Assert.Contains("coach.anna", declined);
+            Assert.True(app.WaitUntil(() => vm.FilteredAttendees.Select(u => u.UserName).OrderBy(n => n).SequenceEqual(declined.OrderBy(n => n))));
+
+            TapView(view, v => v is Grid && AppHost.Views(v).OfType<Label>().Any(l => l.Text == "Riverside Park Pitch 1"));
+            Assert.True(app.WaitUntil(() => Xamarin.Essentials.Map.LastOpened == "51.5072,-0.1276 Riverside Park Pitch 1"));
+
+            var ids = app.Ui(() => vm.EventsList.ToList());
+            TapView(view, v => v is FenbeTo.Mobile.Controls.SliderControlView && ((TapGestureRecognizer)v.GestureRecognizers[0]).CommandParameter as string == "back");
+            Assert.True(app.WaitUntil(() => vm.Event.ID == ids[ids.IndexOf(eventID) - 1]));
+            TapView(view, v => v is FenbeTo.Mobile.Controls.SliderControlView && ((TapGestureRecognizer)v.GestureRecognizers[0]).CommandParameter as string == "forward");
+            Assert.True(app.WaitUntil(() => vm.Event.ID == eventID));
+        }
+
         // The user names the server lists as attending (or not) the event, read with the signed-in user's token.
         string[] Attending(int eventID, bool yes) => app.Get($"api/events/{eventID}/attendees?attending={yes}", Token())
             .Select(u => (string)u["UserName"]).ToArray();
