@@ -106,34 +106,34 @@ namespace FenbeTo.Tests
             app.WaitForPage<Page>(p => p == form);
         }
 
-        EventDTO AddEvent(string type, string name, bool location = true, bool squad = true)
+        // Adds an event (or match) through the form as coach.anna; returns the list, once it shows it.
+        EventsLandingPage AddEvent(string type, string name)
         {
             var form = OpenAdd(Events("coach.anna", "CoachAnna1!"));
             var picker = app.Find<Picker>(form);
             app.Ui(() => picker.SelectedIndex = type == "Match" ? 0 : 1);
             app.Type(app.Find<Entry>(form), name);
-            if (location) Pick<FenbeTo.Mobile.Views.Common.SelectLocationPage>(form, 0, o => ((LocationDTO)o).Name == "Northfield Sports Hall");
-            if (squad) Pick<FenbeTo.Mobile.Views.Common.SelectSquadPage>(form, 1, o => ((SquadDTO)o).Name == "U12 Lions");
+            Pick<FenbeTo.Mobile.Views.Common.SelectLocationPage>(form, 0, o => ((LocationDTO)o).Name == "Northfield Sports Hall");
+            Pick<FenbeTo.Mobile.Views.Common.SelectSquadPage>(form, 1, o => ((SquadDTO)o).Name == "U12 Lions");
             app.Tap(app.Find<Button>(form));
-            return null;
+            var page = app.WaitForPage<EventsLandingPage>();
+            Assert.True(app.WaitUntil(() => Shown(page, e => e.Name == name) != null), name + " not listed");
+            return page;
         }
 
         [Fact]
         public void E3_AddAnEventAndAMatch_TheyAppearInTheListAndOnTheServer()
         {
             var name = "Fitness " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            AddEvent("Event", name);
-            var page = app.WaitForPage<EventsLandingPage>();
-            EventDTO added = null;
-            Assert.True(app.WaitUntil(() => (added = (EventDTO)Shown(page, e => e.Name == name)) != null));
+            var page = AddEvent("Event", name);
+            var added = (EventDTO)Shown(page, e => e.Name == name);
             var stored = app.Get($"api/events/{added.ID}", Token());
             Assert.Equal("Northfield Sports Hall", (string)stored["LocationName"]);
             Assert.Equal("U12 Lions", (string)stored["SquadName"]);
 
             var opponent = "Rovers " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            AddEvent("Match", opponent);
-            page = app.WaitForPage<EventsLandingPage>();
-            Assert.True(app.WaitUntil(() => (added = (EventDTO)Shown(page, e => e.Name == opponent)) != null));
+            page = AddEvent("Match", opponent);
+            added = (EventDTO)Shown(page, e => e.Name == opponent);
             Assert.NotNull((int?)app.Get($"api/events/{added.ID}", Token())["MatchID"]);
         }
 
@@ -187,6 +187,50 @@ namespace FenbeTo.Tests
             TapView(view, v => v is FenbeTo.Mobile.Controls.SliderControlView && ((TapGestureRecognizer)v.GestureRecognizers[0]).CommandParameter as string == "forward");
             Assert.True(app.WaitUntil(() => vm.Event.ID == eventID));
         }
+
+        // Opens the edit page from the event page's Edit toolbar item.
+        EventEditPage Edit(EventViewPage view)
+        {
+            ToolbarItem edit = null;
+            Assert.True(app.WaitUntil(() => (edit = view.ToolbarItems.FirstOrDefault(t => t.Text == "Edit")) != null), "no Edit item");
+            app.Ui(() => ((IMenuItemController)edit).Activate());
+            var form = app.WaitForPage<EventEditPage>();
+            Assert.True(app.WaitUntil(() => Vm<EventEditPageViewModel>(form).Event != null));
+            return form;
+        }
+
+        [Fact]
+        public void E5_EditSavesTheFields_DeleteRemovesTheEvent()
+        {
+            var name = "Recovery " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var page = AddEvent("Event", name);
+            var view = Open(page, name);
+            var form = Edit(view);
+            app.Type(app.Find<Entry>(form), name + " moved");
+            app.Ui(() => app.Find<Editor>(form).Text = "Bring trainers");
+            TapView(form, v => v is Label l && l.Text == "Northfield Sports Hall");
+            var locations = app.WaitForPage<FenbeTo.Mobile.Views.Common.SelectLocationPage>();
+            Assert.True(app.WaitUntil(() => List(locations).ItemsSource.Cast<LocationDTO>().Any()));
+            app.Ui(() => List(locations).RaiseItemTapped(List(locations).ItemsSource.Cast<LocationDTO>().First(l => l.Name == "Riverside Park Pitch 1")));
+            Assert.True(app.WaitUntil(() => PageLogCurrent() == form && Vm<EventEditPageViewModel>(form).Location.Name == "Riverside Park Pitch 1"));
+            app.Tap(app.Find<Button>(form, b => b.Command == Vm<EventEditPageViewModel>(form).SaveCommand));
+            app.WaitForPage<EventViewPage>();
+            var id = app.Ui(() => Vm<EventViewPageViewModel>(view).Event.ID);
+            Assert.True(app.WaitUntil(() => Vm<EventViewPageViewModel>(view).Event.Name == name + " moved"));
+            var stored = app.Get($"api/events/{id}", Token());
+            Assert.Equal(name + " moved", (string)stored["Name"]);
+            Assert.Equal("Bring trainers", (string)stored["Notes"]);
+            Assert.Equal("Riverside Park Pitch 1", (string)stored["LocationName"]);
+
+            form = Edit(view);
+            app.Ui(() => ((IMenuItemController)form.ToolbarItems.Single(t => t.Text == "Delete")).Activate());
+            Toasted("Deleted");
+            app.WaitForPage<EventsLandingPage>();
+            Assert.True(app.WaitUntil(() => !Vm<EventsLandingPageViewModel>(page).IsRefreshing && Shown(page, e => e.ID == id) == null));
+            Assert.Null(app.Get($"api/events/{id}", Token()));
+        }
+
+        static Page PageLogCurrent() => Android.Host.PageLog.Current;
 
         // The user names the server lists as attending (or not) the event, read with the signed-in user's token.
         string[] Attending(int eventID, bool yes) => app.Get($"api/events/{eventID}/attendees?attending={yes}", Token())

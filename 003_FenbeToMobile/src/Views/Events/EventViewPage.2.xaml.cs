@@ -35,7 +35,6 @@ namespace FenbeTo.Mobile.Views.Events {
                 Text = "Edit"
             };
             editItem.SetBinding(MenuItem.CommandProperty, "EditEventCommand");
-            editItem.SetValue(BindableToolbarItem.IsVisibleProperty, false);
             ToolbarItems.Add(editItem);
 
             var scrollView = new ScrollView();
