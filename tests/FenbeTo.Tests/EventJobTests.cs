@@ -230,6 +230,71 @@ namespace FenbeTo.Tests
             Assert.Null(app.Get($"api/events/{id}", Token()));
         }
 
+        // On the player picker, taps each named player (and Done when picking several).
+        void PickPlayers(bool done, params string[] names)
+        {
+            var picker = app.WaitForPage<FenbeTo.Mobile.Views.Common.SelectPlayerPage>();
+            var list = List(picker);
+            Assert.True(app.WaitUntil(() => list.ItemsSource.Cast<ApplicationUserDTO>().Any()), "no players to pick");
+            foreach (var name in names)
+                app.Ui(() => list.RaiseItemTapped(list.ItemsSource.Cast<ApplicationUserDTO>().First(u => u.FirstName + " " + u.LastName == name)));
+            if (done) app.Tap(app.Find<Button>(picker, b => b.Text == "Done"));
+        }
+
+        // Taps a match button on the edit page, picks the player and, for goals and cards, the minute.
+        void Record(EventEditPage form, string what, string player, string minute = null, string assist = null)
+        {
+            app.Tap(app.Find<Button>(form, b => b.CommandParameter as string == what));
+            PickPlayers(false, player);
+            if (minute != null)
+            {
+                FenbeTo.Mobile.Views.Popups.TimePopup popup = null;
+                Assert.True(app.WaitUntil(() => (popup = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.OfType<FenbeTo.Mobile.Views.Popups.TimePopup>().LastOrDefault()) != null), "no minute popup");
+                app.Ui(() => List(popup).RaiseItemTapped(minute));
+            }
+            if (what == "Goals")
+            {
+                Assert.True(app.WaitUntil(() => PageLogCurrent()?.Title == "Select Assist"), "no assist picker");
+                PickPlayers(false, assist);
+            }
+            app.WaitForPage<EventEditPage>();
+        }
+
+        [Fact]
+        public void E6_LineUpGoalsCardsAndManOfTheMatch_SavedAndShownOnTheEvent()
+        {
+            var opponent = "United " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var view = Open(AddEvent("Match", opponent), opponent);
+            var form = Edit(view);
+            var vm = Vm<EventEditPageViewModel>(form);
+
+            app.Tap(app.Find<Button>(form, b => b.Command == vm.SelectPlayerCommand));
+            PickPlayers(true, "Sam Lee", "Mia Patel");
+            Toasted("Saved");
+            Assert.True(app.WaitUntil(() => AppHost.Views(form).OfType<Label>().Count(l => l.Text == "Sam Lee" || l.Text == "Mia Patel") == 2));
+
+            int saved = UserDialogs.Toasts.Count(t => t == "Saved");
+            Record(form, "Goals", "Sam Lee", "23", "Mia Patel");
+            Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Count(t => t == "Saved") == saved + 1));
+            Record(form, "Yellow", "Mia Patel", "30");
+            Assert.True(app.WaitUntil(() => UserDialogs.Toasts.Count(t => t == "Saved") == saved + 2));
+            Record(form, "MOM", "Mia Patel");
+            app.Tap(app.Find<Button>(form, b => b.Command == vm.SaveCommand));
+            app.WaitForPage<EventViewPage>();
+
+            var matchID = app.Ui(() => vm.Event.MatchID.Value);
+            var lineup = app.Get($"api/matches/{matchID}/lineup", Token());
+            var sam = lineup.Single(p => (string)p["FullName"] == "Sam Lee");
+            var mia = lineup.Single(p => (string)p["FullName"] == "Mia Patel");
+            Assert.Equal(23, (int)sam["Goals"].Single()["TimeOfCard"]);
+            Assert.Equal(30, (int)mia["YellowCards"].Single()["TimeOfCard"]);
+            Assert.True((bool)mia["ManOfTheMatch"]);
+            var players = Vm<EventViewPageViewModel>(view).Players;
+            Assert.True(app.WaitUntil(() => players.Count == 2 && players.Single(p => p.FullName == "Mia Patel").ManOfTheMatch
+                && players.Single(p => p.FullName == "Sam Lee").Goals.Count == 1));
+            Assert.True(app.WaitUntil(() => Vm<EventViewPageViewModel>(view).Event.MatchGoals == 1));
+        }
+
         static Page PageLogCurrent() => Android.Host.PageLog.Current;
 
         // The user names the server lists as attending (or not) the event, read with the signed-in user's token.
