@@ -28,14 +28,13 @@ namespace FenbeTo.Mobile.Views.Events {
                 IconImageSource = new FontImageSource
                 {
                     Color = Color.Black,
-                    FontFamily = (string)GetStaticResource("FontAwesomeSolid"),
+                    FontFamily = (OnPlatform<string>)GetStaticResource("FontAwesomeSolid"),
                     Glyph = "\uF044",
                     Size = 22d
                 },
                 Text = "Edit"
             };
             editItem.SetBinding(MenuItem.CommandProperty, "EditEventCommand");
-            editItem.SetValue(BindableToolbarItem.IsVisibleProperty, false);
             ToolbarItems.Add(editItem);
 
             var scrollView = new ScrollView();
