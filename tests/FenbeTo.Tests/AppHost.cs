@@ -70,7 +70,14 @@ namespace FenbeTo.Tests
         public void Reset()
         {
             Close();
-            Ui(() => Xamarin.Essentials.Preferences.Clear());
+            // The store's path is kept: the app sets it anew at every start, and work the closed app still has
+            // pending must not open a store with no path.
+            Ui(() =>
+            {
+                string store = Mobile.Helpers.Settings.DBPath;
+                Xamarin.Essentials.Preferences.Clear();
+                Mobile.Helpers.Settings.DBPath = store;
+            });
         }
 
         /// <summary>The running app goes away as when its process ends: it sleeps (chat disconnects), its popups close.</summary>
