@@ -30,22 +30,6 @@ namespace FenbeTo.Tests
 
         static string Unique(string stem) => stem + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        string Token(string user, string password)
-        {
-            var form = new FormUrlEncodedContent(new Dictionary<string, string>
-                { ["client_id"] = "tests", ["grant_type"] = "password", ["username"] = user, ["password"] = password });
-            var body = app.Http.PostAsync("connect/token", form).Result.Content.ReadAsStringAsync().Result;
-            return (string)JObject.Parse(body)["access_token"];
-        }
-
-        JToken Post(string path, object body = null, string token = null)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body == null ? "" : JToken.FromObject(body).ToString(), System.Text.Encoding.UTF8, "application/json") };
-            if (token != null) request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
-            var s = app.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-            return JToken.Parse(s.Length > 0 ? s : "null");
-        }
-
         static ChatViewModel Chat => (ChatViewModel)PrismApplicationBase.Current.Container.Resolve(typeof(ChatViewModel));
 
         Page OpenMore(TabbedPage tabs)
@@ -124,7 +108,7 @@ namespace FenbeTo.Tests
             Assert.IsType<FenbeTo.Mobile.Views.MainTabbedPage>(tabs);
             Assert.True(app.WaitUntil(() => Chat.ServerConnected && !string.IsNullOrEmpty(Settings.PushRegistrationID)));
             // The server has the device's handle bound to the user (seen by another coach).
-            var ben = Token("coach.ben", "CoachBen1!");
+            var ben = app.Token("coach.ben", "CoachBen1!");
             Assert.True(app.WaitUntil(() => (bool?)app.Get("api/coaches", ben).First(c => (string)c["UserName"] == "coach.anna")["pushEnabled"] == true));
         }
 
@@ -139,7 +123,7 @@ namespace FenbeTo.Tests
             Assert.True(app.WaitUntil(() => !Chat.ServerConnected));
             Assert.Null(app.Ui(() => Settings.AccessToken));
             Assert.Equal("", app.Ui(() => Settings.GivenName));
-            Assert.Equal("Gone", (string)Post("api/notifications/unlink/" + registration, null, token));
+            Assert.Equal("Gone", (string)app.Call(HttpMethod.Post, "api/notifications/unlink/" + registration, token));
         }
 
         [Fact]
@@ -163,7 +147,7 @@ namespace FenbeTo.Tests
             SubmitAndExpectSuccess(form);
 
             Assert.True((bool)app.Get("api/registration/username/" + user));
-            Assert.Equal(user, (string)Post($"test/registrations/{user}/approve?password=Player1!")["UserName"]);
+            Assert.Equal(user, (string)app.Call(HttpMethod.Post, $"test/registrations/{user}/approve?password=Player1!")["UserName"]);
             app.SignIn(user, "Player1!");
             Assert.Equal(user, app.Ui(() => Settings.UserName));
         }
@@ -179,13 +163,13 @@ namespace FenbeTo.Tests
             app.Ui(() => app.Find<DatePicker>(form).Date = new DateTime(1990, 5, 1));
             SubmitAndExpectSuccess(form);
 
-            Post($"test/registrations/{user}/approve?password=Coach1!");
+            app.Call(HttpMethod.Post, $"test/registrations/{user}/approve?password=Coach1!");
             var tabs = app.SignIn(user, "Coach1!");
             var titles = app.Ui(() => tabs.Children.Select(c => c.Title).ToList());
             Assert.Contains(AppResources.Sessions, titles);
             Assert.DoesNotContain(AppResources.Practices, titles);
             // The new coach's device is registered for push as the sign-in does it.
-            var anna = Token("coach.anna", "CoachAnna1!");
+            var anna = app.Token("coach.anna", "CoachAnna1!");
             Assert.True(app.WaitUntil(() => (bool?)app.Get("api/coaches", anna).First(c => (string)c["UserName"] == user)["pushEnabled"] == true));
         }
 
@@ -206,7 +190,7 @@ namespace FenbeTo.Tests
         string NewParent(string password)
         {
             var user = Unique("s");
-            Post("api/registration/1/parent", new { FirstName = "Set", LastName = user, UserName = user, EmailAddress = user + "@example.com", Password = password, ConfirmPassword = password });
+            app.Call(HttpMethod.Post, "api/registration/1/parent", null, new { FirstName = "Set", LastName = user, UserName = user, EmailAddress = user + "@example.com", Password = password, ConfirmPassword = password });
             return user;
         }
 
@@ -227,7 +211,7 @@ namespace FenbeTo.Tests
             app.Tap(app.Find<Button>(page));
             Assert.True(app.WaitUntil(() => LastToast() == AppResources.Saved));
             app.WaitForPage<MoreLandingPage>();
-            Assert.Equal("new." + user + "@example.com", (string)app.Get("api/me", Token(user, "Parent1!"))["Email"]);
+            Assert.Equal("new." + user + "@example.com", (string)app.Get("api/me", app.Token(user, "Parent1!"))["Email"]);
         }
 
         [Fact]
@@ -243,7 +227,7 @@ namespace FenbeTo.Tests
             Assert.True(app.WaitUntil(() => LastToast() == AppResources.Saved));
             app.WaitForPage<MoreLandingPage>();
             app.SignIn(user, "Parent2!");
-            Assert.Null(Token(user, "Parent1!"));
+            Assert.Null(app.Token(user, "Parent1!"));
         }
 
         [Fact]
@@ -255,7 +239,7 @@ namespace FenbeTo.Tests
             Thread.Sleep(500);
             int before = app.Ui(() => int.TryParse(vm.MessageCount, out var n) ? n : 0);
 
-            var ben = new HubConnectionBuilder().WithUrl(app.Server + "/chathub?access_token=" + Token("coach.ben", "CoachBen1!")).Build();
+            var ben = new HubConnectionBuilder().WithUrl(app.Server + "/chathub?access_token=" + app.Token("coach.ben", "CoachBen1!")).Build();
             ben.StartAsync().Wait();
             var id = ben.InvokeAsync<string>("SendMessage", new { ToID = "00000000-0000-4000-8000-000000000002", Text = "Badge " + Guid.NewGuid(), IsGroup = false }).Result;
             ben.DisposeAsync().AsTask().Wait();

@@ -33,14 +33,6 @@ namespace FenbeTo.Tests
             return me;
         }
 
-        JToken Post(string path, object body, string token = null)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json") };
-            if (token != null) request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
-            var text = app.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-            return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
-        }
-
         Android.App.Notification WaitForNotification(Func<Android.App.Notification, bool> match)
         {
             Android.App.Notification n = null;
@@ -53,10 +45,9 @@ namespace FenbeTo.Tests
         string NewParent(string first, string last)
         {
             var user = "push." + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Post("api/registration/" + app.Ui(() => Settings.AcademyID) + "/parent",
+            app.Call(HttpMethod.Post, "api/registration/" + app.Ui(() => Settings.AcademyID) + "/parent", null,
                 new { FirstName = first, LastName = last, UserName = user, EmailAddress = user + "@example.org", Password = "Push1234!", ConfirmPassword = "Push1234!" });
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { ["client_id"] = "app", ["grant_type"] = "password", ["username"] = user, ["password"] = "Push1234!" });
-            return (string)JToken.Parse(app.Http.PostAsync("connect/token", form).Result.Content.ReadAsStringAsync().Result)["access_token"];
+            return app.Token(user, "Push1234!");
         }
 
         [Fact]
@@ -76,13 +67,13 @@ namespace FenbeTo.Tests
             var me = SignInWithPush("director", "Director1!");
             var name = "Nell" + Guid.NewGuid().ToString("N").Substring(0, 6);
 
-            Post("api/registration/" + app.Ui(() => Settings.AcademyID) + "/coach",
+            app.Call(HttpMethod.Post, "api/registration/" + app.Ui(() => Settings.AcademyID) + "/coach", null,
                 new { FirstName = name, LastName = "Coach", UserName = name.ToLower(), DateOfBirth = new DateTime(1990, 1, 1), EmailAddress = name + "@example.org" });
             var reg = WaitForNotification(n => n.Title == "New Coach Registration" && n.Text.StartsWith(name + " Coach"));
             Assert.Equal(name + " Coach has just registered to be a part of the academy. Please review and accept", reg.Text);
             Assert.Equal("GeneralChannel", reg.ChannelId);
 
-            Post("api/friends/" + me, null, NewParent(name, "Parent"));
+            app.Call(HttpMethod.Post, "api/friends/" + me, NewParent(name, "Parent"));
             var friend = WaitForNotification(n => n.Title == $"Friend Request from {name} Parent ");
             Assert.Equal("FenbeToFriends", friend.Group);
 

@@ -142,13 +142,23 @@ namespace FenbeTo.Tests
             return tabs;
         }
 
-        public JToken Get(string path, string token = null)
+        public JToken Get(string path, string token = null) => Call(HttpMethod.Get, path, token);
+
+        /// <summary>A call on the server as the user whose token is given; an object body goes as JSON.</summary>
+        public JToken Call(HttpMethod verb, string path, string token = null, object body = null)
         {
-            var request = new HttpRequestMessage(HttpMethod.Get, path);
+            var request = new HttpRequestMessage(verb, path)
+            {
+                Content = body as HttpContent ?? (body == null ? null : new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json"))
+            };
             if (token != null) request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
-            var body = Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-            return string.IsNullOrEmpty(body) ? null : JToken.Parse(body);
+            var text = Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
         }
+
+        /// <summary>A bearer token from the sign-in server, or null when it refuses.</summary>
+        public string Token(string user, string password) => (string)Call(HttpMethod.Post, "connect/token", null, new FormUrlEncodedContent(new Dictionary<string, string>
+            { ["client_id"] = "tests", ["grant_type"] = "password", ["username"] = user, ["password"] = password }))["access_token"];
 
         public void Dispose()
         {

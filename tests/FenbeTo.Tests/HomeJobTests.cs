@@ -28,23 +28,14 @@ namespace FenbeTo.Tests
 
         public HomeJobTests(AppHost app) => this.app = app;
 
-        JToken Call(HttpMethod verb, string path, string token, object body = null)
-        {
-            var request = new HttpRequestMessage(verb, path) { Content = body == null ? null : new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json") };
-            request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
-            var text = app.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-            return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
-        }
-
         // Seeded passwords follow the user name: coach.anna signs in with CoachAnna1!.
         static string Pw(string user) => string.Concat(user.Split('.').Select(w => char.ToUpper(w[0]) + w.Substring(1))) + "1!";
 
-        string Name(string token) { var me = Call(HttpMethod.Get, "api/me", token); return me["FirstName"] + " " + me["LastName"]; }
+        string Name(string token) { var me = app.Call(HttpMethod.Get, "api/me", token); return me["FirstName"] + " " + me["LastName"]; }
 
-        string Token(string user) => (string)JToken.Parse(app.Http.PostAsync("connect/token", new FormUrlEncodedContent(new Dictionary<string, string> {
-            ["grant_type"] = "password", ["client_id"] = "app", ["username"] = user, ["password"] = Pw(user) })).Result.Content.ReadAsStringAsync().Result)["access_token"];
+        string Token(string user) => app.Token(user, Pw(user));
 
-        string Post(string user, string body) => (string)Call(HttpMethod.Post, "api/news", Token(user), new { Body = body })["ID"];
+        string Post(string user, string body) => (string)app.Call(HttpMethod.Post, "api/news", Token(user), new { Body = body })["ID"];
 
         // Signs in and waits for the feed on the Home tab.
         (HomeLandingPage page, HomeLandingPageViewModel vm) Home(string user)
@@ -162,7 +153,7 @@ namespace FenbeTo.Tests
         public void H5_ImagePreview_ShowsThePostsPicture_AndXClosesIt()
         {
             var image = app.Server + "/images/" + Guid.NewGuid() + ".png";
-            Call(HttpMethod.Post, "api/news", Token("coach.ben"), new { Body = "Picture", ImageURL = image });
+            app.Call(HttpMethod.Post, "api/news", Token("coach.ben"), new { Body = "Picture", ImageURL = image });
             var (page, vm) = Home("player.max");
             TapOn(app.Ui(() => AppHost.Views(page).OfType<View>().First(v => v.BindingContext is NewsArticleDTO n && n.ImageURL == image
                 && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == vm.PreviewImageCommand))));
@@ -197,12 +188,12 @@ namespace FenbeTo.Tests
         // Friend requests to the user from as many others as asked (those not yet asked or friends); their names.
         string[] Requests(string user, int count)
         {
-            var id = (string)Call(HttpMethod.Get, "api/me", Token(user))["Id"];
+            var id = (string)app.Call(HttpMethod.Get, "api/me", Token(user))["Id"];
             var names = new List<string>();
             foreach (var u in Users.Where(u => u != user))
             {
                 var token = Token(u);
-                if (names.Count < count && Call(HttpMethod.Post, "api/friends/" + id, token) == null)
+                if (names.Count < count && app.Call(HttpMethod.Post, "api/friends/" + id, token) == null)
                     names.Add(Name(token));
             }
             Assert.Equal(count, names.Count);
@@ -254,7 +245,7 @@ namespace FenbeTo.Tests
         public void H9_PaymentAlert_PayNowOpensThePayment_AndRunningSessionAlert_ContinueOpensTheDelivery()
         {
             var invoice = "Kit " + Guid.NewGuid();
-            Call(HttpMethod.Post, "api/invoices", Token("director"), new { Name = invoice, Amount = 12.5, EntireSquad = true, SquadID = 2 });
+            app.Call(HttpMethod.Post, "api/invoices", Token("director"), new { Name = invoice, Amount = 12.5, EntireSquad = true, SquadID = 2 });
             var (page, vm) = Home("player.max");
             var (popup, pvm) = OpenAlerts(page, vm);
             app.Tap(RowButton(popup, invoice, "Pay"));
@@ -262,7 +253,7 @@ namespace FenbeTo.Tests
             Assert.True(app.WaitUntil(() => (pay.BindingContext as PaymentDetailPageViewModel)?.Invoice?.InvoiceName == invoice));
 
             var session = "Running " + Guid.NewGuid();
-            Call(HttpMethod.Post, "api/sessions/deliver", Token("coach.ben"), new { Name = session, SquadID = 2, LocationID = 1, PreparedSessionID = 2 });
+            app.Call(HttpMethod.Post, "api/sessions/deliver", Token("coach.ben"), new { Name = session, SquadID = 2, LocationID = 1, PreparedSessionID = 2 });
             (page, vm) = Home("coach.ben");
             (popup, pvm) = OpenAlerts(page, vm);
             app.Tap(RowButton(popup, session, "Continue"));
@@ -275,7 +266,7 @@ namespace FenbeTo.Tests
         public void H9_TappingAnAlert_ResolvesIt_AndTheBannerCountsOneLess()
         {
             var kate = Token("parent.kate");
-            var player = Users.Skip(3).Take(3).First(u => (bool)Call(HttpMethod.Post, "api/parents/player/" + (int)Call(HttpMethod.Get, "api/me", Token(u))["UniqueReference"], kate));
+            var player = Users.Skip(3).Take(3).First(u => (bool)app.Call(HttpMethod.Post, "api/parents/player/" + (int)app.Call(HttpMethod.Get, "api/me", Token(u))["UniqueReference"], kate));
             var (page, vm) = Home(player);
             var (popup, pvm) = OpenAlerts(page, vm);
             var alert = app.Ui(() => pvm.Alerts.Last(a => a.Name == "Kate Lee"));

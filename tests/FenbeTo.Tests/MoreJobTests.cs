@@ -289,17 +289,14 @@ namespace FenbeTo.Tests
             NoErrors();
         }
 
-        JToken Post(string path, HttpContent body) => JToken.Parse(app.Http.PostAsync(path, body).Result.Content.ReadAsStringAsync().Result);
-
-        string TokenOf(string user) => (string)Post("connect/token", new FormUrlEncodedContent(new Dictionary<string, string>
-            { ["client_id"] = "app", ["grant_type"] = "password", ["username"] = user, ["password"] = "Secret1!" }))["access_token"];
+        string TokenOf(string user) => app.Token(user, "Secret1!");
 
         // A new account of the academy (a parent, or an approved player of U12 Lions) and its reference number.
         int NewUser(string kind, string user)
         {
-            Post("api/registration/1/" + kind, new StringContent(new JObject { ["FirstName"] = "New", ["LastName"] = user, ["UserName"] = user, ["Password"] = "Secret1!",
+            app.Call(HttpMethod.Post, "api/registration/1/" + kind, null, new StringContent(new JObject { ["FirstName"] = "New", ["LastName"] = user, ["UserName"] = user, ["Password"] = "Secret1!",
                 ["ConfirmPassword"] = "Secret1!", ["DateOfBirth"] = "2014-05-01", ["SquadIdentifier"] = 1 }.ToString(), System.Text.Encoding.UTF8, "application/json"));
-            if (kind == "player") Post($"test/registrations/{user}/approve?password=Secret1!", null);
+            if (kind == "player") app.Call(HttpMethod.Post, $"test/registrations/{user}/approve?password=Secret1!");
             return (int)app.Get("api/me", TokenOf(user))["UniqueReference"];
         }
 

@@ -39,13 +39,7 @@ public class SessionJobTests
         return app.Ui(() => (SessionsLandingPage)((NavigationPage)(tabs.CurrentPage = tabs.Children.First(c => c.Title == "Sessions"))).RootPage);
     }
 
-    JToken Call(string path, object body = null)
-    {
-        var request = new HttpRequestMessage(body == null ? HttpMethod.Get : HttpMethod.Post, path) { Content = new StringContent(JsonConvert.SerializeObject(body), null, "application/json") };
-        request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
-        var text = app.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        return text == "" ? null : JToken.Parse(text);
-    }
+    JToken Call(string path, object body = null) => app.Call(body == null ? HttpMethod.Get : HttpMethod.Post, path, token, body);
 
     const string Points = "Open body shape; pass with the inside of the foot; receive on the back foot";
 
