@@ -52,7 +52,7 @@ namespace FenbeTo.Server
                 {
                     ID = Store.Next(c.S.News, x => x.ID), Headline = b.Headline, Extract = b.Extract, Body = b.Body, ImageURL = b.ImageURL, VideoURL = b.VideoURL,
                     Tags = b.Tags, AuthorID = c.Me.Id, AcademyID = c.Me.AcademyID, DatePublished = now, DateCreated = now, DateModified = now, NewsStatusID = 1,
-                    IsAcademyWide = b.IsAcademyWide && (c.S.IsDirector(c.Me) || c.S.Can(c.Me, Permission.CreateAcademyPost))
+                    IsAcademyWide = b.IsAcademyWide
                 };
                 c.S.News.Add(n);
                 c.S.Push(c.S.Users.Where(u => u.AcademyID == c.Me.AcademyID && u != c.Me).Select(u => u.Id), "NewPost", c.Me.Name, Short(n.Body));

@@ -29,6 +29,9 @@ namespace Android.App
         internal void PerformPause() { OnPause(); OnStop(); }
         internal void PerformResume() { OnStart(); OnResume(); }
 
+        // The device's back button: by default the activity goes away.
+        public virtual void OnBackPressed() { PerformPause(); Finish(); }
+
         public void Finish()
         {
             if (IsFinishing) return;

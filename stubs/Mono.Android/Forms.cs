@@ -43,6 +43,12 @@ namespace Xamarin.Forms.Platform.Android
 
         protected override void OnResume() { base.OnResume(); screen?.Resume(); }
 
+        // Xamarin.Forms takes the back press first (it pops the top page); at the root the activity ends.
+        public override void OnBackPressed()
+        {
+            if (screen?.SendBackButtonPressed() != true) base.OnBackPressed();
+        }
+
         // The user leaves the app (home button) or comes back to it.
         public void SimulateSleep() => global::Android.Host.MainLoop.InvokeAsync(PerformPause).GetAwaiter().GetResult();
 

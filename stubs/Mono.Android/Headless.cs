@@ -203,6 +203,9 @@ namespace Xamarin.Forms.Platform.Android
             app.SendResume();
         }
 
+        // The top modal page (or the main page) is offered the press; a navigation page pops, a modal page closes.
+        internal bool SendBackButtonPressed() => (modals.LastOrDefault() ?? app.MainPage)?.SendBackButtonPressed() == true;
+
         void Refresh()
         {
             var now = new List<Page>();

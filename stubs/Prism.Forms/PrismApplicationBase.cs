@@ -30,6 +30,7 @@ namespace Prism
             container.RegisterSingleton(typeof(IPageDialogService), typeof(PageDialogService));
             container.RegisterSingleton(typeof(IDeviceService), typeof(DeviceService));
             ViewModelLocationProvider.Factory = container.CreateViewModel;
+            ModalPopped += (s, e) => PageNavigationService.OnSystemPop(e.Modal, PageUtilities.TopPage());
             initializer?.RegisterTypes(container);
             RegisterTypes(container);
             NavigationService = container.CreateNavigationService(null);

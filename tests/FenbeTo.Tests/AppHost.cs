@@ -122,6 +122,9 @@ namespace FenbeTo.Tests
 
         public void Tap(Button button) => Ui(() => ((IButtonController)button).SendClicked());
 
+        /// <summary>The device's back button, pressed on the app's activity.</summary>
+        public void Back() => Ui(() => Mobile.Droid.MainActivity.Instance.OnBackPressed());
+
         /// <summary>Signs in through LoginPage as the user does, and waits for the tabs.</summary>
         public TabbedPage SignIn(string userName, string password)
         {

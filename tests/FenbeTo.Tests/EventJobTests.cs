@@ -206,6 +206,9 @@ namespace FenbeTo.Tests
         {
             var name = Unique("Recovery");
             var page = AddEvent(false, name);
+            // At 17:30 on another day than the one the date picker starts on.
+            var start = DateTime.UtcNow.Date.AddDays(1).AddHours(17.5);
+            app.Call(System.Net.Http.HttpMethod.Put, $"api/events/{Shown(page, e => e.Name == name).ID}", Token(), new { StartDateTime = start });
             var view = Open(page, name);
             var form = Edit(view);
             app.Type(app.Find<Entry>(form), name + " moved");
@@ -220,6 +223,7 @@ namespace FenbeTo.Tests
             Assert.Equal(name + " moved", (string)stored["Name"]);
             Assert.Equal("Bring trainers", (string)stored["Notes"]);
             Assert.Equal("Riverside Park Pitch 1", (string)stored["LocationName"]);
+            Assert.Equal(start, (DateTime)stored["StartDateTime"]);
 
             form = Edit(view);
             app.Ui(() => ((IMenuItemController)form.ToolbarItems.Single(t => t.Text == "Delete")).Activate());

@@ -82,7 +82,7 @@ namespace FenbeTo.Tests
         [Fact]
         public void H2_NewPost_TextAcademyWide_GoesBackToTheFeed_AndPhotoPostIsUploaded()
         {
-            var (page, vm) = Home("director");
+            var (page, vm) = Home("coach.anna");
             TapTitle(page, vm.NewPostCommand);
             var post = app.WaitForPage<NewPostPage>();
             var body = "Text post " + Guid.NewGuid();
@@ -129,6 +129,11 @@ namespace FenbeTo.Tests
             app.Tap(app.Find<Button>(comments, b => b.Text == "Send"));
             Assert.True(app.WaitUntil(() => Views(comments).OfType<Label>().Any(l => l.Text == text)));
             Assert.Contains(app.Get($"api/news/{id}/comments", Token()), c => (string)c["Body"] == text);
+
+            // Back with the device's button: the feed row shows the new count.
+            app.Back();
+            app.WaitForPage<HomeLandingPage>();
+            Assert.True(app.WaitUntil(() => vm.NewsArticles.First(n => n.Body == body).CommentCount == 1));
         }
 
         [Fact]

@@ -81,6 +81,9 @@ public class SessionJobTests
 
     void Press(Page page, Func<dynamic, object> command) => app.Tap(app.Find<Button>(page, b => b.BindingContext is ViewModelBase && b.Command == command(b.BindingContext)));
 
+    // Pulls the list down, as the user does to reload it.
+    void Pull(Page page, string list) => app.Ui(() => app.Find<RefreshView>(page, r => list.Equals(r.CommandParameter)).IsRefreshing = true);
+
     void Toolbar(Page page) => app.Ui(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
 
     void Until(Func<bool> condition, string what = "it") => Assert.True(app.WaitUntil(condition), what + " did not happen");
@@ -147,7 +150,9 @@ public class SessionJobTests
     [Fact]
     public void S2_PreparedDetailAndPaging()
     {
-        var page = OpenPrepared(Sessions(setup: () => NewSession()), "Passing fundamentals");
+        string full = null, empty = Unique("Empty");
+        var landing = Sessions(setup: () => { full = NewSession(); Call("api/sessions", new { Name = empty, WarmUp = "Jog", CoolDown = "Stretch" }); });
+        var page = OpenPrepared(landing, "Passing fundamentals");
         var vm = app.Ui(() => (Detail)page.BindingContext);
         Assert.Equal(new[] { "Passing triangles", "Rondo 4v1" }, app.Ui(() => vm.Practices.Select(p => p.Name).ToArray()));
         Shows(page, "Passing fundamentals");
@@ -156,12 +161,20 @@ public class SessionJobTests
         TapSlide(page, back ? "back" : "forward");
         Until(() => vm.PreparedSession.ID == ids[ids.IndexOf(1) + (back ? -1 : 1)]);
         Shows(page, app.Ui(() => vm.PreparedSession.Name));
+
+        // From a session with practices to the newer one with none: its list is empty.
+        app.Back();
+        page = OpenPrepared(landing, full);
+        vm = app.Ui(() => (Detail)page.BindingContext);
+        TapSlide(page, "back");
+        Until(() => vm.PreparedSession.Name == empty && !vm.Practices.Any(), "an empty practice list");
     }
 
     [Fact]
     public void S3_CreateEditDelete()
     {
-        TapTo(Sessions(), "PreparedSessionDetailPage");
+        var landing = Sessions();
+        TapTo(landing, "PreparedSessionDetailPage");
         var page = app.WaitForPage<PreparedSessionDetailPage>();
         var vm = app.Ui(() => (Detail)page.BindingContext);
         var name = Unique("Created");
@@ -178,12 +191,16 @@ public class SessionJobTests
         Toasted(Saved, 2);
         Until(() => !vm.EditingSession);
         Assert.Equal(name + " v2", (string)Call(path)["Name"]);
+        Pull(landing, "prepared");
+        List(landing, "PreparedSessions", o => Named(o, name + " v2"));
 
         Dialogs.Answers.Enqueue("OK");
         Press(page, c => c.DeleteCommand);
         Toasted(Deleted);
         Until(() => !(PageLog.Current is PreparedSessionDetailPage));
         Assert.DoesNotContain(Call("api/sessions"), s => (string)s["Name"] == name + " v2");
+        Pull(landing, "prepared");
+        Until(() => !((SessionsLandingPageViewModel)landing.BindingContext).PreparedSessions.Any(s => s.Name == name + " v2"));
     }
 
     [Fact]
@@ -247,6 +264,12 @@ public class SessionJobTests
         app.Tap(app.Find<Button>(preview, b => "ShowVideo".Equals(b.CommandParameter)));
         Assert.False(Shown(kit));
         Shows(preview, Points);
+
+        // Back on the session, the same practice opens again.
+        app.Back();
+        app.WaitForPage<PreparedSessionDetailPage>();
+        app.Ui(() => app.Find<CollectionView>(page).SelectedItem = ((Detail)page.BindingContext).Practices.First());
+        app.WaitForPage<PracticePreviewPage>(p => p != preview);
     }
 
     [Fact]

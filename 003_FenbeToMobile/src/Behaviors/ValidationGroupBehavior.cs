@@ -25,8 +25,7 @@ namespace FenbeTo.Mobile.Behaviors
         }
 
         /// <summary>
-        /// Because this is async void, callers cannot await it. IsValid changes only after the
-        /// awaited checks finish.
+        /// IsValid changes only after the awaited checks finish.
         /// </summary>
         public async Task Update()
         {

@@ -147,6 +147,7 @@ namespace FenbeTo.Mobile.Resources
         public static string Settings => ResourceManager.GetString("Settings", Culture);
         public static string Share => ResourceManager.GetString("Share", Culture);
         public static string Shared => ResourceManager.GetString("Shared", Culture);
+        public static string SignUp => ResourceManager.GetString("SignUp", Culture);
         public static string Sprints => ResourceManager.GetString("Sprints", Culture);
         public static string SquadMissing => ResourceManager.GetString("SquadMissing", Culture);
         public static string Squads => ResourceManager.GetString("Squads", Culture);

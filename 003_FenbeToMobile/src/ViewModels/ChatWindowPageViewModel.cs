@@ -27,7 +27,7 @@ namespace FenbeTo.Mobile.ViewModels
     /// View model for one conversation: shows its history, receives live messages, sends text and
     /// picked images, and saves each outgoing message to the local database.
     /// </summary>
-    public class ChatWindowPageViewModel : ViewModelBase
+    public class ChatWindowPageViewModel : ViewModelBase, IDestructible
     {
         #region Variables
         private IChatService chatService;
@@ -63,8 +63,9 @@ namespace FenbeTo.Mobile.ViewModels
             this.authService = authService;
             this.blobAccess = blobAccess;
             this.utilitiesService = utilitiesService;
-            // Subscriptions made here are removed in OnNavigatedFrom; without that, a closed page
-            // would keep receiving messages and playing alerts.
+            // Subscriptions made here are removed when the chat is left (OnNavigatedFrom) or the
+            // page goes (Destroy); without that, a closed page would keep receiving messages and
+            // playing alerts.
             this.chatService.MessageReceived += OnMessageReceived;
 
             ChatEditor.ImageAdded += ChatEditor_ImageAdded;
@@ -332,7 +333,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         /// <summary>
         /// Shows the message and saves it locally before uploading, so it appears at once in the
-        /// Sending state and its local FileURL stays as the device path.
+        /// Pending state and its local FileURL stays as the device path.
         /// </summary>
         async Task SendFile(string fileURL, MessageType messageType)
         {
@@ -344,6 +345,7 @@ namespace FenbeTo.Mobile.ViewModels
                 Type = messageType,
                 IsGroup = IsGroup,
                 ID = Settings.UserID + "-" + DateTime.UtcNow.ToString("yyMMddHHmmssff"),
+                DateSent = DateTime.UtcNow,
                 FromID = Settings.UserID,
                 FromImage = Settings.ProfilePicture,
                 ToID = FriendID,
@@ -370,7 +372,7 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 var blobstorage = await utilitiesService.GetBlobStorageSas();
                 // With no SAS returned, the message is neither uploaded nor sent and stays in the
-                // Sending state, with no alert.
+                // Pending state, with no alert.
                 if (blobstorage != null)
                 {
                     await blobAccess.InitialiseBlob((blobstorage.URI + blobstorage.SAS), "");
@@ -407,6 +409,7 @@ namespace FenbeTo.Mobile.ViewModels
                 Type = MessageType.Text,
                 IsGroup = IsGroup,
                 ID = Settings.UserID + "-" + DateTime.UtcNow.ToString("yyMMddHHmmssff"),
+                DateSent = DateTime.UtcNow,
                 FromID = Settings.UserID,
                 FromImage = Settings.ProfilePicture,
                 ToID = FriendID,
@@ -493,9 +496,13 @@ namespace FenbeTo.Mobile.ViewModels
             chatService.ResetUnreadCount(ID, IsGroup, Message);
             // Only leaving the chat ends its listening; the image editor opened over it comes back to it.
             if (parameters.GetNavigationMode() != Prism.Navigation.NavigationMode.Back) return;
+            Destroy();
+        }
+
+        public void Destroy()
+        {
             chatService.MessageReceived -= OnMessageReceived;
             ChatEditor.ImageAdded -= ChatEditor_ImageAdded;
-
         }
 
         /// <summary>

@@ -147,13 +147,14 @@ namespace FenbeTo.Mobile.ViewModels
             var result = resultTask.Result;
             if (result != null)
             {
+                // Only the local time of day goes into the time picker, read before Event is set:
+                // the date picker bound to Event.StartDateTime cuts it to its date. The date stays
+                // on Event.StartDateTime.
+                this.StartTime = result.StartDateTime.ToLocalTime().TimeOfDay;
                 Event = result;
                 // IsMatch drives the match-only controls. Only events with a MatchID load a
                 // line-up.
                 IsMatch = Event.MatchID != null;
-                // Only the local time of day goes into the time picker. The date stays on
-                // Event.StartDateTime.
-                this.StartTime = Event.StartDateTime.ToLocalTime().TimeOfDay;
                 Location = new LocationDTO()
                 {
                     ID = Event.LocationID.GetValueOrDefault(),

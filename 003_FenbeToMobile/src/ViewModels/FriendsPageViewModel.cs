@@ -1,3 +1,4 @@
+using FenbeTo.Mobile.Services.Chat;
 using FenbeTo.Mobile.Services.Friends;
 using Prism.Commands;
 using Prism.Navigation;
@@ -14,16 +15,19 @@ namespace FenbeTo.Mobile.ViewModels
     {
         private IFriendService friendService;
         private ChatViewModel Chat;
+        private IChatService chatService;
 
         public DelegateCommand CloseWindowCommand { get; }
         public DelegateCommand<object> FriendTappedCommand { get; }
 
         public FriendsPageViewModel(INavigationService navigationService,
             IFriendService friendService,
-            ChatViewModel chatViewModel) : base(navigationService)
+            ChatViewModel chatViewModel,
+            IChatService chatService) : base(navigationService)
         {
             this.friendService = friendService;
             this.Chat = chatViewModel;
+            this.chatService = chatService;
 
             this.CloseWindowCommand = new DelegateCommand(this.CloseWindowAction);
             this.FriendTappedCommand = new DelegateCommand<object>(this.FriendTappedAction);
@@ -39,6 +43,15 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 return this.Chat.Friends;
             }
+        }
+
+        /// <summary>
+        /// The list is fetched again on opening, so that a group made since (by the user or a
+        /// member) is listed.
+        /// </summary>
+        public override void Initialize(INavigationParameters parameters)
+        {
+            this.chatService.RefreshFriendsList();
         }
 
         private void CloseWindowAction()

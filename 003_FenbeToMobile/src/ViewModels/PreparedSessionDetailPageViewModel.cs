@@ -178,6 +178,8 @@ namespace FenbeTo.Mobile.ViewModels
                     { "practice", SelectedPractice }
                 };
                 NavigationService.NavigateAsync ("PracticePreviewPage", parameters);
+                // Cleared, so that tapping the same practice again opens it again.
+                SelectedPractice = null;
             }
         }
         private void EditSessionAction ()
@@ -254,8 +256,8 @@ namespace FenbeTo.Mobile.ViewModels
         }
 
         /// <summary>
-        /// A session without a positive ID has no practices to fetch. A null or empty result keeps
-        /// the old list, so paging to a session with no practices still shows the previous one's.
+        /// A session without a positive ID has no practices to fetch. A null result (a failed
+        /// call) keeps the old list; an empty one empties it.
         /// </summary>
         private async Task LoadSessionPractices ()
         {
@@ -264,7 +266,7 @@ namespace FenbeTo.Mobile.ViewModels
             if (PreparedSession.ID > 0)
             {
                 var sessionPlan = await sessionService.GetSessionPractices (PreparedSession.ID, _forceRefresh, TimeSpan.FromDays (7));
-                if (sessionPlan != null && sessionPlan.Any ())
+                if (sessionPlan != null)
                 {
                     Practices = new ObservableCollection<ActivityPlan_TDTO> (sessionPlan);
                 }

@@ -330,13 +330,15 @@ namespace FenbeTo.Mobile.ViewModels
             // A parent arrives with a "playerid" parameter naming the child; otherwise the
             // signed-in user's own ID is used.
             var identifier = string.IsNullOrWhiteSpace(playerID) ? Settings.UserID : playerID;
+            IsLoading = true;
             var sessions = await playerService.GetPlayerSessions(identifier, forceRefresh);
             if (sessions != null && sessions.Any())
             {
-                // No loading flag is raised here, unlike the coach lists, and an empty result
-                // keeps the previous list.
+                // An empty result keeps the previous list.
                 PlayerSessions = new ObservableCollection<DeliveredSessionDTO>(sessions);
             }
+
+            IsLoading = false;
         }
 
         /// <summary>

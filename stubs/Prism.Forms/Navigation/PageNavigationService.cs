@@ -17,6 +17,10 @@ namespace Prism.Navigation
     {
         readonly Container _container;
 
+        // Pops made by a service are counted, so that a pop that the system makes (the device's back button, the
+        // navigation bar's arrow) is told apart; that one is handled as a GoBackAsync would be.
+        static int popping;
+
         public PageNavigationService(IContainerProvider container) => _container = (Container)container;
 
         internal Page Page { get; set; }
@@ -125,18 +129,35 @@ namespace Prism.Navigation
         // modal page. Answers the page removed, or null.
         protected virtual async Task<Page> PopAsync(Page page, bool? useModalNavigation, bool animated)
         {
-            if (useModalNavigation != true)
+            popping++;
+            try
             {
-                var navigation = page as NavigationPage ?? page?.Parent as NavigationPage;
-                if (navigation != null && navigation.Navigation.NavigationStack.Count > 1)
-                    return await navigation.PopAsync(animated);
-                if (useModalNavigation == false)
+                if (useModalNavigation != true)
+                {
+                    var navigation = page as NavigationPage ?? page?.Parent as NavigationPage;
+                    if (navigation != null && navigation.Navigation.NavigationStack.Count > 1)
+                        return await navigation.PopAsync(animated);
+                    if (useModalNavigation == false)
+                        return null;
+                }
+                var main = Application.Current.MainPage;
+                if (main == null || main.Navigation.ModalStack.Count == 0)
                     return null;
+                return await main.Navigation.PopModalAsync(animated);
             }
-            var main = Application.Current.MainPage;
-            if (main == null || main.Navigation.ModalStack.Count == 0)
-                return null;
-            return await main.Navigation.PopModalAsync(animated);
+            finally { popping--; }
+        }
+
+        // The system popped "gone" (a page of a navigation page, or a modal page): it is told it was left, the page
+        // shown again is told it came back with the same parameters, and "gone" is destroyed.
+        internal static void OnSystemPop(Page gone, Page shown)
+        {
+            if (popping > 0)
+                return;
+            var arguments = Parameters(null, null, NavigationMode.Back);
+            PageUtilities.OnNavigatedFrom(PageUtilities.Leaf(gone), arguments);
+            PageUtilities.OnNavigatedTo(shown, arguments);
+            PageUtilities.Destroy(gone);
         }
 
         async Task NavigateFromRootAsync(List<string> segments, INavigationParameters parameters)
@@ -146,8 +167,10 @@ namespace Prism.Navigation
             old.AddRange(app.MainPage?.Navigation.ModalStack ?? Enumerable.Empty<Page>());
             var unit = await BuildAsync(segments, parameters);
             app.MainPage = unit[0].Page;
+            popping++;
             while (app.MainPage.Navigation.ModalStack.Count > 0)
                 await app.MainPage.Navigation.PopModalAsync(false);
+            popping--;
             foreach (var (page, arguments) in unit)
                 PageUtilities.OnNavigatedTo(page, arguments);
             foreach (var page in old.Where(p => p != null))
@@ -231,6 +254,8 @@ namespace Prism.Navigation
                 ViewModelLocator.SetAutowireViewModel(page, true);
             var arguments = Parameters(segment, parameters, NavigationMode.New);
             PageUtilities.Initialize(page, arguments);
+            foreach (var navigation in PageUtilities.Shown(page).OfType<NavigationPage>())
+                navigation.Popped += (s, e) => OnSystemPop(e.Page, ((NavigationPage)s).CurrentPage);
             return (page, arguments);
         }
 

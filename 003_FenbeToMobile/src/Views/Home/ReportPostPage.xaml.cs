@@ -10,7 +10,7 @@ namespace FenbeTo.Mobile.Views.Home
     {
         public ReportPostPage()
         {
-            // Loads the XAML, which declares no content, so the page is blank.
+            // Loads the XAML: the reason entry and the submit button.
             InitializeComponent();
         }
     }

@@ -61,7 +61,7 @@ namespace FenbeTo.Mobile.Views.Sessions
             var preparedDataSource = new DataSource();
             preparedDataSource.SortDescriptors.Add(new SortDescriptor { Direction = ListSortDirection.Descending, PropertyName = "DateCreated" });
             preparedListView.SetValue(SfListView.DataSourceProperty, preparedDataSource);
-            preparedGrid.Children.Add(preparedListView);
+            preparedGrid.Children.Add(Refreshing(preparedListView, "prepared", "IsPreparedLoading"));
 
             var addSessionFrame = new Frame
             {
@@ -106,7 +106,7 @@ namespace FenbeTo.Mobile.Views.Sessions
             var deliveredDataSource = new DataSource();
             deliveredDataSource.SortDescriptors.Add(new SortDescriptor { Direction = ListSortDirection.Descending, PropertyName = "DeliveryDate" });
             deliveredListView.SetValue(SfListView.DataSourceProperty, deliveredDataSource);
-            deliveredTab.Content = deliveredListView;
+            deliveredTab.Content = Refreshing(deliveredListView, "delivered", "IsDeliveredLoading");
             mainTabView.Items.Add(deliveredTab);
 
             // Shared sessions
@@ -119,7 +119,7 @@ namespace FenbeTo.Mobile.Views.Sessions
             sharedTemplateLoader.parentValues = new object[] { sharedTemplate, sharedListView, sharedTab, mainTabView, rootGrid, this };
             ((Xamarin.Forms.Internals.IDataTemplate)sharedTemplate).LoadTemplate = sharedTemplateLoader.LoadDataTemplate;
             sharedListView.ItemTemplate = sharedTemplate;
-            sharedTab.Content = sharedListView;
+            sharedTab.Content = Refreshing(sharedListView, "shared", "IsSharedLoading");
             mainTabView.Items.Add(sharedTab);
 
             // Practices
@@ -145,7 +145,7 @@ namespace FenbeTo.Mobile.Views.Sessions
             var practiceDataSource = new DataSource();
             practiceDataSource.SortDescriptors.Add(new SortDescriptor { PropertyName = "ActivitySessionSubCategoryID" });
             practiceListView.SetValue(SfListView.DataSourceProperty, practiceDataSource);
-            practicesTab.Content = practiceListView;
+            practicesTab.Content = Refreshing(practiceListView, "practice", "IsPracticeLoading");
             mainTabView.Items.Add(practicesTab);
 
             rootGrid.Children.Add(mainTabView);
@@ -163,9 +163,23 @@ namespace FenbeTo.Mobile.Views.Sessions
             var playerSessionDataSource = new DataSource();
             playerSessionDataSource.SortDescriptors.Add(new SortDescriptor { Direction = ListSortDirection.Descending, PropertyName = "DeliveryDate" });
             playerSessionsListView.SetValue(SfListView.DataSourceProperty, playerSessionDataSource);
-            rootGrid.Children.Add(playerSessionsListView);
+            var playerSessionsRefresh = Refreshing(playerSessionsListView, "player", "IsLoading");
+            playerSessionsRefresh.SetBinding(VisualElement.IsVisibleProperty, "ShowPlayerSessions");
+            rootGrid.Children.Add(playerSessionsRefresh);
 
             Content = rootGrid;
+        }
+
+        /// <summary>
+        /// Pulling a list down reloads it through RefreshCommand with the list's name; the view
+        /// model's loading flag shows the spinner meanwhile.
+        /// </summary>
+        private static RefreshView Refreshing(View list, string name, string loading)
+        {
+            var refreshView = new RefreshView { Content = list, CommandParameter = name };
+            refreshView.SetBinding(RefreshView.CommandProperty, "RefreshCommand");
+            refreshView.SetBinding(RefreshView.IsRefreshingProperty, loading);
+            return refreshView;
         }
 
         /// <summary>
