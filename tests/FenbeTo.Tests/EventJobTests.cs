@@ -40,6 +40,12 @@ namespace FenbeTo.Tests
         static T Vm<T>(Page page) => (T)page.BindingContext;
         static EventViewPageViewModel Ev(Page page) => (EventViewPageViewModel)page.BindingContext;
         static EventEditPageViewModel Ed(Page page) => (EventEditPageViewModel)page.BindingContext;
+        // The device's time zone, as the TZ variable names it.
+        static void Zone(string id)
+        {
+            Environment.SetEnvironmentVariable("TZ", id);
+            TimeZoneInfo.ClearCachedData();
+        }
         static string Unique(string name) => name + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
         SfListView List(Page page) => app.Find<SfListView>(page);
         EventDTO Shown(Page page, Func<EventDTO, bool> match) => app.Ui(() => List(page).ItemsSource.Cast<EventDTO>().FirstOrDefault(match));
@@ -206,8 +212,8 @@ namespace FenbeTo.Tests
         {
             var name = Unique("Recovery");
             var page = AddEvent(false, name);
-            // At 17:30 on another day than the one the date picker starts on.
-            var start = DateTime.UtcNow.Date.AddDays(1).AddHours(17.5);
+            // At 22:30Z on another day than the one the date picker starts on (in Istanbul, 01:30 the day after).
+            var start = DateTime.UtcNow.Date.AddDays(1).AddHours(22.5);
             app.Call(System.Net.Http.HttpMethod.Put, $"api/events/{Shown(page, e => e.Name == name).ID}", Token(), new { StartDateTime = start });
             var view = Open(page, name);
             var form = Edit(view);
@@ -224,6 +230,25 @@ namespace FenbeTo.Tests
             Assert.Equal("Bring trainers", (string)stored["Notes"]);
             Assert.Equal("Riverside Park Pitch 1", (string)stored["LocationName"]);
             Assert.Equal(start, (DateTime)stored["StartDateTime"]);
+
+            // Opened and saved on a device in another zone, the pickers show the local start and the event keeps it.
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                foreach (var other in new[] { "Europe/Istanbul", "America/New_York" })
+                {
+                    Zone(other);
+                    form = Edit(view);
+                    Assert.Equal(start.ToLocalTime(), app.Ui(() => app.Find<DatePicker>(form).Date + Ed(form).StartTime));
+                    app.Tap(app.Find<Button>(form, b => b.Command == Ed(form).SaveCommand));
+                    app.WaitForPage<EventViewPage>();
+                    Assert.Equal(start, (DateTime)Get($"api/events/{id}")["StartDateTime"]);
+                }
+            }
+            finally
+            {
+                Zone(zone);
+            }
 
             form = Edit(view);
             app.Ui(() => ((IMenuItemController)form.ToolbarItems.Single(t => t.Text == "Delete")).Activate());

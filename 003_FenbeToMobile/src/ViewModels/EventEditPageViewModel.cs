@@ -147,10 +147,12 @@ namespace FenbeTo.Mobile.ViewModels
             var result = resultTask.Result;
             if (result != null)
             {
-                // Only the local time of day goes into the time picker, read before Event is set:
-                // the date picker bound to Event.StartDateTime cuts it to its date. The date stays
-                // on Event.StartDateTime.
-                this.StartTime = result.StartDateTime.ToLocalTime().TimeOfDay;
+                // The page works on the event's local start, so that the date picker shows the
+                // local date and SaveAction converts it to UTC once. Only the local time of day
+                // goes into the time picker, read before Event is set: the date picker bound to
+                // Event.StartDateTime cuts it to its date. The date stays on Event.StartDateTime.
+                result.StartDateTime = result.StartDateTime.ToLocalTime();
+                this.StartTime = result.StartDateTime.TimeOfDay;
                 Event = result;
                 // IsMatch drives the match-only controls. Only events with a MatchID load a
                 // line-up.
@@ -230,7 +232,12 @@ namespace FenbeTo.Mobile.ViewModels
                     // ToLocalTime, so at UTC+2 a picked 20:30 is stored as 18:30 and shown again
                     // as 20:30.
                     Event.StartDateTime = Event.StartDateTime.Date.Add(StartTime);
-                    Event.StartDateTime = Event.StartDateTime.ToUniversalTime();
+                    var start = Event.StartDateTime.ToUniversalTime();
+                    // Set twice: where the UTC date is not the local one (near midnight), the date
+                    // picker bound to Event.StartDateTime takes that date and writes it back cut to
+                    // midnight; the second time its date stays and the start is kept whole.
+                    Event.StartDateTime = start;
+                    Event.StartDateTime = start;
                     var saveResponse = await eventService.UpdateEvent(Event.ID, Event);
                     if (saveResponse != null)
                     {
