@@ -87,11 +87,13 @@ namespace FenbeTo.Tests
             Pick<TPage>(form, o => (o as LocationDTO)?.Name == name || (o as SquadDTO)?.Name == name);
         }
 
-        // Adds an event or match through the form as coach.anna; returns the list, once it shows it.
-        EventsLandingPage AddEvent(bool match, string name)
+        // Adds an event or match through the form as coach.anna, at the local start given if any; returns the list, once it shows it.
+        EventsLandingPage AddEvent(bool match, string name, DateTime? at = null)
         {
             var form = OpenAdd(Events());
             app.Ui(() => app.Find<Picker>(form).SelectedIndex = match ? 0 : 1);
+            if (at is DateTime local)
+                app.Ui(() => { app.Find<DatePicker>(form).Date = local.Date; app.Find<TimePicker>(form).Time = local.TimeOfDay; });
             app.Type(app.Find<Entry>(form), name);
             PickRow<SelectLocationPage>(form, 0, "Northfield Sports Hall");
             PickRow<SelectSquadPage>(form, 1, "U12 Lions");
@@ -175,6 +177,26 @@ namespace FenbeTo.Tests
 
             var opponent = Unique("Rovers");
             Assert.NotNull((int?)Get($"api/events/{Shown(AddEvent(true, opponent), e => e.Name == opponent).ID}")["MatchID"]);
+
+            // Added on a device in another zone near midnight, where the UTC date is not the local one, the event keeps its local start.
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                foreach (var (other, hour) in new[] { ("America/New_York", 23.5), ("Europe/Istanbul", 0.5) })
+                {
+                    Zone(other);
+                    var local = DateTime.Today.AddDays(2).AddHours(hour);
+                    var late = Unique("Social");
+                    var page = AddEvent(false, late, local);
+                    var id = Shown(page, e => e.Name == late).ID;
+                    Assert.Equal(local.ToUniversalTime(), (DateTime)Get($"api/events/{id}")["StartDateTime"]);
+                    Assert.Equal(local, app.Ui(() => Vm<EventsLandingPageViewModel>(page).CalendarEvents.Cast<CalendarEvent>().Single(e => e.ID == id).StartTime));
+                }
+            }
+            finally
+            {
+                Zone(zone);
+            }
         }
 
         [Fact]

@@ -156,7 +156,12 @@ namespace FenbeTo.Mobile.ViewModels
                     // Keeps the chosen date, replaces its time with StartTime, then converts to
                     // UTC. Example: date 5 March plus 18:30 local at UTC+1 is stored as 17:30 UTC.
                     Event.StartDateTime = Event.StartDateTime.Date.Add(StartTime);
-                    Event.StartDateTime = Event.StartDateTime.ToUniversalTime();
+                    var start = Event.StartDateTime.ToUniversalTime();
+                    // Set twice: where the UTC date is not the local one (near midnight), the date
+                    // picker bound to Event.StartDateTime takes that date and writes it back cut to
+                    // midnight; the second time its date stays and the start is kept whole.
+                    Event.StartDateTime = start;
+                    Event.StartDateTime = start;
 
                     var result = await eventService.CreateEvent(Event);
 
