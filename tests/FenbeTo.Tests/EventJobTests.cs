@@ -46,6 +46,23 @@ namespace FenbeTo.Tests
             Environment.SetEnvironmentVariable("TZ", id);
             TimeZoneInfo.ClearCachedData();
         }
+        // Runs the step in each zone named, then puts the device's zone back.
+        static void InZones(string[] zones, Action<string> step)
+        {
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                foreach (var other in zones)
+                {
+                    Zone(other);
+                    step(other);
+                }
+            }
+            finally
+            {
+                Zone(zone);
+            }
+        }
         static string Unique(string name) => name + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
         SfListView List(Page page) => app.Find<SfListView>(page);
         EventDTO Shown(Page page, Func<EventDTO, bool> match) => app.Ui(() => List(page).ItemsSource.Cast<EventDTO>().FirstOrDefault(match));
@@ -179,24 +196,15 @@ namespace FenbeTo.Tests
             Assert.NotNull((int?)Get($"api/events/{Shown(AddEvent(true, opponent), e => e.Name == opponent).ID}")["MatchID"]);
 
             // Added on a device in another zone near midnight, where the UTC date is not the local one, the event keeps its local start.
-            var zone = Environment.GetEnvironmentVariable("TZ");
-            try
+            InZones(new[] { "America/New_York", "Europe/Istanbul" }, other =>
             {
-                foreach (var (other, hour) in new[] { ("America/New_York", 23.5), ("Europe/Istanbul", 0.5) })
-                {
-                    Zone(other);
-                    var local = DateTime.Today.AddDays(2).AddHours(hour);
-                    var late = Unique("Social");
-                    var page = AddEvent(false, late, local);
-                    var id = Shown(page, e => e.Name == late).ID;
-                    Assert.Equal(local.ToUniversalTime(), (DateTime)Get($"api/events/{id}")["StartDateTime"]);
-                    Assert.Equal(local, app.Ui(() => Vm<EventsLandingPageViewModel>(page).CalendarEvents.Cast<CalendarEvent>().Single(e => e.ID == id).StartTime));
-                }
-            }
-            finally
-            {
-                Zone(zone);
-            }
+                var local = DateTime.Today.AddDays(2).AddHours(other == "Europe/Istanbul" ? 0.5 : 23.5);
+                var late = Unique("Social");
+                var page = AddEvent(false, late, local);
+                var id = Shown(page, e => e.Name == late).ID;
+                Assert.Equal(local.ToUniversalTime(), (DateTime)Get($"api/events/{id}")["StartDateTime"]);
+                Assert.Equal(local, app.Ui(() => Vm<EventsLandingPageViewModel>(page).CalendarEvents.Cast<CalendarEvent>().Single(e => e.ID == id).StartTime));
+            });
         }
 
         [Fact]
@@ -254,23 +262,14 @@ namespace FenbeTo.Tests
             Assert.Equal(start, (DateTime)stored["StartDateTime"]);
 
             // Opened and saved on a device in another zone, the pickers show the local start and the event keeps it.
-            var zone = Environment.GetEnvironmentVariable("TZ");
-            try
+            InZones(new[] { "Europe/Istanbul", "America/New_York" }, other =>
             {
-                foreach (var other in new[] { "Europe/Istanbul", "America/New_York" })
-                {
-                    Zone(other);
-                    form = Edit(view);
-                    Assert.Equal(start.ToLocalTime(), app.Ui(() => app.Find<DatePicker>(form).Date + Ed(form).StartTime));
-                    app.Tap(app.Find<Button>(form, b => b.Command == Ed(form).SaveCommand));
-                    app.WaitForPage<EventViewPage>();
-                    Assert.Equal(start, (DateTime)Get($"api/events/{id}")["StartDateTime"]);
-                }
-            }
-            finally
-            {
-                Zone(zone);
-            }
+                form = Edit(view);
+                Assert.Equal(start.ToLocalTime(), app.Ui(() => app.Find<DatePicker>(form).Date + Ed(form).StartTime));
+                app.Tap(app.Find<Button>(form, b => b.Command == Ed(form).SaveCommand));
+                app.WaitForPage<EventViewPage>();
+                Assert.Equal(start, (DateTime)Get($"api/events/{id}")["StartDateTime"]);
+            });
 
             form = Edit(view);
             app.Ui(() => ((IMenuItemController)form.ToolbarItems.Single(t => t.Text == "Delete")).Activate());
