@@ -77,6 +77,7 @@ namespace FenbeTo.DTO.Shared
             model.CoachCardTemplate = dto.CoachCardTemplate;
             model.AcademyTypeID = dto.AcademyTypeID;
             model.Currency = dto.Currency;
+            model.SportID = dto.SportID;
             model.IsEducationAcademy = dto.IsEducationAcademy;
             model.IsLeague = dto.IsLeague;
         }
