@@ -5,7 +5,7 @@ namespace FenbeTo.Mobile.Behaviors
 
     public class StringDecoration
     {
-        public BindableProperty ToUpperProperty = BindableProperty.CreateAttached("TextToUpper", typeof(string), typeof(StringDecoration), string.Empty, BindingMode.OneWay, propertyChanged: OnTextChanged);
+        public static readonly BindableProperty ToUpperProperty = BindableProperty.CreateAttached("TextToUpper", typeof(string), typeof(StringDecoration), string.Empty, BindingMode.OneWay, propertyChanged: OnTextChanged);
 
         public string TextToUpper { get; set; }
 
