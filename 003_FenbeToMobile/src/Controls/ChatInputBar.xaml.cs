@@ -48,15 +48,15 @@ namespace FenbeTo.Mobile.Controls {
         }
 
         /// <summary>
-        /// Bindings resolve the name registered here, "ErrorMessage", not the field name.
+        /// XAML finds this property through its static field, ErrorMessageProperty.
         /// </summary>
-        public static BindableProperty ErrorrMessageProperty = BindableProperty.Create("ErrorMessage", typeof(string), typeof(ChatInputBar), null, BindingMode.OneWay);
+        public static BindableProperty ErrorMessageProperty = BindableProperty.Create("ErrorMessage", typeof(string), typeof(ChatInputBar), null, BindingMode.OneWay);
         public string ErrorMessage {
-            get => (string)GetValue(ErrorrMessageProperty);
+            get => (string)GetValue(ErrorMessageProperty);
             set {
                 if (string.Equals(ErrorMessage, value)) 
                     return;
-                SetValue(ErrorrMessageProperty, value);
+                SetValue(ErrorMessageProperty, value);
                 OnPropertyChanged(nameof(ErrorMessage));
             }
         }
