@@ -55,6 +55,11 @@ namespace FenbeTo.Mobile.Controls
             // The SVG is read again from the assembly on every paint.
             using (var stream = GetImageStream(ControlPath))
             {
+                if (stream == null)
+                {
+                    this.svg = null;
+                    return;
+                }
                 svg.Load(stream);
             }
         }
