@@ -68,7 +68,7 @@ namespace FenbeTo.Mobile.Services
                 if (!forceRefresh)
                 {
                     // The cache key is the endpoint alone, without the user ID that addUserID
-                    // appends, so two users share one entry for the same endpoint.
+                    // appends; AuthService empties the whole cache when a different user signs in.
                     if (!Barrel.Current.IsExpired(key: endpoint))
                     {
                         string cachedJson = Barrel.Current.Get<string>(key: endpoint);
@@ -97,7 +97,7 @@ namespace FenbeTo.Mobile.Services
 
                 // Blank replies and an empty JSON array are not cached, so an empty list never
                 // hides later data for up to seven days.
-                if(!string.IsNullOrWhiteSpace(responseData) && !string.Equals(responseData, "[]", StringComparison.InvariantCultureIgnoreCase))
+                if(result.IsSuccessStatusCode && !string.IsNullOrWhiteSpace(responseData) && !string.Equals(responseData, "[]", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Entries live seven days unless the caller passes an expiry; for example,
                     // wearable data passes two days.
