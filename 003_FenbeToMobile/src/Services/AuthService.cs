@@ -81,7 +81,16 @@ namespace FenbeTo.Mobile.Services
 
                     // Saving runs inside the try, so a failure while fetching the profile after a
                     // good token also reports a connection failure.
-                    await SaveLoginInformation(resultModel, true);
+                    try
+                    {
+                        await SaveLoginInformation(resultModel, true);
+                    }
+                    catch
+                    {
+                        Settings.AccessToken = null;
+                        Settings.RefreshToken = null;
+                        throw;
+                    }
                 }
                 catch (Exception)
                 {
@@ -203,9 +212,8 @@ namespace FenbeTo.Mobile.Services
                         context.Conversations.RemoveRange(conversationsToRemove);
                     }
 
-                    // The save is started but not awaited, so the context can be disposed before
-                    // it completes.
-                    context.SaveChangesAsync();
+                    // The save completes before the context is disposed.
+                    context.SaveChanges();
                 }
                 Settings.CurrentSessionID = 0;
                 Barrel.Current.EmptyAll();
