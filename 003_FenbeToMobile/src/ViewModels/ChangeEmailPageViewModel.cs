@@ -53,8 +53,8 @@ namespace FenbeTo.Mobile.ViewModels
         async void ChangeEmailAction()
         {
             // Empty input or the same address ignoring case is skipped; Me is null until LoadUser
-            // finishes, so an early tap throws here.
-            if (string.IsNullOrWhiteSpace(NewEmail) || string.Equals(Me.Email, NewEmail, StringComparison.OrdinalIgnoreCase))
+            // finishes, so an early tap is skipped too.
+            if (Me is null || string.IsNullOrWhiteSpace(NewEmail) || string.Equals(Me.Email, NewEmail, StringComparison.OrdinalIgnoreCase))
             {
                 return;
             }
