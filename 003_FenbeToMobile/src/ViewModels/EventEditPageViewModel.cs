@@ -227,12 +227,12 @@ namespace FenbeTo.Mobile.ViewModels
                     Event.LocationName = Location.Name;
                     Event.LocationAddress = Location.Address;
                     Event.LocationLongitudeLatitude = Location.LongitudeLatitude;
-                    // The stored date is kept and its time of day is replaced by the picked
-                    // StartTime, then the value is converted to UTC. LoadEvent converts back with
-                    // ToLocalTime, so at UTC+2 a picked 20:30 is stored as 18:30 and shown again
-                    // as 20:30.
-                    Event.StartDateTime = Event.StartDateTime.Date.Add(StartTime);
-                    var start = Event.StartDateTime.ToUniversalTime();
+                    // The local date is kept (a UTC value left by an earlier save is converted
+                    // back first) and its time of day is replaced by the picked StartTime, then the
+                    // value is converted to UTC. LoadEvent converts back with ToLocalTime, so at
+                    // UTC+2 a picked 20:30 is stored as 18:30 and shown again as 20:30.
+                    var date = Event.StartDateTime.Kind == DateTimeKind.Utc ? Event.StartDateTime.ToLocalTime() : Event.StartDateTime;
+                    var start = date.Date.Add(StartTime).ToUniversalTime();
                     // Set twice: where the UTC date is not the local one (near midnight), the date
                     // picker bound to Event.StartDateTime takes that date and writes it back cut to
                     // midnight; the second time its date stays and the start is kept whole.
@@ -380,6 +380,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         private async Task UploadMatchAssist(bool noAssist)
         {
+            Version = null;
             var item = new MatchDataDTO()
             {
                 CardGoalType ="Goal",
