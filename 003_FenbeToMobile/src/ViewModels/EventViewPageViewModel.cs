@@ -123,7 +123,7 @@ namespace FenbeTo.Mobile.ViewModels
 
         private void SlideAction(string direction)
         {
-            if (this.EventsList != null)
+            if (this.EventsList != null && this.Event != null)
             {
                 // If the current event is not in EventsList, IndexOf gives -1, so "forward" moves
                 // to the first entry and "back" does nothing.
@@ -180,11 +180,15 @@ namespace FenbeTo.Mobile.ViewModels
 
         private async void OpenAddress()
         {
-            if (this.Event != null && !string.IsNullOrWhiteSpace(this.Event.LocationAddress))
+            if (this.Event != null && !string.IsNullOrWhiteSpace(this.Event.LocationAddress) && this.Event.LocationLongitudeLatitude != null)
             {
                 // LocationLongitudeLatitude is split on a comma; the first part is passed as
                 // latitude and the second as longitude.
                 var latlong = this.Event.LocationLongitudeLatitude.Split(',');
+                if (latlong.Length < 2)
+                {
+                    return;
+                }
 
                 var options = new MapLaunchOptions { Name = this.Event.LocationName, NavigationMode = Xamarin.Essentials.NavigationMode.Default };
 
