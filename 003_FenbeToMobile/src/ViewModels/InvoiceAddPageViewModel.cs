@@ -98,6 +98,8 @@ namespace FenbeTo.Mobile.ViewModels
                     UserDialogs.Instance.Alert(AppResources.InvoiceNotModified);
                     return;
                 }
+                if (Invoice.EntireSquad && Squad != null)
+                    Invoice.SquadID = Squad.ID;
                 using (UserDialogs.Instance.Loading(AppResources.Loading, null, null, true))
                 {
                     Invoice = await _invoiceService.UpdateInvoice(Invoice.ID, Invoice);
@@ -150,6 +152,8 @@ namespace FenbeTo.Mobile.ViewModels
             else
             {
                 await SaveInvoice(false, true);
+                if (Invoice.ID <= 0)
+                    return;
                 NavigationParameters param = new NavigationParameters
                 {
                     { "invoiceid", Invoice.ID}
