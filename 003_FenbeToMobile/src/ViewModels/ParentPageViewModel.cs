@@ -108,9 +108,9 @@ namespace FenbeTo.Mobile.ViewModels
             }
             
             UserDialogs.Instance.Toast(AppResources.PleaseWait);
-            // The code must be numeric; Convert.ToInt32 throws on non-digit text or on values
-            // beyond the int range, and the async void method would not catch that.
-            var result = await parentService.AddNewParent(Convert.ToInt32(ParentCode));
+            // Non-digit text or values beyond the int range are reported as a failure, without
+            // a request.
+            var result = int.TryParse(ParentCode, out var code) && await parentService.AddNewParent(code);
             if (result)
             {
                 // Fields are cleared and the form closed only on success, so a failed link keeps
