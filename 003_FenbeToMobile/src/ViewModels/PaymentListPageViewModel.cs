@@ -139,6 +139,7 @@ namespace FenbeTo.Mobile.ViewModels
                 var data = await playerService.GetPlayerPayments(PlayerID,true);
                 if (data != null && data.Any())
                 {
+                    IsListEmpty = false;
                     Payments = new System.Collections.ObjectModel.ObservableCollection<InvoiceRecipientDTO>(data);
                 }
             }
@@ -147,6 +148,7 @@ namespace FenbeTo.Mobile.ViewModels
                 var data = await invoiceService.GetPayment();
                 if (data != null && data.Any())
                 {
+                    IsListEmpty = false;
                     Payments = new System.Collections.ObjectModel.ObservableCollection<InvoiceRecipientDTO>(data);
                 }
             }
@@ -174,8 +176,7 @@ namespace FenbeTo.Mobile.ViewModels
                         var newData = await playerService.GetPlayerPayments(PlayerID, true);
                         if (newData != null && newData.Any())
                         {
-                            // IsListEmpty is only ever cleared here; the initial load never
-                            // changes it from true.
+                            // IsListEmpty is cleared whenever the loaded list has payments.
                             IsListEmpty = false;
                             Payments = new System.Collections.ObjectModel.ObservableCollection<InvoiceRecipientDTO>(newData);
                         }
