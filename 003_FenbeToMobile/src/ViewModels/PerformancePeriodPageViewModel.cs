@@ -97,8 +97,8 @@ namespace FenbeTo.Mobile.ViewModels
         {
             if (parameters.ContainsKey("uploadid"))
             {
-                // The ID passes through Int16, so it must fit −32768..32767 or Convert throws.
-                UploadID = System.Convert.ToInt16(parameters["uploadid"]);
+                // The ID passes through Int32, so it must fit the int range or Convert throws.
+                UploadID = System.Convert.ToInt32(parameters["uploadid"]);
                 // "uploadid" must come with "playerid"; the indexer throws if it is missing.
                 PlayerID = parameters["playerid"].ToString();
                 await LoadPeriodData();
