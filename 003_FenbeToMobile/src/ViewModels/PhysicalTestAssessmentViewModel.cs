@@ -243,7 +243,7 @@ namespace FenbeTo.Mobile.ViewModels
                 // The result is minutes and seconds packed as a decimal, not total seconds: 1 min
                 // 5 s gives "1.05", so 1.05. Milliseconds are dropped, and minutes of an hour or
                 // more wrap because TimeSpan.Minutes is 0 to 59.
-                currentPlayer.Result = Convert.ToDouble(string.Format("{0}.{1:00}", currentPlayer.TimeTaken.Minutes, currentPlayer.TimeTaken.Seconds));
+                currentPlayer.Result = Convert.ToDouble(string.Format("{0}.{1:00}", currentPlayer.TimeTaken.Minutes, currentPlayer.TimeTaken.Seconds), System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             { 
