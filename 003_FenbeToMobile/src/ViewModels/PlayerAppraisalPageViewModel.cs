@@ -123,9 +123,8 @@ namespace FenbeTo.Mobile.ViewModels
         {
             if (parameters.ContainsKey("historyid"))
             {
-                // Parsed as short and widened to int, so IDs outside the Int16 range throw
-                // OverflowException.
-                HistoryID = Convert.ToInt16(parameters["historyid"]);
+                // Parsed as int to match the HistoryID property type.
+                HistoryID = Convert.ToInt32(parameters["historyid"]);
                 // "playerid" and "playername" are assumed present whenever "historyid" is; if
                 // either is missing, the indexer throws.
                 PlayerID = parameters["playerid"].ToString();
