@@ -15,7 +15,13 @@ namespace Acr.UserDialogs
 
     public class PromptResult
     {
-        public PromptResult(string text) => Text = text;
+        public PromptResult(bool ok, string text)
+        {
+            Ok = ok;
+            Text = text;
+        }
+
+        public bool Ok { get; }
 
         public string Text { get; }
     }
@@ -75,7 +81,7 @@ namespace Acr.UserDialogs
         {
             var keyboard = inputType == InputType.Number ? Keyboard.Numeric : Keyboard.Default;
             var text = await OnMainThread(() => TopPage().DisplayPromptAsync(title, message, okText ?? "OK", cancelText ?? "Cancel", placeholder, -1, keyboard));
-            return new PromptResult(text ?? string.Empty);
+            return new PromptResult(text != null, text ?? string.Empty);
         }
 
         public IDisposable Toast(string title)

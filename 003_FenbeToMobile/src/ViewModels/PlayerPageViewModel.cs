@@ -60,9 +60,9 @@ namespace FenbeTo.Mobile.ViewModels
             }
 
             UserDialogs.Instance.Toast(AppResources.PleaseWait);
-            // Convert.ToInt32 throws on non-numeric or out-of-range text, such as "12a" or
-            // "3000000000", and the exception escapes this async void handler.
-            if (await parentService.AddNewPlayer(Convert.ToInt32(PlayerCode)))
+            // Non-numeric or out-of-range text, such as "12a" or "3000000000", is reported as a
+            // failure.
+            if (int.TryParse(PlayerCode, out int playerCode) && await parentService.AddNewPlayer(playerCode))
             {
                 // The codes are cleared and the form hidden only on success, so a failed attempt
                 // leaves the entries for correction.
@@ -95,9 +95,9 @@ namespace FenbeTo.Mobile.ViewModels
                 // An unlinked player must pass this code check before either page opens; an empty
                 // or cancelled prompt ends the action without navigating.
                 var res = await UserDialogs.Instance.PromptAsync("Verification Code", "Code?", "Validate", "Cancel", "Verification Code", InputType.Number);
-                if (!string.IsNullOrWhiteSpace(res.Text))
+                if (res.Ok && !string.IsNullOrWhiteSpace(res.Text))
                 {
-                    if (await parentService.VerifyPlayerCode(player.clubUniqueRef, Convert.ToInt32(res.Text)))
+                    if (int.TryParse(res.Text, out int verifyCode) && await parentService.VerifyPlayerCode(player.clubUniqueRef, verifyCode))
                     {
                         UserDialogs.Instance.Toast("Successful");
                         // After a successful check the list is reloaded, but navigation still uses
