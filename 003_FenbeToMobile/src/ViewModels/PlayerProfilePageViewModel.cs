@@ -509,12 +509,11 @@ namespace FenbeTo.Mobile.ViewModels
                 }
 
                 // Example: three technical items scoring 8, 7 and 9 give 24 / (10 * 3) * 100 = 80.
-                // When a category has no items, its count is 0: the sum 0 gives NaN, and a nonzero
-                // sum gives infinity.
-                TechScore = (techSum / (10 * techCount)) * 100;
-                PhysicalScore = (phySum / (10 * phyCount)) * 100;
-                SocScore = (socSum / (10 * socCount)) * 100;
-                PsyScore = (psySum / (10 * psyCount)) * 100;
+                // When a category has no items, its count is 0 and its score is shown as 0.
+                TechScore = techCount > 0 ? (techSum / (10 * techCount)) * 100 : 0;
+                PhysicalScore = phyCount > 0 ? (phySum / (10 * phyCount)) * 100 : 0;
+                SocScore = socCount > 0 ? (socSum / (10 * socCount)) * 100 : 0;
+                PsyScore = psyCount > 0 ? (psySum / (10 * psyCount)) * 100 : 0;
             }
         }
 
