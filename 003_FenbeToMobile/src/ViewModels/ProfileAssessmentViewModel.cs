@@ -97,12 +97,15 @@ namespace FenbeTo.Mobile.ViewModels
             LoadPlayerTestResults ();
         }
 
+        private int loadVersion;
+
         /// <summary>
         /// Fetches the subcategories and the player's saved results in parallel and builds one row
         /// per subcategory. A subcategory with no saved result gets 0 for both scores.
         /// </summary>
         private async void LoadPlayerTestResults ()
         {
+            var version = ++loadVersion;
             ProfileTestAssessments.Clear ();
             // The false here is passed as the service's second argument, the same way the other
             // view models pass their refresh flag.
@@ -111,6 +114,8 @@ namespace FenbeTo.Mobile.ViewModels
             // Both lookups must finish before the rows are built, because each row combines data
             // from both.
             await Task.WhenAll (GamificationsTask, PlayerTestTask);
+            if (version != loadVersion)
+                return;
 
             var playerTest = PlayerTestTask.Result;
 
@@ -138,6 +143,8 @@ namespace FenbeTo.Mobile.ViewModels
         /// </summary>
         private async void SaveScoreAction ()
         {
+            if (SelectedPlayer == null)
+                return;
             List<ProfileTestResultDTO> results = new List<ProfileTestResultDTO> ();
             using (UserDialogs.Instance.Loading ("Saving"))
             {
