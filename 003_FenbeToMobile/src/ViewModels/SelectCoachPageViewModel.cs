@@ -266,6 +266,7 @@ namespace FenbeTo.Mobile.ViewModels
             }
             else
             {
+                ShowSquadSelector = true;
                 await LoadSquads();
             }
 
