@@ -155,7 +155,8 @@ namespace FenbeTo.Mobile.ViewModels
                         }
                         else
                         {
-                            SelectedIndex++;
+                            // -2 stands for the warm-up slide, so forward from it goes to index 1.
+                            SelectedIndex = (SelectedIndex == -2 ? 0 : SelectedIndex) + 1;
                         }
 
                         break;
