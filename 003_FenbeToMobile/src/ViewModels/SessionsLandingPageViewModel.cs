@@ -306,9 +306,8 @@ namespace FenbeTo.Mobile.ViewModels
             if (whitelabelService.WhiteLabel.SpecificPracticeCategory != null)
             {
                 mypractices = await sessionService.GetAllPracticesBySessionCategory(whitelabelService.WhiteLabel.SpecificPracticeCategory.Value, forceRefresh);
-                // If the category call returns null, this Where throws before the null check below
-                // is reached.
-                mypractices = mypractices.Where(x => x.ActivityAcademyID == Settings.AcademyID).ToList();
+                // If the category call returns null, the null passes on to the null check below.
+                mypractices = mypractices?.Where(x => x.ActivityAcademyID == Settings.AcademyID).ToList();
 			}
             else
             {
