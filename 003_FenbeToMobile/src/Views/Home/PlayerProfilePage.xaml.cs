@@ -158,7 +158,7 @@ namespace FenbeTo.Mobile.Views.Home
 			Grid.SetRowSpan(scrollView, 2);
 
 			var scrollContent = new StackLayout();
-			scrollContent.Children.Add(new Frame { BackgroundColor = Color.Transparent, HeightRequest = 150, InputTransparent = true });
+			scrollContent.Children.Add(new Frame { BackgroundColor = Color.Transparent, HeightRequest = 200, InputTransparent = true });
 
 			var contentLayout = new StackLayout { Padding = new Thickness(0, 5, 0, 0), BackgroundColor = Color.White };
 
