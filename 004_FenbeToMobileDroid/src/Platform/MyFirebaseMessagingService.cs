@@ -22,9 +22,10 @@ namespace FenbeTo.Mobile.Droid.Platform
         const string TAG = "MyFirebaseMsgService";
         public override void OnMessageReceived(RemoteMessage message)
         {
-            // Expects the payload under the "message" data key; a message without that key makes
-            // the dictionary lookup throw before any notification is built.
-            SendNotification(message.Data["message"]);
+            // Expects the payload under the "message" data key; a message without that key passes
+            // no body, so no notification is built.
+            message.Data.TryGetValue("message", out var messageBody);
+            SendNotification(messageBody);
         }
 
         // Called when the system determines that the tokens need to be refreshed.
