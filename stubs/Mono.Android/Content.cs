@@ -127,7 +127,6 @@ namespace Android.Net
     {
         readonly System.Uri uri;
         public Uri(string uriString) { uri = new System.Uri(uriString); }
-        public string EncodedPath => uri.AbsolutePath;
         public string Path => System.Uri.UnescapeDataString(uri.AbsolutePath);
     }
 }

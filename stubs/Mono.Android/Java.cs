@@ -3,7 +3,12 @@ using System;
 
 namespace Java.Lang
 {
-    public class Object : Android.Runtime.IJavaObject { }
+    public class Object : Android.Runtime.IJavaObject, IDisposable
+    {
+        public void Dispose() => Dispose(true);
+
+        protected virtual void Dispose(bool disposing) { }
+    }
 
     public sealed class Class : Object
     {

@@ -75,6 +75,16 @@ namespace FenbeTo.Mobile.Droid.Renderers
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                ImageSelected -= EditText_ImageSelected;
+                ChatEditText.ImageSelected -= EditText_ImageSelected;
+            }
+            base.Dispose(disposing);
+        }
+
         void EditText_ImageSelected(object sender, ImageKeyboardArgs e)
         {
             if (Element != null)
@@ -109,10 +119,10 @@ namespace FenbeTo.Mobile.Droid.Renderers
                     if (inputContentInfo.Description.HasMimeType(mime))
                     {
                         supported = true;
-                        // EncodedPath keeps percent escapes, so a space arrives as %20.
+                        // Path is decoded, as ChatEditText's: %20 arrives as a space.
                         ImageSelected?.Invoke(this, new ImageKeyboardArgs
                         {
-                            Path = inputContentInfo.ContentUri.EncodedPath,
+                            Path = inputContentInfo.ContentUri.Path,
                             Caption = inputContentInfo.Description.Label
 
                         });

@@ -60,8 +60,7 @@ namespace FenbeTo.Mobile.Droid.Renderers
                     if (inputContentInfo.Description.HasMimeType(mime))
                     {
                         supported = true;
-                        // Path is decoded, unlike ChatBarRenderer's EncodedPath: %20 arrives here
-                        // as a space.
+                        // Path is decoded: %20 arrives here as a space.
                         ImageSelected?.Invoke(this, new ImageKeyboardArgs
                         {
                             Path = inputContentInfo.ContentUri.Path,
