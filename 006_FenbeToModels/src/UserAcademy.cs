@@ -12,9 +12,9 @@ namespace FenbeTo.Models
         [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int ID { get; set; }
         /// <summary>
-        /// The attribute names UserAcademy, which is this class, not the User navigation property.
+        /// The attribute names the User navigation property.
         /// </summary>
-        [ForeignKey("UserAcademy")]
+        [ForeignKey("User")]
         [MaxLength(128)]
         public string UserID { get; set; }
         public ApplicationUser User { get; set; }
