@@ -153,10 +153,11 @@ namespace FenbeTo.Mobile.ViewModels
                     Event.LocationID = Location.ID;
                     // Null-conditional because academy-wide events may be saved with no squad.
                     Event.SquadID = Squad?.ID;
-                    // Keeps the chosen date, replaces its time with StartTime, then converts to
-                    // UTC. Example: date 5 March plus 18:30 local at UTC+1 is stored as 17:30 UTC.
-                    Event.StartDateTime = Event.StartDateTime.Date.Add(StartTime);
-                    var start = Event.StartDateTime.ToUniversalTime();
+                    // Keeps the chosen date (a UTC value left by an earlier save is converted back
+                    // first), replaces its time with StartTime, then converts to UTC. Example: date
+                    // 5 March plus 18:30 local at UTC+1 is stored as 17:30 UTC.
+                    var date = Event.StartDateTime.Kind == DateTimeKind.Utc ? Event.StartDateTime.ToLocalTime() : Event.StartDateTime;
+                    var start = date.Date.Add(StartTime).ToUniversalTime();
                     // Set twice: where the UTC date is not the local one (near midnight), the date
                     // picker bound to Event.StartDateTime takes that date and writes it back cut to
                     // midnight; the second time its date stays and the start is kept whole.
