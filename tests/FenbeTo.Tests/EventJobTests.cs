@@ -104,7 +104,15 @@ namespace FenbeTo.Tests
             Pick<TPage>(form, o => (o as LocationDTO)?.Name == name || (o as SquadDTO)?.Name == name);
         }
 
-        // Adds an event or match through the form as coach.anna, at the local start given if any; returns the list, once it shows it.
+        // Taps the button with the network down, then brings it back.
+        void TapOffline(Button button)
+        {
+            Environment.SetEnvironmentVariable("FENBETO_ONLINE", "0");
+            app.Tap(button);
+            app.Ui(() => Environment.SetEnvironmentVariable("FENBETO_ONLINE", "1"));
+        }
+
+        // Adds an event or match through the form as coach.anna, at the local start given if any (saved first offline); returns the list, once it shows it.
         EventsLandingPage AddEvent(bool match, string name, DateTime? at = null)
         {
             var form = OpenAdd(Events());
@@ -114,6 +122,8 @@ namespace FenbeTo.Tests
             app.Type(app.Find<Entry>(form), name);
             PickRow<SelectLocationPage>(form, 0, "Northfield Sports Hall");
             PickRow<SelectSquadPage>(form, 1, "U12 Lions");
+            if (at != null)
+                TapOffline(app.Find<Button>(form));
             app.Tap(app.Find<Button>(form));
             var page = app.WaitForPage<EventsLandingPage>();
             Until(() => Shown(page, e => e.Name == name) != null, name + " not listed");
@@ -266,6 +276,15 @@ namespace FenbeTo.Tests
             {
                 form = Edit(view);
                 Assert.Equal(start.ToLocalTime(), app.Ui(() => app.Find<DatePicker>(form).Date + Ed(form).StartTime));
+                // West of UTC, the next day picked on the device's picker (a date with no zone) moves the start to it at the same local time.
+                var day = start.ToLocalTime().AddDays(1);
+                if (other == "America/New_York")
+                {
+                    app.Ui(() => app.Find<DatePicker>(form).Date = new DateTime(day.Year, day.Month, day.Day));
+                    start = day.ToUniversalTime();
+                    // A save tried offline leaves the form open; saved again, the start is kept.
+                    TapOffline(app.Find<Button>(form, b => b.Command == Ed(form).SaveCommand));
+                }
                 app.Tap(app.Find<Button>(form, b => b.Command == Ed(form).SaveCommand));
                 app.WaitForPage<EventViewPage>();
                 Assert.Equal(start, (DateTime)Get($"api/events/{id}")["StartDateTime"]);
