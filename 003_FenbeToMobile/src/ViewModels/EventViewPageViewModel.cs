@@ -192,7 +192,7 @@ namespace FenbeTo.Mobile.ViewModels
 
                 var options = new MapLaunchOptions { Name = this.Event.LocationName, NavigationMode = Xamarin.Essentials.NavigationMode.Default };
 
-                await Map.OpenAsync(Convert.ToDouble(latlong[0]), Convert.ToDouble(latlong[1]), options);
+                await Map.OpenAsync(Convert.ToDouble(latlong[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(latlong[1], System.Globalization.CultureInfo.InvariantCulture), options);
             }
         }
 
