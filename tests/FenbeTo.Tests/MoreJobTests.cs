@@ -364,9 +364,14 @@ namespace FenbeTo.Tests
             Toasted("Code Missing");
             AddByCode(parents, "100009", "100008");
             Toasted("Code Mismatch");
+            AddByCode(parents, "12a", "12a");
+            Toasted("Failed");
             Assert.DoesNotContain(app.Get("api/parents", Token), p => (string)p["UserName"] == "parent.kate");
-            AddByCode(Open<PlayerPage>(More("parent.kate", "ParentKate1!"), "Players"), "100006", "100005");
+            var players = Open<PlayerPage>(More("parent.kate", "ParentKate1!"), "Players");
+            AddByCode(players, "100006", "100005");
             Toasted("Code Mismatch");
+            AddByCode(players, "3000000000", "3000000000");
+            Toasted("Failed");
             Assert.DoesNotContain(app.Get("api/players", Token), p => (string)p["UserName"] == "player.leo");
 
             var name = Unique("No squad");
