@@ -293,6 +293,13 @@ public class SessionJobTests
         Until(() => vm.PageTitle == "Passing triangles" && carousel.CurrentView is SessionPracticeView);
         TapSlide(page, "forward");
         Until(() => vm.PageTitle == CoolDown && carousel.CurrentView is SessionCoolDownView);
+        // Forward wraps to the warm-up, and on to the practice.
+        TapSlide(page, "forward");
+        Until(() => vm.PageTitle == WarmUp);
+        TapSlide(page, "forward");
+        Until(() => vm.PageTitle == "Passing triangles" && carousel.CurrentView is SessionPracticeView);
+        TapSlide(page, "forward");
+        Until(() => carousel.CurrentView is SessionCoolDownView);
         app.Tap(app.Find<Button>(page, b => b.Text == EndSession));
         app.WaitForPage<SessionsLandingPage>();
         Assert.Equal(0, app.Ui(() => AppSettings.CurrentSessionID));
