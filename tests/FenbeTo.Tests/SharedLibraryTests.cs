@@ -27,11 +27,13 @@ namespace FenbeTo.Tests
             Assert.Null(mapper.SelectorExpression.Compile()(new Academy()).AddressCity);
 
             dto.Name = "South Academy";
+            dto.SportID = 2;
             var model = new Academy();
             mapper.MapToModel(dto, model);
             Assert.Equal(7, model.ID);
             Assert.Equal("South Academy", model.Name);
             Assert.Equal("GBP", model.Currency);
+            Assert.Equal(2, model.SportID);
         }
 
         [Fact]
