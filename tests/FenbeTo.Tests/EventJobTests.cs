@@ -341,6 +341,9 @@ namespace FenbeTo.Tests
 
             Record(form, "Goals", "Sam Lee", "23", "Mia Patel");
             Until(() => Count("Saved") == 2);
+            // Back from the location picker, the goal is not posted again.
+            TapView(form, v => v is Label l && l.Text == "Northfield Sports Hall");
+            Pick<SelectLocationPage>(form, o => ((LocationDTO)o).Name == "Northfield Sports Hall");
             Record(form, "Yellow", "Mia Patel", "30");
             Until(() => Count("Saved") == 3);
             Record(form, "MOM", "Mia Patel");
