@@ -51,7 +51,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void D2_SignIn_RegistersTheDeviceTokenWithTheServer()
+        public void SignIn_RegistersTheDeviceTokenWithTheServer()
         {
             var me = SignInWithPush("coach.ben", "CoachBen1!");
 
@@ -62,7 +62,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void D3_PushesFromTheServerShowAsNotifications()
+        public void PushesFromTheServerShowAsNotifications()
         {
             var me = SignInWithPush("director", "Director1!");
             var name = "Nell" + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -83,7 +83,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void D4_AnImageFromTheKeyboardReachesTheOpenChat()
+        public void AnImageFromTheKeyboardReachesTheOpenChat()
         {
             var tabs = app.SignIn("coach.anna", "CoachAnna1!");
             var messages = app.Ui(() => tabs.Children.Select(c => c is NavigationPage n ? n.RootPage : c).OfType<MessagesLandingPage>().Single());

@@ -152,7 +152,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E1_EventsListNewestFirst_CalendarShowsThem_RefreshReloads()
+        public void EventsListNewestFirst_CalendarShowsThem_RefreshReloads()
         {
             var page = Events();
             var dates = app.Ui(() => List(page).ItemsSource.Cast<EventDTO>().Select(e => e.StartDateTime).ToList());
@@ -178,7 +178,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E2_RsvpFromTheList_ChangesTheIconAndTheServerLists()
+        public void RsvpFromTheList_ChangesTheIconAndTheServerLists()
         {
             var page = Events("player.leo", "PlayerLeo1!");
             var evening = Shown(page, e => e.Name == "Parents' evening");
@@ -195,7 +195,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E3_AddAnEventAndAMatch_TheyAppearInTheListAndOnTheServer()
+        public void AddAnEventAndAMatch_TheyAppearInTheListAndOnTheServer()
         {
             var name = Unique("Fitness");
             var stored = Get($"api/events/{Shown(AddEvent(false, name), e => e.Name == name).ID}");
@@ -218,7 +218,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E4_ViewAMatch_DetailsLineUpAttendeesSlideAndAddress()
+        public void ViewAMatch_DetailsLineUpAttendeesSlideAndAddress()
         {
             var page = Events();
             var match = Shown(page, e => e.Name == "U12 Lions v Hillside FC");
@@ -248,7 +248,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E5_EditSavesTheFields_DeleteRemovesTheEvent()
+        public void EditSavesTheFields_DeleteRemovesTheEvent()
         {
             var name = Unique("Recovery");
             var page = AddEvent(false, name);
@@ -327,7 +327,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E6_LineUpGoalsCardsAndManOfTheMatch_SavedAndShownOnTheEvent()
+        public void LineUpGoalsCardsAndManOfTheMatch_SavedAndShownOnTheEvent()
         {
             var opponent = Unique("United");
             var view = Open(AddEvent(true, opponent), opponent);
@@ -372,7 +372,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E7_MatchReportFromTheEvent_OverviewAndPeriods()
+        public void MatchReportFromTheEvent_OverviewAndPeriods()
         {
             var view = Open(Events(), "U12 Lions v Hillside FC");
             var stats = app.Find<Button>(view, b => b.Text == "View Advanced Stats");
@@ -389,7 +389,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void E7_MatchReportForOnePlayer_FromTheProfileMatches()
+        public void MatchReportForOnePlayer_FromTheProfileMatches()
         {
             var tabs = app.SignIn("player.sam", "PlayerSam1!");
             var home = app.Ui(() => ((NavigationPage)tabs.Children.First(c => c.Title == "Home")).RootPage);

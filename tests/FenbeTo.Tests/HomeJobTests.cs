@@ -65,7 +65,7 @@ namespace FenbeTo.Tests
         IEnumerable<Element> Views(Page p) => app.Ui(() => AppHost.Views(p).ToList());
 
         [Fact]
-        public void H1_Feed_ListsThePostsNewestFirst_AndRefreshShowsANewOne()
+        public void Feed_ListsThePostsNewestFirst_AndRefreshShowsANewOne()
         {
             var (page, vm) = Home("coach.anna");
             var dates = app.Ui(() => vm.NewsArticles.Select(n => n.DatePublished).ToList());
@@ -80,7 +80,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H2_NewPost_TextAcademyWide_GoesBackToTheFeed_AndPhotoPostIsUploaded()
+        public void NewPost_TextAcademyWide_GoesBackToTheFeed_AndPhotoPostIsUploaded()
         {
             var (page, vm) = Home("coach.anna");
             TapTitle(page, vm.NewPostCommand);
@@ -115,7 +115,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H3_Comments_OpenFromTheFeed_AndANewCommentAppearsUnderThePost()
+        public void Comments_OpenFromTheFeed_AndANewCommentAppearsUnderThePost()
         {
             var body = "Comment on me " + Guid.NewGuid();
             var id = Post("coach.ben", body);
@@ -137,7 +137,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H4_Like_CountsOnce_AndStaysAfterRefresh_ShareOpensTheShareSheet()
+        public void Like_CountsOnce_AndStaysAfterRefresh_ShareOpensTheShareSheet()
         {
             var body = "Like me " + Guid.NewGuid();
             var id = Post("coach.ben", body);
@@ -155,7 +155,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H5_ImagePreview_ShowsThePostsPicture_AndXClosesIt()
+        public void ImagePreview_ShowsThePostsPicture_AndXClosesIt()
         {
             var image = app.Server + "/images/" + Guid.NewGuid() + ".png";
             app.Call(HttpMethod.Post, "api/news", Token("coach.ben"), new { Body = "Picture", ImageURL = image });
@@ -169,7 +169,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H6_Report_SendsTheReason_AndBlock_RemovesTheAuthorsPosts()
+        public void Report_SendsTheReason_AndBlock_RemovesTheAuthorsPosts()
         {
             var body = "Report me " + Guid.NewGuid();
             Post("player.max", body);
@@ -217,7 +217,7 @@ namespace FenbeTo.Tests
         Button RowButton(Page popup, string name, string text) => app.Find<Button>(popup, b => b.Text == text && b.BindingContext is AlertDTO a && a.Name == name);
 
         [Fact]
-        public void H7_AlertsBanner_CountsTheUsersAlerts_AndOpensThePopupListingThem()
+        public void AlertsBanner_CountsTheUsersAlerts_AndOpensThePopupListingThem()
         {
             var from = Requests("player.max", 1)[0];
             var (page, vm) = Home("player.max");
@@ -232,7 +232,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H8_FriendRequestAlert_AcceptAndDecline_RemoveTheRows_AndAnswerTheRequests()
+        public void FriendRequestAlert_AcceptAndDecline_RemoveTheRows_AndAnswerTheRequests()
         {
             var from = Requests("player.zoe", 2);
             var (page, vm) = Home("player.zoe");
@@ -247,7 +247,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H9_PaymentAlert_PayNowOpensThePayment_AndRunningSessionAlert_ContinueOpensTheDelivery()
+        public void PaymentAlert_PayNowOpensThePayment_AndRunningSessionAlert_ContinueOpensTheDelivery()
         {
             var invoice = "Kit " + Guid.NewGuid();
             app.Call(HttpMethod.Post, "api/invoices", Token("director"), new { Name = invoice, Amount = 12.5, EntireSquad = true, SquadID = 2 });
@@ -268,7 +268,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H9_TappingAnAlert_ResolvesIt_AndTheBannerCountsOneLess()
+        public void TappingAnAlert_ResolvesIt_AndTheBannerCountsOneLess()
         {
             var kate = Token("parent.kate");
             var player = Users.Skip(3).Take(3).First(u => (bool)app.Call(HttpMethod.Post, "api/parents/player/" + (int)app.Call(HttpMethod.Get, "api/me", Token(u))["UniqueReference"], kate));
@@ -293,7 +293,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H10_PlayerProfile_ShowsHeaderGradeScores_AndTheProfileAndAwardsPanels()
+        public void PlayerProfile_ShowsHeaderGradeScores_AndTheProfileAndAwardsPanels()
         {
             var (page, vm) = Profile();
             Assert.True(app.WaitUntil(() => vm.ProfileTestAssessments.Count > 0 && vm.Awards.Any(a => a.IsSelected) && vm.PlayerGrade?.GradeName != null));
@@ -307,7 +307,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void H11_H13_StatsPanel_ShowsChartsAttendanceUploadsAndMatches_AndAnUploadOpensItsPerformancePeriods()
+        public void StatsPanel_ShowsChartsAttendanceUploadsAndMatches_AndAnUploadOpensItsPerformancePeriods()
         {
             var (page, vm) = Profile();
             app.Tap(app.Find<Button>(page, b => b.Text == "Stats"));

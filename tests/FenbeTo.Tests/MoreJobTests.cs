@@ -83,7 +83,7 @@ namespace FenbeTo.Tests
         void Back() => app.Ui(() => PageLog.Current.Navigation.PopAsync());
 
         [Fact]
-        public void O1_MoreMenuByRole_DigitalId_TermsPrivacy_Settings()
+        public void MoreMenuByRole_DigitalId_TermsPrivacy_Settings()
         {
             var more = More("director", "Director1!");
             bool Shown(string text) => app.Ui(() => Row(more, text).IsVisible);
@@ -106,7 +106,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void O2_Locations_ListAndAddWithAddressFromTheMapsService()
+        public void Locations_ListAndAddWithAddressFromTheMapsService()
         {
             var list = Open<LocationListPage>(More("director", "Director1!"), "Locations");
             List<LocationDTO>(list, "Locations", l => l.Name == "Riverside Park Pitch 1");
@@ -144,7 +144,7 @@ namespace FenbeTo.Tests
         void PickPlayer(string firstName) => TapItem<ApplicationUserDTO>(app.WaitForPage<SelectPlayerPage>(), "Players", p => p.FirstName == firstName);
 
         [Fact]
-        public void O3_Squads_CountsAndEachAction()
+        public void Squads_CountsAndEachAction()
         {
             var squads = Open<SquadListPage>(More("coach.anna", "CoachAnna1!"), "Squads");
             List<SquadDTO>(squads, "Squads", s => s.Name == "U12 Lions" && s.PlayerCount == 3 && s.CoachCount == 1);
@@ -188,7 +188,7 @@ namespace FenbeTo.Tests
         void Save(Page page) => app.Tap(app.Find<Button>(page, b => b.Text == R.Save));
 
         [Fact]
-        public void O6_Invoices_ListCreateForASquadAndEdit()
+        public void Invoices_ListCreateForASquadAndEdit()
         {
             var name = Unique("Tour");
             var add = NewInvoice(name, "45", true);
@@ -211,7 +211,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void O7_InvoiceRecipients_ChosenOnThePlayerPicker()
+        public void InvoiceRecipients_ChosenOnThePlayerPicker()
         {
             var name = Unique("Camp");
             app.Tap(app.Find<Button>(NewInvoice(name, "30", false), b => b.Text.StartsWith("Recipients")));
@@ -250,7 +250,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void O4_Payments_OnePlayersWithANewInvoice_AndOwn()
+        public void Payments_OnePlayersWithANewInvoice_AndOwn()
         {
             var name = Unique("Boots");
             var payment = InvoicePlayer("Leo", "U12 Lions", name);
@@ -265,7 +265,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void O5_PaymentDetail_PayAutoChargeAndMarkPaid()
+        public void PaymentDetail_PayAutoChargeAndMarkPaid()
         {
             var name = Unique("Kit");
             InvoicePlayer("Max", "U14 Tigers", name);
@@ -311,7 +311,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void O8_ParentAddsAndVerifiesAPlayer_PlayerLinksAParent()
+        public void ParentAddsAndVerifiesAPlayer_PlayerLinksAParent()
         {
             var id = Guid.NewGuid().ToString("N").Substring(0, 6);
             int player = NewUser("player", "pl" + id), other = NewUser("parent", "pb" + id);
@@ -337,7 +337,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void O9_ContactUs_StoresATicket()
+        public void ContactUs_StoresATicket()
         {
             var support = Open<SupportPage>(More("player.leo", "PlayerLeo1!"), "Contact Us");
             var subject = Unique("Kit size");

@@ -129,7 +129,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S1_SessionLists_CoachPlayerParent()
+    public void SessionLists_CoachPlayerParent()
     {
         var page = Sessions();
         List(page, "PreparedSessions", o => Named(o, "Passing fundamentals"));
@@ -148,7 +148,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S2_PreparedDetailAndPaging()
+    public void PreparedDetailAndPaging()
     {
         string full = null, empty = Unique("Empty");
         var landing = Sessions(setup: () => { full = NewSession(); Call("api/sessions", new { Name = empty, WarmUp = "Jog", CoolDown = "Stretch" }); });
@@ -171,7 +171,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S3_CreateEditDelete()
+    public void CreateEditDelete()
     {
         var landing = Sessions();
         TapTo(landing, "PreparedSessionDetailPage");
@@ -204,7 +204,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S4_ShareWithCoach()
+    public void ShareWithCoach()
     {
         var name = "";
         Press(OpenPrepared(Sessions(setup: () => name = NewSession()), name), c => c.ShareCommand);
@@ -216,7 +216,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S5_AddPractice()
+    public void AddPractice()
     {
         var name = "";
         var page = OpenPrepared(Sessions(setup: () => name = NewSession()), name);
@@ -239,7 +239,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S6_SearchLibrary()
+    public void SearchLibrary()
     {
         var page = Sessions();
         var list = List(page, "Practices", o => Named(o, "Cone slalom dribbling"));
@@ -251,7 +251,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S7_PracticePreview()
+    public void PracticePreview()
     {
         var page = OpenPrepared(Sessions(), "Passing fundamentals");
         app.Ui(() => app.Find<CollectionView>(page).SelectedItem = ((Detail)page.BindingContext).Practices.First());
@@ -273,7 +273,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S8_StartDelivery()
+    public void StartDelivery()
     {
         var (_, vm) = Deliver("Wet grass by the goal");
         var id = app.Ui(() => vm.DeliveredSession.ID);
@@ -283,7 +283,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S9_SlidesAndEnd()
+    public void SlidesAndEnd()
     {
         var (page, vm) = Deliver();
         Attend("Sam Lee");
@@ -306,7 +306,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S10_Attendance()
+    public void Attendance()
     {
         var (_, vm) = Deliver();
         Attend("Sam Lee", "Mia Patel");
@@ -316,7 +316,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S11_Incident()
+    public void Incident()
     {
         var (page, _) = Deliver();
         Attend("Sam Lee");
@@ -335,7 +335,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S12_AwardFromCoolDown()
+    public void AwardFromCoolDown()
     {
         var (page, vm) = Deliver();
         Attend("Sam Lee");
@@ -356,7 +356,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void S13_KeyCoachingPoints()
+    public void KeyCoachingPoints()
     {
         TapItem(Sessions(), "DeliveredSessions", o => ((DeliveredSessionDTO)o).ID == 1);
         var page = app.WaitForPage<KeyCoachingPointPage>();

@@ -95,7 +95,7 @@ namespace FenbeTo.Tests
         string Token() => app.Ui(() => FenbeTo.Mobile.Helpers.Settings.AccessToken);
 
         [Fact]
-        public void T1_PhysicalTestHistories_ListAndCreate()
+        public void PhysicalTestHistories_ListAndCreate()
         {
             var page = OpenFromSquad<PhysicalTestingHistory>("PhysicalTestingHistory");
             var list = app.Find<SfListView>(page);
@@ -107,7 +107,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void T2_PhysicalTestAssessment_StopwatchAndResultsAreSavedAndShownAgain()
+        public void PhysicalTestAssessment_StopwatchAndResultsAreSavedAndShownAgain()
         {
             var (page, history) = OpenNewAssessment();
             var list = app.Find<SfListView>(page, l => l.ItemsSource == Vm(page).PhysicalTestAssessments);
@@ -135,7 +135,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void T3_PlayerAppraisal_CommentsAreSavedAndShownAgain()
+        public void PlayerAppraisal_CommentsAreSavedAndShownAgain()
         {
             var (page, history) = OpenNewAssessment();
             var leo = Row(page, "Leo");
@@ -157,7 +157,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void T4_ProfileHistories_ListAndCreate()
+        public void ProfileHistories_ListAndCreate()
         {
             var page = OpenFromSquad<ProfileHistory>("ProfileHistory");
             var list = app.Find<SfListView>(page);
@@ -169,7 +169,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void T5_ProfileAssessment_ScoresAreSavedAndShownAgain()
+        public void ProfileAssessment_ScoresAreSavedAndShownAgain()
         {
             var histories = OpenFromSquad<ProfileHistory>("ProfileHistory");
             var name = "Scores " + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -200,7 +200,7 @@ namespace FenbeTo.Tests
         }
 
         [Fact]
-        public void T6_QuestionnaireHistories_ListAndCreate()
+        public void QuestionnaireHistories_ListAndCreate()
         {
             var page = OpenFromSquad<QuestionnaireHistory>("QuestionnaireHistory");
             var list = app.Find<SfListView>(page);
