@@ -27,7 +27,7 @@ namespace FenbeTo.Server
     }
 
     // Store rows that also are replies: a superset of the app's AlertRecord, LocationRecord, GroupRecord and
-    // TestCategoryRecord (the app ignores the extra fields), with the fields inventory/api.md §8 lists.
+    // TestCategoryRecord (the app ignores the extra fields).
     public class AlertRecord
     {
         public int ID, AcademyID, Priority = 1, RecordID, Category;
