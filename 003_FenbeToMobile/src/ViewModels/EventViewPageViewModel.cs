@@ -329,11 +329,11 @@ namespace FenbeTo.Mobile.ViewModels
                     }
                     else if (parameters.ContainsKey("poppage"))
                     {
-                        NavigationParameters naP = new NavigationParameters
+                        NavigationParameters navParams = new NavigationParameters
                         {
                             { "refresh", true }
                         };
-                        this.NavigationService.GoBackAsync(naP);
+                        this.NavigationService.GoBackAsync(navParams);
                     }
                     else
                     {

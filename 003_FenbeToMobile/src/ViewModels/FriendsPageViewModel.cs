@@ -67,13 +67,13 @@ namespace FenbeTo.Mobile.ViewModels
             // the next line throws.
             ItemTappedEventArgs args = obj as ItemTappedEventArgs;
             var friend =  args.ItemData as FriendDTO;
-            NavigationParameters naP = new NavigationParameters
+            NavigationParameters navParams = new NavigationParameters
             {
                 { "friend", friend }
             };
             // "../" removes this page from the stack first, so going back from the chat skips the
             // friends list.
-            this.NavigationService.NavigateAsync("../ChatWindowPage", naP);
+            this.NavigationService.NavigateAsync("../ChatWindowPage", navParams);
         }
     }
 }

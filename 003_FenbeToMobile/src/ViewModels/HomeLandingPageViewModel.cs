@@ -203,13 +203,13 @@ namespace FenbeTo.Mobile.ViewModels
             if (newsArticle == null) return;
             var reportPost = "Report Post";
             var blockUser = "Block " + newsArticle.AuthorFirstName + " " + newsArticle.AuthorLastName;
-            var actionSheep = await _pageDialogService.DisplayActionSheetAsync("About Post", AppResources.Cancel, reportPost, blockUser);
+            var action = await _pageDialogService.DisplayActionSheetAsync("About Post", AppResources.Cancel, reportPost, blockUser);
 
-            if (actionSheep == reportPost)
+            if (action == reportPost)
             {
                 _ = await NavigationService.NavigateAsync($"ReportPostPage?newsarticleid={newsArticle.ID}");
             }
-            else if (actionSheep == blockUser)
+            else if (action == blockUser)
             {
                 var resStr = await _newsService.BlockUser(newsArticle.AuthorID);
                 // An empty or whitespace reply from BlockUser counts as success; any other text
@@ -343,10 +343,10 @@ namespace FenbeTo.Mobile.ViewModels
                     });
                 }
             }
-            List<AlertDTO> cAlert = await _alertService.GetAlerts();
-            if (cAlert is not null && cAlert.Any())
+            List<AlertDTO> serverAlerts = await _alertService.GetAlerts();
+            if (serverAlerts is not null && serverAlerts.Any())
             {
-                foreach (AlertDTO alert in cAlert)
+                foreach (AlertDTO alert in serverAlerts)
                 {
                     Alerts.Add(alert);
                 }
@@ -389,10 +389,10 @@ namespace FenbeTo.Mobile.ViewModels
                 {
                     // A post returned by a page closing is appended to the end of the feed, and
                     // the state is cleared so an empty placeholder no longer hides it.
-                    NewsArticleDTO modNewsObj = parameters["news"] as NewsArticleDTO;
+                    NewsArticleDTO newArticle = parameters["news"] as NewsArticleDTO;
 
                     CurrentState = State.None;
-                    NewsArticles.Add(modNewsObj);
+                    NewsArticles.Add(newArticle);
                 }
 
                 //Capture news comment and update list view news comment properties

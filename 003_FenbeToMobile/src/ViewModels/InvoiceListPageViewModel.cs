@@ -59,12 +59,12 @@ namespace FenbeTo.Mobile.ViewModels
 
         async Task LoadInvoices()
         {
-            List<InvoiceDTO> rItems = await _invoiceService.GetInvoices();
+            List<InvoiceDTO> invoices = await _invoiceService.GetInvoices();
             // A null or empty reply leaves the current list untouched instead of clearing it.
-            if (rItems != null && rItems.Any())
+            if (invoices != null && invoices.Any())
             {
                 Invoices.Clear();
-                foreach (InvoiceDTO item in rItems)
+                foreach (InvoiceDTO item in invoices)
                 {
                     Invoices.Add(item);
                 }
@@ -93,23 +93,23 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 if (parameters.ContainsKey("invoice"))
                 {
-                    InvoiceDTO invoicee = parameters["invoice"] as InvoiceDTO;
+                    InvoiceDTO returnedInvoice = parameters["invoice"] as InvoiceDTO;
                     // Only saved invoices (ID above zero) merge. A known ID updates just its name,
                     // notes, days due and short description in place; any other invoice is
                     // appended.
-                    if (invoicee.ID > 0)
+                    if (returnedInvoice.ID > 0)
                     {
-                        InvoiceDTO dbInvoice = Invoices.FirstOrDefault(x => x.ID == invoicee.ID);
+                        InvoiceDTO dbInvoice = Invoices.FirstOrDefault(x => x.ID == returnedInvoice.ID);
                         if (dbInvoice != null)
                         {
-                            dbInvoice.Name = invoicee.Name;
-                            dbInvoice.Notes = invoicee.Notes;
-                            dbInvoice.NumberOfDaysDue = invoicee.NumberOfDaysDue;
-                            dbInvoice.ShortDescription = invoicee.ShortDescription;
+                            dbInvoice.Name = returnedInvoice.Name;
+                            dbInvoice.Notes = returnedInvoice.Notes;
+                            dbInvoice.NumberOfDaysDue = returnedInvoice.NumberOfDaysDue;
+                            dbInvoice.ShortDescription = returnedInvoice.ShortDescription;
                         }
                         else
                         {
-                            Invoices.Add(invoicee);
+                            Invoices.Add(returnedInvoice);
                         }
                     }
                 }

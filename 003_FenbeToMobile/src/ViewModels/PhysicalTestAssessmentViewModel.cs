@@ -219,10 +219,10 @@ namespace FenbeTo.Mobile.ViewModels
         }
         void TimerTapAction(object itemTapped)
         {
-            var currrun = itemTapped as PhysicalTestAssessmentDTO;
-            if (currrun != null)
+            var tappedRun = itemTapped as PhysicalTestAssessmentDTO;
+            if (tappedRun != null)
             {
-                CurrentRun = currrun;
+                CurrentRun = tappedRun;
                 CalculateTime();
             }
         }
@@ -333,7 +333,7 @@ namespace FenbeTo.Mobile.ViewModels
                 player.TimeTaken = TimeSpan.FromSeconds(0);
             }
         }
-        async Task LoadTestingCategoriess()
+        async Task LoadTestingCategories()
         {
             var testingCats = await utilitiesService.GetTestCategories(false);
             if (testingCats != null && testingCats.Any())
@@ -402,7 +402,7 @@ namespace FenbeTo.Mobile.ViewModels
                 // Players must be loaded before categories because category loading fills results
                 // into the existing player rows.
                 await LoadSquadPlayers();
-                await LoadTestingCategoriess();
+                await LoadTestingCategories();
             }
         }
     }

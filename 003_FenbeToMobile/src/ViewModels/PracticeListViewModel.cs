@@ -92,18 +92,18 @@ namespace FenbeTo.Mobile.ViewModels
         /// <summary>
         /// Zero means no session was passed, so the preview opens without the add option.
         /// </summary>
-        private int sesionID;
+        private int sessionID;
         private int SessionID
         {
-            get { return this.sesionID; }
+            get { return this.sessionID; }
             set
             {
-                if (this.sesionID == value)
+                if (this.sessionID == value)
                 {
                     return;
                 }
 
-                this.sesionID = value;
+                this.sessionID = value;
                 this.RaisePropertyChanged();
             }
         }

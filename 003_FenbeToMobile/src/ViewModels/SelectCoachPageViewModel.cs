@@ -127,10 +127,10 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 var parameters = new NavigationParameters();
 
-                var selectedTeams = Coaches.Where(x => x.IsSelected).ToList();
-                if(selectedTeams.Any())
+                var selectedCoaches = Coaches.Where(x => x.IsSelected).ToList();
+                if(selectedCoaches.Any())
                 {
-                    parameters.Add("coaches", JsonConvert.SerializeObject(selectedTeams));
+                    parameters.Add("coaches", JsonConvert.SerializeObject(selectedCoaches));
                 }
 
                 NavigationService.GoBackAsync(parameters);
@@ -152,22 +152,22 @@ namespace FenbeTo.Mobile.ViewModels
                 return;
             }
 
-            var scoach = Coaches.FirstOrDefault(x => x.Id == coach.Id);
-            if(scoach !=null)
+            var listedCoach = Coaches.FirstOrDefault(x => x.Id == coach.Id);
+            if(listedCoach !=null)
             {
-                scoach.IsSelected = !scoach.IsSelected;
+                listedCoach.IsSelected = !listedCoach.IsSelected;
             }
 
             if(IsMultiSelect == false)
             {
                 if(Coaches.Any())
                 {
-                    var sCoach = Coaches.Where(x => x.IsSelected).FirstOrDefault();
+                    var selectedCoach = Coaches.Where(x => x.IsSelected).FirstOrDefault();
 
                     var parameters = new NavigationParameters();
-                    if (sCoach != null)
+                    if (selectedCoach != null)
                     {
-                        parameters.Add("coach", sCoach);
+                        parameters.Add("coach", selectedCoach);
                     }
 
                     NavigationService.GoBackAsync(parameters);

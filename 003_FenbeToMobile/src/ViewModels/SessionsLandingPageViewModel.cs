@@ -222,14 +222,14 @@ namespace FenbeTo.Mobile.ViewModels
             if (castedItem == null)
                 return;
 
-            var navigationPrams = new NavigationParameters();
-            navigationPrams.Add("preparedsessionid", castedItem.ID);
+            var navigationParams = new NavigationParameters();
+            navigationParams.Add("preparedsessionid", castedItem.ID);
 
             // The IDs of the whole current list go along as a JSON array, so the detail page
             // receives every ID in list order, not just the tapped one.
-            navigationPrams.Add("preparedsessionlist", JsonConvert.SerializeObject(PreparedSessions.Select(x => x.ID).ToList()));
+            navigationParams.Add("preparedsessionlist", JsonConvert.SerializeObject(PreparedSessions.Select(x => x.ID).ToList()));
 
-            NavigationService.NavigateAsync("PreparedSessionDetailPage", navigationPrams);
+            NavigationService.NavigateAsync("PreparedSessionDetailPage", navigationParams);
         }
 
         private void SharedSessionDetailAction(object preparedSession)
@@ -244,14 +244,14 @@ namespace FenbeTo.Mobile.ViewModels
             if (castedItem == null)
                 return;
 
-            var navigationPrams = new NavigationParameters();
-            navigationPrams.Add("preparedsessionid", castedItem.ID);
+            var navigationParams = new NavigationParameters();
+            navigationParams.Add("preparedsessionid", castedItem.ID);
             // Same page and keys as the prepared case, but the ID list comes from the shared
             // collection.
-            navigationPrams.Add("preparedsessionlist", JsonConvert.SerializeObject(SharedSessions.Select(x => x.ID).ToList()));
+            navigationParams.Add("preparedsessionlist", JsonConvert.SerializeObject(SharedSessions.Select(x => x.ID).ToList()));
 
 
-            NavigationService.NavigateAsync("PreparedSessionDetailPage", navigationPrams);
+            NavigationService.NavigateAsync("PreparedSessionDetailPage", navigationParams);
         }
 
         async Task LoadPreparedSessions(bool forceRefresh = false)

@@ -91,10 +91,10 @@ namespace FenbeTo.Mobile.ViewModels
 			}
 			// Every other page name is navigated to directly, with the whole squad object passed
 			// as "squad".
-			NavigationParameters paraa = new NavigationParameters();
-			paraa.Add("squad", squad);
+			NavigationParameters parameters = new NavigationParameters();
+			parameters.Add("squad", squad);
 
-			NavigationService.NavigateAsync(page, paraa);
+			NavigationService.NavigateAsync(page, parameters);
 		}
 		#endregion
 

@@ -29,7 +29,7 @@ namespace FenbeTo.Mobile.Views
         private void CleanTabItems()
         {
             var whitelabelservice = (IWhitelabelService)PrismApplicationBase.Current.Container.Resolve(typeof(IWhitelabelService));
-            var accessc = (IAccessCheckService)PrismApplicationBase.Current.Container.Resolve(typeof(IAccessCheckService));
+            var accessCheckService = (IAccessCheckService)PrismApplicationBase.Current.Container.Resolve(typeof(IAccessCheckService));
             
 
             // The messages tab is never removed here, so at least one tab always remains.
@@ -56,7 +56,7 @@ namespace FenbeTo.Mobile.Views
 
             // Parents lose the sessions tab even when branding shows it; if branding already
             // removed it, this second Remove simply finds nothing.
-            if (accessc.IsParent())
+            if (accessCheckService.IsParent())
             {
                 this.Children.Remove(sessionTab);
             }

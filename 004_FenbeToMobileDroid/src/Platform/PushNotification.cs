@@ -29,9 +29,9 @@ namespace FenbeTo.Mobile.Droid.Platform
                 // covers later token refreshes.
                 if (task.IsSuccessful)
                 {
-                    var asdf = task.Result.JavaCast<IInstanceIdResult>();
-                    if (!string.IsNullOrWhiteSpace(asdf?.Token))
-                        SendRegistrationToServer(asdf.Token);
+                    var instanceIdResult = task.Result.JavaCast<IInstanceIdResult>();
+                    if (!string.IsNullOrWhiteSpace(instanceIdResult?.Token))
+                        SendRegistrationToServer(instanceIdResult.Token);
                 }
             }
 
