@@ -37,7 +37,7 @@ namespace FenbeTo.Mobile.Controls
             };
 
 
-            Label coursename = new Label
+            Label uploadNameLabel = new Label
             {
                 TextColor = (Color)Prism.PrismApplicationBase.Current.Resources["RedColor"],
                 FontAttributes = FontAttributes.Bold,
@@ -45,9 +45,9 @@ namespace FenbeTo.Mobile.Controls
                 VerticalOptions = LayoutOptions.Center
             };
 
-            coursename.SetBinding(Label.TextProperty, "UploadName");
+            uploadNameLabel.SetBinding(Label.TextProperty, "UploadName");
 
-            Label lecturername = new Label
+            Label iconLabel = new Label
             {
                 TextColor = (Color)Prism.PrismApplicationBase.Current.Resources["BlackColor"],
                 FontFamily = "FontAwesome",
@@ -56,7 +56,7 @@ namespace FenbeTo.Mobile.Controls
                 HorizontalOptions = LayoutOptions.EndAndExpand
             };
 
-            Label statust = new Label
+            Label uploadDateLabel = new Label
             {
                 TextColor = (Color)Prism.PrismApplicationBase.Current.Resources["BlackColor"],
                 VerticalOptions = LayoutOptions.CenterAndExpand,
@@ -65,45 +65,45 @@ namespace FenbeTo.Mobile.Controls
             };
             // This renders year/month/day, then hours on the 12-hour clock and minutes. The space
             // after the colon in the format is written out as a leading space.
-            statust.SetBinding(Label.TextProperty, "UploadDate", stringFormat: "{0: yyyy/MM/dd, hh:mm}");
+            uploadDateLabel.SetBinding(Label.TextProperty, "UploadDate", stringFormat: "{0: yyyy/MM/dd, hh:mm}");
 
-            header.Children.Add(coursename);
-            header.Children.Add(lecturername);
-            header.Children.Add(statust);
+            header.Children.Add(uploadNameLabel);
+            header.Children.Add(iconLabel);
+            header.Children.Add(uploadDateLabel);
 
             // One Auto row and three Star columns give each of the three stats an equal third of
             // the width.
-            var mygrid = new Grid();
+            var statsGrid = new Grid();
 
-            mygrid.Padding = new Thickness(5);
-            mygrid.RowDefinitions.Add(
+            statsGrid.Padding = new Thickness(5);
+            statsGrid.RowDefinitions.Add(
                             new RowDefinition
                             {
                                 Height = GridLength.Auto
                             }
                             );
 
-            mygrid.ColumnDefinitions.Add(
+            statsGrid.ColumnDefinitions.Add(
                         new ColumnDefinition
                         {
                             Width = GridLength.Star
                         });
-            mygrid.ColumnDefinitions.Add(
-                        new ColumnDefinition
-                        {
-                            Width = GridLength.Star
-                        });
-
-            mygrid.ColumnDefinitions.Add(
+            statsGrid.ColumnDefinitions.Add(
                         new ColumnDefinition
                         {
                             Width = GridLength.Star
                         });
 
-            mygrid.RowSpacing = 10;
+            statsGrid.ColumnDefinitions.Add(
+                        new ColumnDefinition
+                        {
+                            Width = GridLength.Star
+                        });
 
-            mygrid.BackgroundColor = (Color)Prism.PrismApplicationBase.Current.Resources["GrayColor"];
-            mygrid.HorizontalOptions = LayoutOptions.FillAndExpand;
+            statsGrid.RowSpacing = 10;
+
+            statsGrid.BackgroundColor = (Color)Prism.PrismApplicationBase.Current.Resources["GrayColor"];
+            statsGrid.HorizontalOptions = LayoutOptions.FillAndExpand;
 
 
             StackLayout distancetracked = new StackLayout
@@ -135,7 +135,7 @@ namespace FenbeTo.Mobile.Controls
             distancetracked.Children.Add(distancetext);
             // With no position given, this goes to column 0, row 0. The other two stats pass
             // columns 1 and 2.
-            mygrid.Children.Add(distancetracked);
+            statsGrid.Children.Add(distancetracked);
 
 
             StackLayout numberofsprints = new StackLayout
@@ -166,7 +166,7 @@ namespace FenbeTo.Mobile.Controls
 
             numberofsprints.Children.Add(sprinticon);
             numberofsprints.Children.Add(sprinttext);
-            mygrid.Children.Add(numberofsprints, 1, 0);
+            statsGrid.Children.Add(numberofsprints, 1, 0);
 
 
             StackLayout maxspeed = new StackLayout
@@ -196,12 +196,12 @@ namespace FenbeTo.Mobile.Controls
 
             maxspeed.Children.Add(maxspeedicon);
             maxspeed.Children.Add(maxspeedtext);
-            mygrid.Children.Add(maxspeed, 2, 0);
+            statsGrid.Children.Add(maxspeed, 2, 0);
 
             // The order of adding sets the top-to-bottom order: spacer, header, then stats.
             main.Children.Add(background);
             main.Children.Add(header);
-            main.Children.Add(mygrid);
+            main.Children.Add(statsGrid);
 
             this.View = main;
         }

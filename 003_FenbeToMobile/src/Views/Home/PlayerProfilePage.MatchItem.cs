@@ -34,10 +34,10 @@ namespace FenbeTo.Mobile.Views.Home
                     itemLayout.Children.Add(label);
                     // This glyph shows as the calendar icon only with the FontAwesomeSolid font
                     // set below.
-                    Label label1 = new Label{FontSize   = (double)new FontSizeConverter().ConvertFromInvariantString("15"),HorizontalOptions  = LayoutOptions.EndAndExpand,HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("End"),VerticalOptions = LayoutOptions.CenterAndExpand,Text     = "\uF133"};
-                    label1.SetDynamicResource(Label.FontFamilyProperty, "FontAwesomeSolid");
-                    label1.SetDynamicResource(Label.TextColorProperty, "BlackColor");
-                    itemLayout.Children.Add(label1);
+                    Label calendarIconLabel = new Label{FontSize   = (double)new FontSizeConverter().ConvertFromInvariantString("15"),HorizontalOptions  = LayoutOptions.EndAndExpand,HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("End"),VerticalOptions = LayoutOptions.CenterAndExpand,Text     = "\uF133"};
+                    calendarIconLabel.SetDynamicResource(Label.FontFamilyProperty, "FontAwesomeSolid");
+                    calendarIconLabel.SetDynamicResource(Label.TextColorProperty, "BlackColor");
+                    itemLayout.Children.Add(calendarIconLabel);
                     var secondRowLabel = new Label{VerticalOptions = LayoutOptions.CenterAndExpand,HorizontalOptions = LayoutOptions.End,HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("End"),FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("15"),};
                     secondRowLabel.SetDynamicResource(Label.TextColorProperty, "BlackColor");
                     // The space after the colon prints before the date, so 2024-03-07 shows as "

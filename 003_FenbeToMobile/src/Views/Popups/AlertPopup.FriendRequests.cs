@@ -9,7 +9,7 @@ namespace FenbeTo.Mobile.Views.Popups
 {
     public partial class AlertPopup : Rg.Plugins.Popup.Pages.PopupPage
     {
-        sealed partial class bg
+        sealed partial class FriendRequestTemplate
         {
             internal object[] parentValues;
             internal AlertPopup root;

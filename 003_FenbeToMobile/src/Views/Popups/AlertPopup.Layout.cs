@@ -23,7 +23,7 @@ namespace FenbeTo.Mobile.Views.Popups
 		}
 
 		private object CreatePaymentTemplate() => new Home.PaymentTemplate();
-		private object CreateFriendTemplate() => new bg { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+		private object CreateFriendTemplate() => new FriendRequestTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
 		private object CreateQuestionnaireTemplate() => CreateAlertItemTemplate().CreateContent();
 		private object CreateSessionTemplate() => CreateSessionRunningTemplate().CreateContent();
 

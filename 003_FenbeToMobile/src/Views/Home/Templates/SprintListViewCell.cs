@@ -24,7 +24,7 @@ namespace FenbeTo.Mobile.Views.Home.Templates
             // The path is resolved against the cell's BindingContext, which the list sets to each
             // sprint record; if the record has no StartTime property the label just stays empty.
             startTimeLabel.SetBinding(Label.TextProperty, "StartTime");
-            var cell = new StackLayout
+            var timeRow = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
                 BackgroundColor = (Color)App.Current.Resources["WhiteColor"],
@@ -51,7 +51,7 @@ namespace FenbeTo.Mobile.Views.Home.Templates
                 HorizontalTextAlignment = TextAlignment.End
             };
             distanceLabel.SetBinding(Label.TextProperty, "DistanceM");
-            var cell1 = new StackLayout
+            var distanceRow = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
                 BackgroundColor = (Color)App.Current.Resources["GrayColor"],
@@ -81,8 +81,8 @@ namespace FenbeTo.Mobile.Views.Home.Templates
                 Spacing = 0,
                 Children =
                 {
-                   cell,
-                   cell1
+                   timeRow,
+                   distanceRow
                 }
             };
             View = stackLayout;
