@@ -57,6 +57,6 @@ namespace FenbeTo.Mobile.Services
         /// <summary>
         /// Matches the given player has played in.
         /// </summary>
-        Task<List<MatchDTO>> GetMatchedPlayed(string playerID, bool forceRefresh = false);
+        Task<List<MatchDTO>> GetMatchesPlayed(string playerID, bool forceRefresh = false);
     }
 }

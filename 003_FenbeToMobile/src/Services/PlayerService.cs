@@ -117,7 +117,7 @@ namespace FenbeTo.Mobile.Services
             return await apiService.PostAsync<PlayerTestDTO>($"api/players/{playerID}/appraisal/{historyID}", playerTestDTO);
         }
 
-        public async Task<List<MatchDTO>> GetMatchedPlayed(string playerID, bool forceRefresh = false)
+        public async Task<List<MatchDTO>> GetMatchesPlayed(string playerID, bool forceRefresh = false)
         {
             return await apiService.GetAsync<List<MatchDTO>>($"api/players/{playerID}/matches", forceRefresh: forceRefresh);
         }

@@ -523,21 +523,21 @@ namespace FenbeTo.Mobile.ViewModels
             // old data in that case.
             ProfileData.Clear();
 
-            var profileDataTask = await playerService.GetProfileChart(PlayerID, SquadID, forceRefresh);
+            var profileChart = await playerService.GetProfileChart(PlayerID, SquadID, forceRefresh);
 
-            if (profileDataTask != null && profileDataTask.Any())
+            if (profileChart != null && profileChart.Any())
             {
-                ProfileData = new ObservableCollection<ProfileChartDTO>(profileDataTask);
+                ProfileData = new ObservableCollection<ProfileChartDTO>(profileChart);
             }
         }
 
         private async void LoadPsychoChart(bool forceRefresh = false)
         {
-            var psyDataTask = await playerService.GetPsychoChart(PlayerID, SquadID, forceRefresh);
+            var psychoChart = await playerService.GetPsychoChart(PlayerID, SquadID, forceRefresh);
 
-            if (psyDataTask != null && psyDataTask.Any())
+            if (psychoChart != null && psychoChart.Any())
             {
-                PsychoData = new ObservableCollection<ProfileChartDTO>(psyDataTask);
+                PsychoData = new ObservableCollection<ProfileChartDTO>(psychoChart);
             }
         }
 
@@ -546,26 +546,26 @@ namespace FenbeTo.Mobile.ViewModels
         /// </summary>
         private async void LoadAttendanceChart(bool forceRefresh = false)
         {
-            var psyDataTask = await playerService.GetPlayerAttendance(PlayerID, SquadID, forceRefresh);
+            var attendance = await playerService.GetPlayerAttendance(PlayerID, SquadID, forceRefresh);
 
-            if (psyDataTask != null)
+            if (attendance != null)
             {
                 AttendanceData.Clear();
 
                 AttendanceData.Add(new ProfileChartDTO()
                 {
-                    Percentage = psyDataTask.AttendanceCount,
+                    Percentage = attendance.AttendanceCount,
                     Name = AppResources.Attended
                 });
 
                 // Example: 12 sessions with 9 attended gives a not-attended slice of 3.
                 AttendanceData.Add(new ProfileChartDTO()
                 {
-                    Percentage = psyDataTask.NumberOfSessions - psyDataTask.AttendanceCount,
+                    Percentage = attendance.NumberOfSessions - attendance.AttendanceCount,
                     Name = AppResources.NotAttended
                 });
 
-                NumberOfSessions = psyDataTask.NumberOfSessions;
+                NumberOfSessions = attendance.NumberOfSessions;
             }
         }
 
@@ -605,11 +605,11 @@ namespace FenbeTo.Mobile.ViewModels
 
         private async void LoadPhysicalTesting(bool forceRefresh = false)
         {
-            var physicalTestingTask = await playerService.GetPlayerPhysicalTesting(PlayerID, SquadID, forceRefresh);
+            var physicalTestResults = await playerService.GetPlayerPhysicalTesting(PlayerID, SquadID, forceRefresh);
 
-            if (physicalTestingTask != null && physicalTestingTask.Any())
+            if (physicalTestResults != null && physicalTestResults.Any())
             {
-                PhysicalTesting = new ObservableCollection<ProfileChartDTO>(physicalTestingTask);
+                PhysicalTesting = new ObservableCollection<ProfileChartDTO>(physicalTestResults);
             }
         }
 
@@ -618,26 +618,26 @@ namespace FenbeTo.Mobile.ViewModels
         /// </summary>
         private async void LoadPlayerGrading(bool forceRefresh = false)
         {
-            var playerGradingTask = await playerService.GetPlayerGrade(PlayerID, SquadID, forceRefresh);
+            var playerGrading = await playerService.GetPlayerGrade(PlayerID, SquadID, forceRefresh);
 
-            if (playerGradingTask != null)
-                PlayerGrade = playerGradingTask;
+            if (playerGrading != null)
+                PlayerGrade = playerGrading;
         }
 
         private async void LoadPlayerPerformance(bool forceRefresh = false)
         {
-            var playerPerformanceTask = await wearableService.GetPlayerTrackerList(PlayerID, forceRefresh);
+            var uploads = await wearableService.GetPlayerTrackerList(PlayerID, forceRefresh);
 
-            if (playerPerformanceTask != null && playerPerformanceTask.Any())
-                TrackerUploads = new ObservableCollection<TrackerUploadDTO>(playerPerformanceTask);
+            if (uploads != null && uploads.Any())
+                TrackerUploads = new ObservableCollection<TrackerUploadDTO>(uploads);
         }
 
         private async void LoadMatchesPlayed(bool forceRefresh = false)
         {
-            var matchePlayedTask = await playerService.GetMatchedPlayed(PlayerID, forceRefresh);
+            var matchesPlayed = await playerService.GetMatchesPlayed(PlayerID, forceRefresh);
 
-            if (matchePlayedTask != null && matchePlayedTask.Any())
-                Matches = new ObservableCollection<MatchDTO>(matchePlayedTask);
+            if (matchesPlayed != null && matchesPlayed.Any())
+                Matches = new ObservableCollection<MatchDTO>(matchesPlayed);
         }
 
         /// <summary>
