@@ -65,7 +65,7 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 // DateTime equality compares ticks only, ignoring Kind, so a value that differs
                 // only in Kind is not stored and raises nothing. DateCreated, DateModified and
-                // MatchstartDateTime behave the same way.
+                // MatchStartDateTime behave the same way.
                 if (!DateTime.Equals(_startDateTime, value))
                 {
                     _startDateTime = value;
@@ -291,7 +291,7 @@ namespace FenbeTo.Mobile.ViewModels
         /// Non-nullable, unlike MatchID, so an event with no match assigned still reads 0 here.
         /// Absence cannot be told apart from an actual 0.
         /// </summary>
-        public int MatchsquadID
+        public int MatchSquadID
         {
             get
             {
@@ -302,13 +302,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (_matchSquadId != value)
                 {
                     _matchSquadId = value;
-                    OnPropertyChanged("MatchsquadID");
+                    OnPropertyChanged("MatchSquadID");
                 }
             }
         }
 
         private string _matchCreatedBy;
-        public string MatchcreatedBy
+        public string MatchCreatedBy
         {
             get
             {
@@ -319,7 +319,7 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchCreatedBy, value, StringComparison.Ordinal))
                 {
                     _matchCreatedBy = value;
-                    OnPropertyChanged("MatchcreatedBy");
+                    OnPropertyChanged("MatchCreatedBy");
                 }
             }
         }
@@ -327,9 +327,9 @@ namespace FenbeTo.Mobile.ViewModels
         private DateTime _matchStartDateTime;
         /// <summary>
         /// Non-nullable, so a match start that was never set reads DateTime.MinValue rather than
-        /// null, unlike MatchendDateTime.
+        /// null, unlike MatchEndDateTime.
         /// </summary>
-        public DateTime MatchstartDateTime
+        public DateTime MatchStartDateTime
         {
             get
             {
@@ -340,13 +340,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!DateTime.Equals(_matchStartDateTime, value))
                 {
                     _matchStartDateTime = value;
-                    OnPropertyChanged("MatchstartDateTime");
+                    OnPropertyChanged("MatchStartDateTime");
                 }
             }
         }
 
         private DateTime? _matchEndDateTime;
-        public DateTime? MatchendDateTime
+        public DateTime? MatchEndDateTime
         {
             get
             {
@@ -357,13 +357,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!DateTime.Equals(_matchEndDateTime, value))
                 {
                     _matchEndDateTime = value;
-                    OnPropertyChanged("MatchendDateTime");
+                    OnPropertyChanged("MatchEndDateTime");
                 }
             }
         }
 
         private string _matchLocation;
-        public string Matchlocation
+        public string MatchLocation
         {
             get
             {
@@ -374,13 +374,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchLocation, value, StringComparison.Ordinal))
                 {
                     _matchLocation = value;
-                    OnPropertyChanged("Matchlocation");
+                    OnPropertyChanged("MatchLocation");
                 }
             }
         }
 
         private string _matchOpponentName;
-        public string MatchopponentName
+        public string MatchOpponentName
         {
             get
             {
@@ -391,7 +391,7 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchOpponentName, value, StringComparison.Ordinal))
                 {
                     _matchOpponentName = value;
-                    OnPropertyChanged("MatchopponentName");
+                    OnPropertyChanged("MatchOpponentName");
                 }
             }
         }
@@ -399,10 +399,10 @@ namespace FenbeTo.Mobile.ViewModels
         private int? _matchOurGoals;
         /// <summary>
         /// Nullable, so a score can be absent rather than 0. No range is checked, so any int,
-        /// including a negative one, is stored and notified as given. MatchopponentGoals and
-        /// MatchnumberOfCards follow the same rule.
+        /// including a negative one, is stored and notified as given. MatchOpponentGoals and
+        /// MatchNumberOfCards follow the same rule.
         /// </summary>
-        public int? MatchourGoals
+        public int? MatchOurGoals
         {
             get
             {
@@ -413,13 +413,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!int.Equals(_matchOurGoals, value))
                 {
                     _matchOurGoals = value;
-                    OnPropertyChanged("MatchourGoals");
+                    OnPropertyChanged("MatchOurGoals");
                 }
             }
         }
 
         private int? _matchOpponentGoals;
-        public int? MatchopponentGoals
+        public int? MatchOpponentGoals
         {
             get
             {
@@ -430,30 +430,30 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!int.Equals(_matchOpponentGoals, value))
                 {
                     _matchOpponentGoals = value;
-                    OnPropertyChanged("MatchopponentGoals");
+                    OnPropertyChanged("MatchOpponentGoals");
                 }
             }
         }
 
-        private int? _match_NumberOfCards;
-        public int? MatchnumberOfCards
+        private int? _matchNumberOfCards;
+        public int? MatchNumberOfCards
         {
             get
             {
-                return _match_NumberOfCards;
+                return _matchNumberOfCards;
             }
             set
             {
-                if (!int.Equals(_match_NumberOfCards, value))
+                if (!int.Equals(_matchNumberOfCards, value))
                 {
-                    _match_NumberOfCards = value;
-                    OnPropertyChanged("MatchnumberOfCards");
+                    _matchNumberOfCards = value;
+                    OnPropertyChanged("MatchNumberOfCards");
                 }
             }
         }
 
         private string _matchRefereeName;
-        public string MatchrefereeName
+        public string MatchRefereeName
         {
             get
             {
@@ -464,13 +464,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchRefereeName, value, StringComparison.Ordinal))
                 {
                     _matchRefereeName = value;
-                    OnPropertyChanged("MatchrefereeName");
+                    OnPropertyChanged("MatchRefereeName");
                 }
             }
         }
 
         private string _matchMatchReport;
-        public string MatchmatchReport
+        public string MatchReport
         {
             get
             {
@@ -481,7 +481,7 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchMatchReport, value, StringComparison.Ordinal))
                 {
                     _matchMatchReport = value;
-                    OnPropertyChanged("MatchmatchReport");
+                    OnPropertyChanged("MatchReport");
                 }
             }
         }
@@ -506,7 +506,7 @@ namespace FenbeTo.Mobile.ViewModels
         }
 
         private string _matchPostCode;
-        public string MatchpostCode
+        public string MatchPostCode
         {
             get
             {
@@ -517,13 +517,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchPostCode, value, StringComparison.Ordinal))
                 {
                     _matchPostCode = value;
-                    OnPropertyChanged("MatchpostCode");
+                    OnPropertyChanged("MatchPostCode");
                 }
             }
         }
 
         private string _matchHomeOrAway;
-        public string MatchhomeOrAway
+        public string MatchHomeOrAway
         {
             get
             {
@@ -534,13 +534,13 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchHomeOrAway, value, StringComparison.Ordinal))
                 {
                     _matchHomeOrAway = value;
-                    OnPropertyChanged("MatchhomeOrAway");
+                    OnPropertyChanged("MatchHomeOrAway");
                 }
             }
         }
 
         private string _matchReportShareLink;
-        public string MatchmatchReportShareLink
+        public string MatchReportShareLink
         {
             get
             {
@@ -551,7 +551,7 @@ namespace FenbeTo.Mobile.ViewModels
                 if (!string.Equals(_matchReportShareLink, value, StringComparison.Ordinal))
                 {
                     _matchReportShareLink = value;
-                    OnPropertyChanged("MatchmatchReportShareLink");
+                    OnPropertyChanged("MatchReportShareLink");
                 }
             }
         }
