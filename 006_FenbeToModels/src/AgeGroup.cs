@@ -30,7 +30,7 @@ namespace FenbeTo.Models
 		public int SportID { get; set; }
 		public Sport Sport { get; set; }
 		public ICollection<Squad> Squads { get; set; }
-		 public ICollection<Activity> Activitiess { get; set; }
+		 public ICollection<Activity> Activities { get; set; }
 		public ICollection<GradingGroup> GradingGroups { get; set; }
 
 	}

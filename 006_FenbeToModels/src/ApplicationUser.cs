@@ -68,15 +68,15 @@ namespace FenbeTo.Models
 		public ICollection<EventsRSVP> EventsRSVP { get; set; }
 		/// <summary>
 		/// The attribute pairs this collection with the navigation named RequestedFriend on
-		/// Friendship, despite the collection's name; changing either side breaks the mapping.
+		/// Friendship; changing either side breaks the mapping.
 		/// </summary>
 		[InverseProperty("RequestedFriend")]
-		public ICollection<Friendship> SentFriendRequests { get; set; }
+		public ICollection<Friendship> ReceivedFriendRequests { get; set; }
 		/// <summary>
 		/// The property name REquestingFriend must match Friendship exactly, capitals included.
 		/// </summary>
 		[InverseProperty("REquestingFriend")]
-		public ICollection<Friendship> ReceivedFriendRequests { get; set; }
+		public ICollection<Friendship> SentFriendRequests { get; set; }
 		public ICollection<Gallery> Gallery { get; set; }
 		public ICollection<GameStatRecord> GameStatRecord { get; set; }
 		[InverseProperty("EndedByUser")]

@@ -19,12 +19,12 @@ namespace FenbeTo.Models
         public DateTime DateFilled { get; set; }
 
         /// <summary>
-        /// The attribute names the QuestionnairHistory navigation exactly as spelled; renaming one
+        /// The attribute names the QuestionnaireHistory navigation exactly as spelled; renaming one
         /// without the other breaks the mapping.
         /// </summary>
-        [ForeignKey("QuestionnairHistory")]
+        [ForeignKey("QuestionnaireHistory")]
         public int? HistoryID { get; set; }
-        public QuestionnaireHistory QuestionnairHistory { get; set; }
+        public QuestionnaireHistory QuestionnaireHistory { get; set; }
         public ApplicationUser Player { get; set; }
         public ICollection<QuestionResults> QuestionResults { get; set; }
     }
