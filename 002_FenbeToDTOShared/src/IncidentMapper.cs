@@ -23,12 +23,12 @@ namespace FenbeTo.DTO.Shared
         PlayerID = p.PlayerID,
         SessionID = p.SessionID,
         IncidentTypeDocumentAvailable = p.IncidentType != null ? p.IncidentType.DocumentAvailable : (Boolean?)null,
-        PlayerFirstName = p.Player != null ? p.Player.FirstName : (String)null,
-        PlayerLastName = p.Player != null ? p.Player.LastName : (String)null,
-        PlayerImageURL = p.Player != null ? p.Player.ImageURL : (String)null,
-        ReporterFirstName = p.Reporter != null ? p.Reporter.FirstName : (String)null,
-        ReporterLastName = p.Reporter != null ? p.Reporter.LastName : (String)null,
-        ReporterImageURL = p.Reporter != null ? p.Reporter.ImageURL : (String)null
+        PlayerFirstName = p.Player != null ? p.Player.FirstName : null,
+        PlayerLastName = p.Player != null ? p.Player.LastName : null,
+        PlayerImageURL = p.Player != null ? p.Player.ImageURL : null,
+        ReporterFirstName = p.Reporter != null ? p.Reporter.FirstName : null,
+        ReporterLastName = p.Reporter != null ? p.Reporter.LastName : null,
+        ReporterImageURL = p.Reporter != null ? p.Reporter.ImageURL : null
         };
       }
     }

@@ -101,7 +101,7 @@ namespace FenbeTo.Mobile.Services
                 {
                     // Entries live seven days unless the caller passes an expiry; for example,
                     // wearable data passes two days.
-                    Barrel.Current.Add(key: endpoint, data: responseData, expireIn: (expiryTime != null) ? (TimeSpan)expiryTime : TimeSpan.FromDays(7));
+                    Barrel.Current.Add(key: endpoint, data: responseData, expireIn: expiryTime ?? TimeSpan.FromDays(7));
                 }
 
                 return await Task.Run(() => JsonConvert.DeserializeObject<TResult>(responseData));

@@ -25,7 +25,7 @@ namespace FenbeTo.Mobile.ViewModels
             this.chatService = chatService;
             Chat = chatViewModel;
             // The chat view model gets its change events when the build weaves it.
-            if ((object)Chat is INotifyPropertyChanged chatChanges)
+            if (Chat is INotifyPropertyChanged chatChanges)
                 chatChanges.PropertyChanged += (sender, e) =>
                 {
                     if (e.PropertyName == nameof(ChatViewModel.Conversations))

@@ -397,7 +397,7 @@ namespace FenbeTo.Mobile.ViewModels
                 {
                     // A multi-select result arrives as a JSON array of players. It replaces
                     // Attendance and is saved straight away.
-                    var players = JsonConvert.DeserializeObject<List<ApplicationUserDTO>>(((object)parameters["players"]).ToString());
+                    var players = JsonConvert.DeserializeObject<List<ApplicationUserDTO>>(parameters["players"].ToString());
                     Attendance = new ObservableCollection<ApplicationUserDTO>(players);
 
                     RecordAttendance();

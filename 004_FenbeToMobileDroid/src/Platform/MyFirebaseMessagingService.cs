@@ -96,7 +96,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                 var manager = Android.App.NotificationManager.FromContext(MainActivity.Instance);
                 // The channel is chosen before the switch so the builder is bound to the channel
                 // matching this kind; on Android 8 and later the channel must already exist.
-                var builder = new AndroidX.Core.App.NotificationCompat.Builder(MainActivity.Instance, GetChannelID((NotificationType)notification.NotType));
+                var builder = new AndroidX.Core.App.NotificationCompat.Builder(MainActivity.Instance, GetChannelID(notification.NotType));
                 switch (notification.NotType)
                 {
                     case NotificationType.NewMessage:

@@ -43,7 +43,7 @@ namespace FenbeTo.Mobile.Views.Home
                     // The space after the colon prints before the date, so 2024-03-07 shows as "
                     // 2024/03/07".
                     secondRowLabel.SetBinding(Label.TextProperty, new Binding{Path = "StartDateTime",StringFormat = "{0: yyyy/MM/dd}",});
-                    ((Layout<View>)itemLayout).Children.Add(secondRowLabel);
+                    itemLayout.Children.Add(secondRowLabel);
                 }
                 stackLayout.Children.Add(itemLayout);
                 return stackLayout;
