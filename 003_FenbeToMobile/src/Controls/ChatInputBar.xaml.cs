@@ -79,7 +79,7 @@ namespace FenbeTo.Mobile.Controls {
 
 
 
-        #region chat edior
+        #region chat editor
 
 
         /// <summary>

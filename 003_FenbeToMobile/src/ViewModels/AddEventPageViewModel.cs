@@ -205,14 +205,12 @@ namespace FenbeTo.Mobile.ViewModels
             {
                 if (parameters.ContainsKey("squad"))
                 {
-                    var selSquad = parameters["squad"] as SquadDTO;
-                    Squad = selSquad;
+                    Squad = parameters["squad"] as SquadDTO;
                 }
 
                 if (parameters.ContainsKey("location"))
                 {
-                    var selLocation = parameters["location"] as LocationDTO;
-                    Location = selLocation;
+                    Location = parameters["location"] as LocationDTO;
                 }
             }
         }

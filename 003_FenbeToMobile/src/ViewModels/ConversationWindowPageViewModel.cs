@@ -64,7 +64,7 @@ namespace FenbeTo.Mobile.ViewModels
         public DelegateCommand<object> OpenChatWindowCommand { get; }
         #endregion
 
-        #region Methodss
+        #region Methods
 
        
         void OpenFriendsWindow()

@@ -120,10 +120,9 @@ namespace FenbeTo.Mobile.ViewModels
                 }
                 using (UserDialogs.Instance.Loading(AppResources.Loading, null, null, true))
                 {
-                    InvoiceDTO cInv = await _invoiceService.CreateInvoice(Invoice);
                     // The invoice returned by the service replaces the local one, so a new invoice
                     // has its server ID before the recipients page uses it.
-                    Invoice = cInv;
+                    Invoice = await _invoiceService.CreateInvoice(Invoice);
                 }
             }
 

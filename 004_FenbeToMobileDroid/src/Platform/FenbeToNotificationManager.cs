@@ -37,7 +37,7 @@ namespace FenbeTo.Mobile.Droid.Platform
         {
             try
             {
-                Log.Info("RegistrationIntentService", "Calling InstandID.GetToken");
+                Log.Info("RegistrationIntentService", "Calling FirebaseInstanceId.GetToken");
                 // The lock keeps concurrent jobs from initialising Firebase and sending the token
                 // at the same time.
                 lock (locker)
@@ -83,8 +83,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                     Platform = "fcm"
                 };
 
-                var success = await notificationService.CreateUpdateRegistration(registration).ConfigureAwait(false);
-                sentToken = success;
+                sentToken = await notificationService.CreateUpdateRegistration(registration).ConfigureAwait(false);
             }
 
             if (sentToken)

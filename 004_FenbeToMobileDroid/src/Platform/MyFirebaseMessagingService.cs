@@ -62,7 +62,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                     Platform = "fcm"
                 };
 
-                var success = await notificationService.CreateUpdateRegistration(registration).ConfigureAwait(false);
+                await notificationService.CreateUpdateRegistration(registration).ConfigureAwait(false);
             }
         }
 

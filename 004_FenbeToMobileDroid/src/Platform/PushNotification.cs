@@ -57,7 +57,7 @@ namespace FenbeTo.Mobile.Droid.Platform
                     };
 
 
-                    var success = await notificationService.CreateUpdateRegistration(registration).ConfigureAwait(false);
+                    await notificationService.CreateUpdateRegistration(registration).ConfigureAwait(false);
                 }
             }
 

@@ -21,8 +21,7 @@ namespace FenbeTo.Mobile.Views.Sessions
             var assembly = typeof(CarouselLayout).GetTypeInfo().Assembly;
             using (var reader = new StreamReader(assembly.GetManifestResourceStream("FenbeTo.Mobile.index.html")))
             {
-                string html = reader.ReadToEnd();
-                source.Html = html;
+                source.Html = reader.ReadToEnd();
             }
             // BaseUrl makes relative links in the page resolve against the platform's address.
             var item = Prism.PrismApplicationBase.Current.Container.Resolve(typeof(IBaseURL)) as IBaseURL;
