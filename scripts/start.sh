@@ -18,4 +18,4 @@ server=$!
 trap 'kill $server 2>/dev/null' EXIT
 until curl -s -o /dev/null "$FENBETO_SERVER/connect/token"; do sleep 0.5; done
 
-cd .run && dotnet ../stubs/Launcher/bin/Debug/net10.0/Launcher.dll ../004_FenbeToMobileDroid/bin/Debug/net10.0/FenbeTo.Mobile.Droid.dll "$@"
+cd .run && dotnet ../stubs/Launcher/bin/Debug/net10.0/Launcher.dll ../FenbeTo.Mobile.Droid/bin/Debug/net10.0/FenbeTo.Mobile.Droid.dll "$@"
