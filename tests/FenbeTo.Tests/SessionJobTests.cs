@@ -207,11 +207,18 @@ public class SessionJobTests
     public void ShareWithCoach()
     {
         var name = "";
-        Press(OpenPrepared(Sessions(setup: () => name = NewSession()), name), c => c.ShareCommand);
+        var detail = OpenPrepared(Sessions(setup: () => name = NewSession()), name);
+        Press(detail, c => c.ShareCommand);
         var select = app.WaitForPage<SelectCoachPage>();
         TapItem(select, "Coaches", o => Named(o, "Ben Okafor"));
         Press(select, c => c.DoneCommand);
         Toasted(Shared);
+        // A tapped squad narrows the list to its coaches.
+        Press(detail, c => c.ShareCommand);
+        select = app.WaitForPage<SelectCoachPage>();
+        List(select, "Coaches", o => Named(o, "Ben Okafor"));
+        TapItem(select, "Squads", o => Named(o, "U12 Lions"));
+        Until(() => ((SelectCoachPageViewModel)select.BindingContext).Coaches.Select(c => c.Name).SequenceEqual(new[] { "Anna Clarke" }), "the squad's coaches");
         List(Sessions("coach.ben", "CoachBen1!"), "SharedSessions", o => Named(o, name));
     }
 

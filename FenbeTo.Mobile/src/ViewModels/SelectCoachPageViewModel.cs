@@ -196,12 +196,11 @@ namespace FenbeTo.Mobile.ViewModels
         }
 
         /// <summary>
-        /// The squadID argument is not passed to the service, so every call fetches the same coach
-        /// list.
+        /// A squadID fetches that squad's coaches; 0 (no squad picked) fetches every coach.
         /// </summary>
         async Task LoadCoaches(int squadID)
         {
-            var model = await coachService.GetCoaches();
+            var model = squadID > 0 ? await squadService.GetCoachesInSquad(squadID) : await coachService.GetCoaches();
             // The list is cleared before the null check, so an empty or failed fetch leaves no
             // coaches shown.
             Coaches.Clear();
